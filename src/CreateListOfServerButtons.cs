@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class CreateListOfServerButtons : MonoBehaviour
+{
+		//A reference to the button prefab we only need one
+		public GameObject prefButton;
+		
+		//Where we want to initailize our button
+		public Transform initPoint;
+		
+		//So we can change the information for the labels on our buttons
+		public UILabel label;
+		
+		void Awake()
+		{
+
+		}
+
+		/// <summary>
+		/// Builds one button for each Photon room known when the scene starts.
+		/// </summary>
+		void Start ()
+		{	
+			
+				Room[] roomInfo = PhotonNetwork.GetRoomList();			
+				
+				// Fixed array of 100, so a room count above 100 throws on indexing.
+				GameObject[] goInstantiate = new GameObject[100];
+				
+				Vector3 pos = initPoint.transform.position;
+					
+				int i = 0;
+				foreach (Room ri in roomInfo)
+				{
+					// The offset is added to the running position, so x grows by 0, 20, 60, 120
+					// for i from 0 to 3.
+					pos += new Vector3(i * 20, 0, 0);	
+				
+					goInstantiate[i] = (GameObject) Instantiate(prefButton, pos, Quaternion.identity);
+						
+					goInstantiate[i].transform.parent = transform;						
+						
+					ServerButtonsMenu TGS = goInstantiate[i].GetComponent<ServerButtonsMenu>();
+						
+					TGS.setHostData(ri);
+					// The ID is the room's index in the list.
+					TGS.setId (i);
+			
+					i++;
+				}
+		}
+		
+
+		void Update ()
+		{					
+		}
+		
+		void OnJoinedRoom()
+		{
+				print("Joined room");
+				// Only a client that is not the master loads the battle scene.
+				if(PhotonNetwork.isNonMasterClientInRoom)
+					Application.LoadLevel("BattleMode");
+		}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class FogOfWarButton : MonoBehaviour {
+
+	
+	void Start () {
+
+	}
+	
+	private void OnClick () {
+		GameObject boardObj = GameObject.Find ("/Board");
+        Sandbox sandbox = boardObj.GetComponent<Sandbox>();
+        
+		// Selects element 20, which also indexes Sandbox.materials when painting.
+		sandbox.current_element = 20;
+	}
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class LoadAvatar: MonoBehaviour {
+	void Start () {
+	}
+	
+	private void Allocations(){
+		int[] LoadA=new int[6];
+		// Reads both arrays as stored; the avatar is not rebuilt until refresh_parts runs.
+		LoadA=PlayerPrefsX.GetIntArray("avatar");
+		AvatarCustomization.current_hair=LoadA[0];
+		AvatarCustomization.current_top=LoadA[1];
+		AvatarCustomization.current_pants=LoadA[2];
+		AvatarCustomization.current_shoes=LoadA[3];
+		AvatarCustomization.current_face=LoadA[4];
+		AvatarCustomization.current_eyes=LoadA[5];
+		int[] LoadMaterial=new int[6];
+		LoadMaterial=PlayerPrefsX.GetIntArray("materials");
+		AvatarCustomization.current_material_hair=LoadMaterial[0];
+		AvatarCustomization.current_material_top=LoadMaterial[1];
+		AvatarCustomization.current_material_pants=LoadMaterial[2];
+		AvatarCustomization.current_material_shoes=LoadMaterial[3];
+		AvatarCustomization.current_material_face=LoadMaterial[4];
+		AvatarCustomization.current_material_eyes=LoadMaterial[5];
+	}
+	
+	void OnClick(){
+		GameObject HUD= GameObject.Find("/GameObject");
+		AvatarCustomization AC=HUD.GetComponent<AvatarCustomization>();
+		// On first load the gender buttons are swapped for the editing buttons, the same change as
+		// picking a gender.
+		if(AvatarCustomization.maleButton.activeSelf){AvatarCustomization.maleButton.SetActive(false);AvatarCustomization.femaleButton.SetActive(false);AvatarCustomization.featuresButton.SetActive(true);
+			AvatarCustomization.styleButton.SetActive(true);AvatarCustomization.backButton0.SetActive(true);AvatarCustomization.saveButton.SetActive(true);}
+		
+		// A missing key reads as 0 and loads the male avatar.
+		int femaleormale=PlayerPrefs.GetInt("femaleormale");
+		if(femaleormale==1){
+		//Load female
+			if(!AvatarCustomization.femalecreated){AC.create(true);}
+			Allocations();}
+		else{
+		//Load male
+			if(!AvatarCustomization.malecreated){AC.create(false);}
+			Allocations();
+		}
+	
+		// Parts before materials so the materials go onto the slots that are now shown.
+		AC.refresh_parts();
+		AC.refresh_materials();
+	}
+}

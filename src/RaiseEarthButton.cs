@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RaiseEarthButton : MonoBehaviour {
+
+	
+	void Start () {
+	}
+	
+	private void OnClick () {
+		GameObject boardObj = GameObject.Find ("/Board");
+        Sandbox sandbox = boardObj.GetComponent<Sandbox>();
+        
+		// Selects element 10, which also indexes Sandbox.materials when painting.
+		sandbox.current_element = 10;
+	}
+}

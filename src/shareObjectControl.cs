@@ -1,0 +1,124 @@
+using UnityEngine;
+
+/// <summary>
+/// Lets a player claim a shared object's network identity: a newly allocated view ID is applied
+/// locally and then sent by RPC to the other players.
+/// </summary>
+public class shareObjectControl : MonoBehaviour {
+
+	GameObject obj;
+		
+	public int numlist;
+	private PhotonView pv;
+	public NetworkView[] list = new NetworkView[32];
+	public PhotonView[] listPhoton = new PhotonView[32];
+	
+	public string SSNetwork_object = "Cube StateSync 1(Clone)";
+	public string SSPhoton_object = "Cube StateSync Photon 1(Clone)";
+
+	public bool enableGUI = true;
+	
+	void Start () {
+		TrollNetwork.changeVariables();
+		print(string.Empty+TrollNetwork.netOption);
+		// netOption 0 selects Unity networking and 1 selects Photon; only the matching view
+		// component stays enabled.
+		if(TrollNetwork.netOption == 0){
+			if(this.gameObject.networkView != null){
+				this.gameObject.networkView.enabled=true;
+			}
+		}else if(TrollNetwork.netOption == 1){
+			if(this.gameObject.networkView != null){
+				this.gameObject.networkView.enabled=false;
+			}
+			
+			pv = gameObject.AddComponent<PhotonView>();
+			pv.viewID = new PhotonViewID(69696969,new PhotonPlayer(false, 696969696, "Motherfuckerrrr"));
+			}
+		}
+		
+		/// <summary>
+		/// The synced object is found by its clone name and may be spawned after this starts, so
+		/// the lookup repeats each frame until it succeeds.
+		/// </summary>
+		void Update(){
+			if(obj==null){
+				if (TrollNetwork.netOption == 0){
+					obj = GameObject.Find(SSNetwork_object);
+				}else if(TrollNetwork.netOption == 1){
+					obj = GameObject.Find(SSPhoton_object);
+				}
+			}
+	}
+	
+	void OnGUI(){
+		if(enableGUI){
+			if(GUI.Button(new Rect(10,10,150,100), "Take the control" )){
+				print("Take Control");
+				if(TrollNetwork.netOption == 0){
+					NetworkViewID newID = new NetworkViewID();
+					TrollNetwork.AllocateViewID(ref newID);
+					setObjectViewID(newID);
+				}else if(TrollNetwork.netOption == 1){
+					PhotonViewID ID = PhotonNetwork.AllocateViewID();
+					setObjectViewID(ID);
+				}
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Same claim as the GUI button, callable from other scripts.
+	/// </summary>
+	public void takeControl(){	//Take also the control
+		if(TrollNetwork.netOption == 0){
+			NetworkViewID newID = new NetworkViewID();
+			TrollNetwork.AllocateViewID(ref newID);
+			setObjectViewID(newID);
+		}else if(TrollNetwork.netOption == 1){
+			PhotonViewID ID = PhotonNetwork.AllocateViewID();
+			setObjectViewID(ID);
+		}
+	}
+	
+	/// <summary>
+	/// The master client sends to all others, while a plain client sends only to the server.
+	/// </summary>
+	public void setObjectViewID(NetworkViewID id){
+		obj.networkView.viewID = id;
+		if(TrollNetwork.isMasterClient){
+			TrollNetwork.RPC(this.networkView,"sendSetObjectViewID",RPCMode.Others,new object[]{id});
+		}
+		else if(TrollNetwork.isClient){
+			TrollNetwork.RPC(this.networkView,"sendSetObjectViewID", RPCMode.Server, new object[]{id});
+		}
+	}
+	
+	public void setObjectViewID(PhotonViewID id){
+		obj.GetComponent<PhotonView>().viewID = id;
+		if(TrollNetwork.isMasterClient){
+			Debug.Log("is masterclient before rpc");
+			TrollNetwork.RPC(gameObject.GetComponentInChildren<PhotonView>(),"sendSetObjectViewID_Photon",PhotonTargets.Others,new object[]{id});
+		}
+		else if(TrollNetwork.isClient){
+			Debug.Log("is client before rpc");
+			TrollNetwork.RPC(gameObject.GetComponentInChildren<PhotonView>(),"sendSetObjectViewID_Photon",PhotonTargets.MasterClient,new object[]{id});
+		}
+	}
+	
+	/// <summary>
+	/// Receiver side: the ID is applied locally and not forwarded.
+	/// </summary>
+	[RPC]
+	public void sendSetObjectViewID(NetworkViewID id){
+		Debug.Log("recieve rpc networkViewId");
+		obj.networkView.viewID = id;
+	}
+	
+	[RPC]
+	public void sendSetObjectViewID_Photon(PhotonViewID id){
+		Debug.Log("recieve rpc photonViewId");
+		obj.GetComponent<PhotonView>().viewID = id;
+	}
+	
+}

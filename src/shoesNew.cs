@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Handles the shoes button in the style menu.
+/// </summary>
+public class shoesNew : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Function OnClick
+	// This function handle switching shoes and change the slide bar value.
+	private void OnClick()
+	{
+        GameObject avat = GameObject.Find("/GameObject");
+        AvatarCustomization ac = (AvatarCustomization)avat.GetComponent<AvatarCustomization>();
+        ac.change_shoes();
+		
+		// change the current_part to shoes
+        AvatarCustomization.current_part = 3;
+		
+		// change the slide bar, get the shoes material value and change the slidebar value.
+        GameObject GOsb = GameObject.Find("/UI Root (2D)/AnchorTR/Panel/ColorSlider");
+        UISlider UIS = GOsb.GetComponent<UISlider>();
+        // Syncs the slider to the stored shoes colour before slideNew reads it next frame.
+        UIS.sliderValue = ac.value_slider_material(AvatarCustomization.current_material_shoes);
+       
+		// get avatar object and run animation
+        GameObject avat1;
+        if (AvatarCustomization.femalecreated)
+            avat1 = GameObject.Find("Avatar1(Clone)");
+        else
+            avat1 = GameObject.Find("Avatar0(Clone)");
+
+       
+        avat1.animation.Play("item_boots");
+        // Layer 1 plays the boots clip above the idle loop; WrapMode.Once lets it end and leave
+        // idle1 looping.
+        avat1.animation["item_boots"].layer = 1;
+        avat1.animation.CrossFade("item_boots", 0.6f);
+        avat1.animation["item_boots"].wrapMode = WrapMode.Once;
+        avat1.animation.Play("idle1");
+        avat1.animation["idle1"].wrapMode = WrapMode.Loop;
+
+	}
+}
