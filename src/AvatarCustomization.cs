@@ -197,7 +197,7 @@ public class AvatarCustomization : MonoBehaviour {
 	}
 	
 	//Return every slider value for each material
-	public double value_slider_material(int current_material){
+	public float value_slider_material(int current_material){
 		double value=0.0;
 		if(current_material==0){
 			value=0.1;
@@ -219,7 +219,7 @@ public class AvatarCustomization : MonoBehaviour {
 			value=0.99;
 		}
 		
-		return value;
+		return (float)value;
 	}
 	
 	//Set color by the slider value

@@ -216,7 +216,7 @@ public partial class BattleManager : MonoBehaviour {
     public GameObject[][] boxes = new GameObject[10][];
     int[][] boxes_el = new int[10][];
     GameObject[][] boxes_obstacles = new GameObject[10][];
-    int[][] boxes_element = new int[10][];
+    public int[][] boxes_element = new int[10][];
     float[][] boxes_health = new float[10][];
 
     public bool[][] boxBlocking = new bool[10][];
@@ -275,7 +275,7 @@ public partial class BattleManager : MonoBehaviour {
 
     Vector3 cameraTarget;
 
-    int antiAlviriaCheats;
+    int antiJimCheats;
 
     int currentstate;
 

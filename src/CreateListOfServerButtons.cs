@@ -22,7 +22,7 @@ public class CreateListOfServerButtons : MonoBehaviour
 		void Start ()
 		{	
 			
-				Room[] roomInfo = PhotonNetwork.GetRoomList();			
+				RoomInfo[] roomInfo = PhotonNetwork.GetRoomList();			
 				
 				// Fixed array of 100, so a room count above 100 throws on indexing.
 				GameObject[] goInstantiate = new GameObject[100];
@@ -30,7 +30,7 @@ public class CreateListOfServerButtons : MonoBehaviour
 				Vector3 pos = initPoint.transform.position;
 					
 				int i = 0;
-				foreach (Room ri in roomInfo)
+				foreach (RoomInfo ri in roomInfo)
 				{
 					// The offset is added to the running position, so x grows by 0, 20, 60, 120
 					// for i from 0 to 3.

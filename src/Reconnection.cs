@@ -22,9 +22,9 @@ public class Reconnection : MonoBehaviour {
 	void Start(){
 		print (string.Empty + TrollNetwork.netOption);
 		// With any other net option enviromentGO stays null and the state push is skipped.
-		if (TrollNetwork.netOption == TrollNetwork.NetOption.SFS) {
+		if (TrollNetwork.netOption == (int)TrollNetwork.option.Default) {
 			enviromentGO = enviromentDefaultGameObject;
-		}else if (TrollNetwork.netOption == TrollNetwork.NetOption.photon) {
+		}else if (TrollNetwork.netOption == (int)TrollNetwork.option.Photon) {
 			enviromentGO = enviromentPhotonGameObject;
 		}
 		// Starting the clock here makes the first idle retry wait 10 seconds after scene start.
@@ -36,7 +36,7 @@ public class Reconnection : MonoBehaviour {
 	}
 
 	void Update(){
-		if (TrollNetwork.netOption == TrollNetwork.NetOption.SFS) {
+		if (TrollNetwork.netOption == (int)TrollNetwork.option.Default) {
 			if( Network.peerType == NetworkPeerType.Disconnected ){
 				// Re-arms the retry every 10 seconds while disconnected, even if no disconnect
 				// callback arrived or a connect attempt failed.
@@ -75,7 +75,7 @@ public class Reconnection : MonoBehaviour {
 					state = false;
 				}
 			}
-		}else if (TrollNetwork.netOption == TrollNetwork.NetOption.photon) {
+		}else if (TrollNetwork.netOption == (int)TrollNetwork.option.Photon) {
 			if (PhotonNetwork.connectionState == ConnectionState.Connected &&  updateEnviromentState)
 			{
 				if( enviromentGO != null ){	

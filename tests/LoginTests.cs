@@ -1,0 +1,35 @@
+using UnityEngine;
+using Xunit;
+
+public class LoginTests
+{
+	const string Ui = "UI Root (2D)/Camera/Anchor/";
+
+	static Host.Session LogIn(string user, string password)
+	{
+		TestHost.Server.ToString();
+		TestHost.Post("register.php", "username", "alice", "password", "secret1", "email", "alice@example.org");
+		Host.Session session = TestHost.Start("Login");
+		session.Run("click " + Ui + "StartPanel/Login", "type " + Ui + "LoginPanel/Username " + user, "type " + Ui + "LoginPanel/Password " + password, "click " + Ui + "LoginPanel/Login");
+		return session;
+	}
+
+	[Fact]
+	public void AUserThatExistsLogsInAndTheTokenIsKept()
+	{
+		LogIn("alice", "secret1");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal("alice", DatabaseManager.USERNAME);
+		Assert.Matches("^[0-9a-f]{32}$", DatabaseManager.LOGINTOKEN);
+	}
+
+	[Fact]
+	public void AWrongPasswordShowsPasswordFailedUntilContinue()
+	{
+		Host.Session session = LogIn("alice", "wrong");
+		Assert.Equal("Login", Application.loadedLevelName);
+		Assert.Equal("Password failed.", GameObject.Find(Ui + "ErrorPanel/Message").GetComponent<UILabel>().text);
+		session.Run("click " + Ui + "ErrorPanel/Continue");
+		Assert.Null(GameObject.Find(Ui + "ErrorPanel"));
+	}
+}
