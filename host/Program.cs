@@ -12,10 +12,12 @@ namespace Host
 	{
 		public const string DefaultScene = "Login";
 		TextWriter output;
+		GameObject hovered;
 
 		public Session(string scene, TextWriter output)
 		{
 			this.output = output;
+			EngineLoop.QuitRequested = false;
 			EngineLoop.SceneLoader = Scenes.Build;
 			EngineLoop.PrefabLoader = Scenes.Prefab;
 			EngineLoop.LoadScene(scene);
@@ -26,10 +28,13 @@ namespace Host
 		public void RunUntilIdle()
 		{
 			Stopwatch clock = Stopwatch.StartNew();
+			int idle = 0;
 			for (int i = 0; i < 2000 && !EngineLoop.QuitRequested; i++)
 			{
 				EngineLoop.Frame();
-				if (i >= 5 && !EngineLoop.Busy) break;
+				// A few frames more once the last request is answered: its coroutine resumes on the next frame and Update acts on it after that.
+				idle = EngineLoop.Busy ? 0 : idle + 1;
+				if (i >= 5 && idle > 3) break;
 				if (EngineLoop.Busy) System.Threading.Thread.Sleep(1);
 				if (clock.Elapsed.TotalSeconds > 15) break;
 			}
@@ -61,7 +66,13 @@ namespace Host
 				switch (words[0])
 				{
 					case "click":
+						UICamera.selectedObject = Need(rest);
 						Need(rest).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+						break;
+					case "hover":
+						if (hovered != null) hovered.SendMessage("OnHover", false, SendMessageOptions.DontRequireReceiver);
+						hovered = rest.Length > 0 ? Need(rest) : null;
+						if (hovered != null) hovered.SendMessage("OnHover", true, SendMessageOptions.DontRequireReceiver);
 						break;
 					case "type":
 						Need(args[0]).GetComponent<UIInput>().text = args.Length > 1 ? args[1] : "";
@@ -78,6 +89,28 @@ namespace Host
 					case "tap":
 						Input.Click(Camera.main.WorldToScreenPoint(Need(rest).transform.position));
 						break;
+					case "drag":
+						string[] drag = rest.Split(new char[] { ' ' }, 3);
+						Vector2 delta = new Vector2(float.Parse(drag[0], CultureInfo.InvariantCulture), float.Parse(drag[1], CultureInfo.InvariantCulture));
+						if (drag.Length > 2)
+						{
+							GameObject target = Need(drag[2]);
+							target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+							target.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+							target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+						}
+						else
+						{
+							// No PATH: a touch from the screen centre, began in one frame and moved by DX DY in the next.
+							Vector2 from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+							Input.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
+							Frames(1);
+							Input.SetTouches(new Touch { position = new Vector2(from.x + delta.x, from.y + delta.y), deltaPosition = delta, phase = TouchPhase.Moved });
+						}
+						break;
+					case "scroll":
+						Need(args[1]).SendMessage("OnScroll", float.Parse(args[0], CultureInfo.InvariantCulture), SendMessageOptions.DontRequireReceiver);
+						break;
 					case "key":
 						Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest));
 						break;
@@ -89,6 +122,22 @@ namespace Host
 						break;
 					case "scene":
 						Application.LoadLevel(rest);
+						break;
+					case "drop":
+						PhotonNetwork.Disconnect();
+						break;
+					case "player":
+						PhotonNetwork.OtherPlayerJoins(rest);
+						break;
+					case "rpc":
+						int last = rest.LastIndexOf(' ');
+						PhotonNetwork.RPCFromOther(Need(rest.Substring(0, last)).GetComponent<PhotonView>(), rest.Substring(last + 1));
+						break;
+					case "activate":
+						Activate(rest);
+						break;
+					case "call":
+						Call(args[0], args.Length > 1 ? args[1] : null);
 						break;
 					case "show":
 						Show();
@@ -109,6 +158,107 @@ namespace Host
 			return !EngineLoop.QuitRequested;
 		}
 
+		/// <summary>Shows an inactive object at PATH (as ticking it active in the editor), for a panel that the game reaches only through the server.</summary>
+		static void Activate(string path)
+		{
+			string[] parts = path.Trim('/').Split(new char[] { '/' }, 2);
+			foreach (GameObject go in EngineLoop.Objects())
+			{
+				Transform t = go.transform.parent != null || go.name != parts[0] ? null : parts.Length > 1 ? go.transform.Find(parts[1]) : go.transform;
+				if (t != null) { t.gameObject.SetActive(true); return; }
+			}
+			throw new ArgumentException("no object at " + path);
+		}
+
+		/// <summary>
+		/// Calls the game's public static method CLASS.METHOD, with TEXT as its one argument when given (for a public call that nothing in the game makes).
+		/// Or a public method of the scene's script of that class, or one that takes other arguments: then the words of TEXT
+		/// are its arguments (a number, an enum name, x,y,z for a Vector3 or a Quaternion's Euler angles, a,b for a string[],
+		/// the path of an active object or a Resources path for an engine object, the path of an object with a NetworkView for
+		/// its NetworkViewID; the last takes the rest of the line); the result and ref arguments are printed.
+		/// </summary>
+		void Call(string name, string text)
+		{
+			int dot = name.LastIndexOf('.');
+			Type type = typeof(BetaLoginScreen).Assembly.GetType(name.Substring(0, Math.Max(dot, 0)), true);
+			string[] words = text == null ? new string[0] : text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			foreach (System.Reflection.MethodInfo m in type.GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+			{
+				if (m.Name != name.Substring(dot + 1)) continue;
+				System.Reflection.ParameterInfo[] ps = m.GetParameters();
+				object[] pass = ps.Length == 1 && ps[0].ParameterType == typeof(string) && text != null ? new object[] { text } : Arguments(ps, words);
+				if (pass == null) continue;
+				object target = m.IsStatic ? null : UnityEngine.Object.FindObjectOfType(type);
+				if (!m.IsStatic && target == null) throw new ArgumentException("no " + type.Name + " in the scene");
+				object result = m.Invoke(target, pass);
+				if (m.ReturnType != typeof(void)) output.WriteLine("result " + Describe(result));
+				for (int i = 0; i < ps.Length; i++)
+					if (ps[i].ParameterType.IsByRef) output.WriteLine(ps[i].Name + " " + Describe(pass[i]));
+				return;
+			}
+			throw new ArgumentException("no public method " + name + " takes \"" + text + "\"");
+		}
+
+		static object[] Arguments(System.Reflection.ParameterInfo[] ps, string[] words)
+		{
+			object[] pass = new object[ps.Length];
+			int w = 0;
+			for (int i = 0; i < ps.Length; i++)
+			{
+				Type t = ps[i].ParameterType;
+				if (t.IsByRef && !t.GetElementType().IsValueType) return null;
+				if (t.IsByRef) pass[i] = Activator.CreateInstance(t.GetElementType());
+				else if (t == typeof(object[]) && ps[i].IsDefined(typeof(ParamArrayAttribute), false))
+				{
+					object[] rest = new object[words.Length - w];
+					for (int j = 0; j < rest.Length; j++) rest[j] = Argument(typeof(object), words[w++]);
+					pass[i] = rest;
+				}
+				else if (w < words.Length && i == ps.Length - 1) { pass[i] = Argument(t, string.Join(" ", words, w, words.Length - w)); w = words.Length; }
+				else if (w < words.Length) pass[i] = Argument(t, words[w++]);
+				else if (ps[i].HasDefaultValue) pass[i] = ps[i].DefaultValue;
+				else return null;
+				if (pass[i] == null) return null;
+			}
+			return w == words.Length ? pass : null;
+		}
+
+		static object Argument(Type t, string word)
+		{
+			try
+			{
+				if (t == typeof(string)) return word;
+				if (t == typeof(string[])) return word.Split(',');
+				if (t.IsEnum) return Enum.Parse(t, word);
+				if (t.IsPrimitive) return Convert.ChangeType(word, t, CultureInfo.InvariantCulture);
+				if (t == typeof(Vector3) || t == typeof(Quaternion))
+				{
+					float[] v = Array.ConvertAll(word.Split(','), s => float.Parse(s, CultureInfo.InvariantCulture));
+					return t == typeof(Vector3) ? (object)new Vector3(v[0], v[1], v[2]) : Quaternion.Euler(new Vector3(v[0], v[1], v[2]));
+				}
+				GameObject go = GameObject.Find(word);
+				NetworkView view = go == null ? null : go.GetComponent<NetworkView>();
+				if (t == typeof(NetworkViewID) || t == typeof(object) && view != null) return view == null ? null : (object)view.viewID;
+				if (t == typeof(object)) return word;
+				if (go != null) return t.IsAssignableFrom(typeof(GameObject)) ? go : (object)go.GetComponent(t);
+				UnityEngine.Object asset = Resources.Load(word);
+				return t.IsInstanceOfType(asset) ? asset : null;
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
+		static string Describe(object v)
+		{
+			if (v is HostData) return ((HostData)v).gameName + " " + ((HostData)v).gameType + " " + string.Join(",", ((HostData)v).ip) + ":" + ((HostData)v).port + " " + ((HostData)v).comment;
+			if (!(v is Array)) return v == null ? "null" : v.ToString();
+			List<string> parts = new List<string>();
+			foreach (object e in (Array)v) parts.Add(Describe(e));
+			return "[" + string.Join("; ", parts) + "]";
+		}
+
 		/// <summary>A path that may hold spaces, and the text after it: the longest prefix that names an active object.</summary>
 		static string[] SplitPath(string rest)
 		{
@@ -123,7 +273,7 @@ namespace Host
 			return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
 		}
 
-		/// <summary>Each active object's path with its label, input, sprite or slider value, then the IMGUI text of the last frame.</summary>
+		/// <summary>Each active object's path with its label, input, sprite, slider value, material or GUI texture, then the IMGUI text of the last frame.</summary>
 		public void Show()
 		{
 			output.WriteLine("scene " + Application.loadedLevelName);
@@ -144,8 +294,16 @@ namespace Host
 				if (input != null) values.Add("input \"" + input.text + "\"");
 				UISprite sprite = go.GetComponent<UISprite>();
 				if (sprite != null) values.Add("sprite " + sprite.spriteName);
+				if (sprite != null && sprite.color.ToString() != Color.white.ToString()) values.Add("color " + sprite.color);
+				Animation anim = go.GetComponent<Animation>();
+				if (anim != null && anim.current != null) values.Add("anim " + anim.current);
 				UISlider slider = go.GetComponent<UISlider>();
 				if (slider != null) values.Add("slider " + slider.sliderValue.ToString(CultureInfo.InvariantCulture));
+				if (go.transform.localPosition != Vector3.zero) values.Add("at " + go.transform.position);
+				Renderer renderer = go.GetComponent<Renderer>();
+				if (renderer != null && renderer.material != null) values.Add("material " + renderer.material.name);
+				GUITexture guiTexture = go.GetComponent<GUITexture>();
+				if (guiTexture != null && guiTexture.texture != null) values.Add("texture " + guiTexture.texture.name);
 				output.WriteLine(PathOf(go.transform) + (values.Count > 0 ? "  " + string.Join("  ", values) : ""));
 			}
 			for (int i = 0; i < t.childCount; i++) ShowTree(t.GetChild(i));

@@ -5,6 +5,9 @@ public class UIInput : MonoBehaviour
 {
 	[HideInInspector][SerializeField] string mText = "";
 
+	/// <summary>The label that shows the text typed in.</summary>
+	public UILabel label;
+
 	/// <summary>
 	/// Current text of the input field; null is kept as an empty string.
 	/// </summary>
@@ -12,6 +15,10 @@ public class UIInput : MonoBehaviour
 	public string text
 	{
 		get { return mText; }
-		set { mText = (value == null) ? "" : value; }
+		set
+		{
+			mText = (value == null) ? "" : value;
+			if (label != null) label.text = mText;
+		}
 	}
 }

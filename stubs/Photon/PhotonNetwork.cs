@@ -389,6 +389,39 @@ public static class PhotonNetwork
 		if (targetPlayer == local) LocalRPC.Run(view, methodName, parameters);
 	}
 
+	/// <summary>Not PUN's, for the host: another player takes a place in this peer's room (next frame OnPhotonPlayerConnected with that player); it sends nothing by itself.</summary>
+	public static PhotonPlayer OtherPlayerJoins(string name)
+	{
+		if (current == null)
+		{
+			Debug.Log("PhotonNetwork.OtherPlayerJoins: this peer is in no room.");
+			return null;
+		}
+		PhotonPlayer other = new PhotonPlayer(false, current.NextActor(), name);
+		current.players.Add(other);
+		Later(delegate { EngineLoop.SendToAll("OnPhotonPlayerConnected", other); });
+		return other;
+	}
+
+	/// <summary>Not PUN's, for the host: an RPC that the other player in the room sends to this peer.</summary>
+	public static void RPCFromOther(PhotonView view, string methodName, params object[] parameters)
+	{
+		if (CanSend(view, methodName)) LocalRPC.Run(view, methodName, parameters);
+	}
+
+	/// <summary>Not PUN's, for a test that starts afresh: no connection, no rooms, no name, no views.</summary>
+	public static void Reset()
+	{
+		if (current != null) LeaveCurrent();
+		rooms.Clear();
+		instantiated.Clear();
+		state = ConnectionState.Disconnected;
+		offline = false;
+		local.name = "";
+		lastViewID = 0;
+		lastRoomNumber = 0;
+	}
+
 	/// <summary>RPCs need a room (or offline mode); outside one they are dropped, with one warning per run.</summary>
 	static bool CanSend(PhotonView view, string methodName)
 	{

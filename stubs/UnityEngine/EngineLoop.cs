@@ -37,7 +37,7 @@ namespace UnityEngine
 		public static Action<string> SceneLoader;
 		/// <summary>The host's prefab setups: makes the prefab asset of a Resources path, or null.</summary>
 		public static Func<string, GameObject> PrefabLoader;
-		public static bool QuitRequested { get { return quitting; } }
+		public static bool QuitRequested { get { return quitting; } set { quitting = value; } }
 		public static int FrameCount { get; private set; }
 
 		public static IEnumerable<GameObject> Objects() { return objects.ToArray(); }
@@ -324,6 +324,7 @@ namespace UnityEngine
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			GameObject copy = CopyTree(source, null, map);
 			copy.name = source.name + "(Clone)";
+			copy.transform.name = copy.name;
 			foreach (KeyValuePair<object, object> pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			if (position.HasValue) copy.transform.position = position.Value;
@@ -444,7 +445,7 @@ namespace UnityEngine
 					foreach (Component c in go.components.ToArray())
 						if (c is MonoBehaviour && ((MonoBehaviour)c).enabled) live.Add((MonoBehaviour)c);
 			foreach (MonoBehaviour mb in live)
-				if (!mb.started && !mb.destroyed)
+				if (!mb.started && !mb.destroyed && mb.gameObject.activeInHierarchy)
 				{
 					mb.started = true;
 					Message(mb, "Start", null);

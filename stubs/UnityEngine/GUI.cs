@@ -6,6 +6,12 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public bool wordWrap;
+		public GUIStyleState normal = new GUIStyleState();
+	}
+
+	public class GUIStyleState
+	{
+		public Texture2D background;
 	}
 
 	public class GUISkin
@@ -23,6 +29,8 @@ namespace UnityEngine
 		static string pendingButton;
 		static Dictionary<int, string> pendingFields = new Dictionary<int, string>();
 		static int fieldIndex;
+		/// <summary>GUILayout groups begun and not yet ended in this frame's OnGUI calls.</summary>
+		internal static int groups;
 
 		/// <summary>The host: the button with this caption returns true in the next OnGUI pass.</summary>
 		public static void PressButton(string caption) { pendingButton = caption; }
@@ -42,6 +50,8 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			lastFrame = drawing;
+			if (groups != 0) Debug.LogError("GUI Error: Invalid GUILayout state. Verify that all layout Begin/End calls match");
+			groups = 0;
 			pendingButton = null;
 			pendingFields.Clear();
 		}
@@ -54,7 +64,8 @@ namespace UnityEngine
 		internal static bool Button(string text)
 		{
 			Record("button", text);
-			if (pendingButton == null || pendingButton != text) return false;
+			// The host's command lines are trimmed, so a caption such as "X " is pressed as "X".
+			if (pendingButton == null || pendingButton != text.Trim()) return false;
 			pendingButton = null;
 			return true;
 		}
@@ -79,15 +90,15 @@ namespace UnityEngine
 	{
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
-		public static void BeginArea(Rect screenRect) {}
-		public static void BeginArea(Rect screenRect, GUIStyle style) {}
-		public static void EndArea() {}
-		public static void BeginHorizontal(params GUILayoutOption[] options) {}
-		public static void EndHorizontal() {}
-		public static void BeginVertical(params GUILayoutOption[] options) {}
-		public static void EndVertical() {}
-		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
-		public static void EndScrollView() {}
+		public static void BeginArea(Rect screenRect) { GUI.groups++; }
+		public static void BeginArea(Rect screenRect, GUIStyle style) { GUI.groups++; }
+		public static void EndArea() { GUI.groups--; }
+		public static void BeginHorizontal(params GUILayoutOption[] options) { GUI.groups++; }
+		public static void EndHorizontal() { GUI.groups--; }
+		public static void BeginVertical(params GUILayoutOption[] options) { GUI.groups++; }
+		public static void EndVertical() { GUI.groups--; }
+		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { GUI.groups++; return scrollPosition; }
+		public static void EndScrollView() { GUI.groups--; }
 		public static void FlexibleSpace() {}
 		public static void Space(float pixels) {}
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Record("label", text); }

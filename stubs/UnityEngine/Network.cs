@@ -281,6 +281,8 @@ namespace UnityEngine
 					state = NetworkPeerType.Client;
 					local = new NetworkPlayer(1, LocalAddress, 0);
 					EngineLoop.SendToAll("OnConnectedToServer");
+					// The server that goes on in this process sees its new player.
+					EngineLoop.SendToAll("OnPlayerConnected", local);
 				}
 				else
 				{
@@ -314,6 +316,9 @@ namespace UnityEngine
 			attempt++;
 			if (state == NetworkPeerType.Server || state == NetworkPeerType.Client)
 				EngineLoop.SendToAll("OnDisconnectedFromServer", NetworkDisconnection.Disconnected);
+			// The server that goes on in this process sees its player leave.
+			if (state == NetworkPeerType.Client)
+				EngineLoop.SendToAll("OnPlayerDisconnected", local);
 			if (state == NetworkPeerType.Server)
 			{
 				hosted = null;
@@ -327,6 +332,17 @@ namespace UnityEngine
 		public static void CloseConnection(NetworkPlayer target, bool sendDisconnectionNotification)
 		{
 			if (state == NetworkPeerType.Client && target == ServerPlayer()) Disconnect();
+		}
+
+		/// <summary>Not Unity's: back to no server, no connection and no registered host, for a test that starts afresh.</summary>
+		public static void Reset()
+		{
+			attempt++;
+			hosted = null;
+			state = NetworkPeerType.Disconnected;
+			local = new NetworkPlayer(-1, LocalAddress, 0);
+			MasterServer.UnregisterHost();
+			MasterServer.ClearHostList();
 		}
 
 		public static NetworkViewID AllocateViewID()

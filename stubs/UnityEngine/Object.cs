@@ -11,10 +11,20 @@ namespace UnityEngine
 		string objectName;
 		internal bool destroyed;
 
+		/// <summary>A component's name is its GameObject's name, as in Unity.</summary>
 		public string name
 		{
-			get { return objectName; }
-			set { objectName = value; }
+			get
+			{
+				Component c = this as Component;
+				return c != null && c.owner != null ? c.owner.name : objectName;
+			}
+			set
+			{
+				Component c = this as Component;
+				if (c != null && c.owner != null) c.owner.name = value;
+				else objectName = value;
+			}
 		}
 
 		public override string ToString()
@@ -177,7 +187,6 @@ namespace UnityEngine
 		internal Component AddComponentInternal(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
-			c.name = name;
 			c.owner = this;
 			components.Add(c);
 			return c;

@@ -21,12 +21,22 @@ namespace UnityEngine
 			{
 				Vector3 p = position;
 				Quaternion r = rotation;
+				Vector3 s = lossyScale;
 				if (parentTransform != null) parentTransform.children.Remove(this);
 				parentTransform = value;
 				if (value != null) value.children.Add(this);
 				position = p;
 				rotation = r;
+				// As in Unity, the world scale is kept too.
+				Vector3 ps = value == null ? new Vector3(1f, 1f, 1f) : value.lossyScale;
+				localScale = new Vector3(s.x / ps.x, s.y / ps.y, s.z / ps.z);
 			}
+		}
+
+		/// <summary>The world scale (the scales of the parents multiplied; rotations are not taken into account).</summary>
+		public Vector3 lossyScale
+		{
+			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
 		}
 
 		public Transform root
