@@ -195,9 +195,7 @@ public class BetaItemScreen : MonoBehaviour {
                     temptokens = System.Convert.ToInt32(temp[1]);
                 }
             }
-            // The item is built from the type and the field read at position 4; the value read at
-            // position 2 is not passed on.
-            tempList.Add(new Items(temptype, temptokens));
+            tempList.Add(new Items(temptype, tempamount));
         }
         return tempList;
     }

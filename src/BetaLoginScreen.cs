@@ -230,8 +230,8 @@ public class BetaLoginScreen : MonoBehaviour {
 
     #region SupportingFunctions
     /// <summary>
-    /// Only sets text for some states; for BETAKEYUNAVAILABLE and FAILEDREGISTRY the label keeps
-    /// whatever it showed last, while the panel still opens.
+    /// Only sets text for some states; for BETAKEYUNAVAILABLE the label keeps whatever it showed
+    /// last, while the panel still opens.
     /// </summary>
     void showErrorPanel()
     {
@@ -255,6 +255,9 @@ public class BetaLoginScreen : MonoBehaviour {
                 break;
             case ErrorMessageState.FAILEDLOGINPASSWORD:
                 errorMessage = "Password failed.";
+                errorMessageLabel.text = errorMessage;
+                break;
+            case ErrorMessageState.FAILEDREGISTRY:
                 errorMessageLabel.text = errorMessage;
                 break;
         }
@@ -408,8 +411,6 @@ public class BetaLoginScreen : MonoBehaviour {
             else
             {
                 currenterrorMessage = ErrorMessageState.FAILEDREGISTRY;
-                // The server's reply is stored here, but showErrorPanel has no case for this
-                // state, so it is never put on the label.
                 errorMessage = www.text;
                 showErrorPanel();
             }

@@ -267,8 +267,6 @@ public class BetaMonsterScreen : MonoBehaviour
 			GUILayout.Label("Dead?");
 			dead = GUILayout.TextArea(dead, GUILayout.Width(200));
 			GUILayout.EndHorizontal();
-
-			GUILayout.EndVertical();
 			
 			if(GUILayout.Button("Add New Monster"))//ON CLICK EVENT TO ADD
 				StartCoroutine(AddMonster(monsterType, 
@@ -285,6 +283,7 @@ public class BetaMonsterScreen : MonoBehaviour
 					dead));
 			GUILayout.Box(addmonsterMessage, GUILayout.Width(Screen.width - 10));
 		}
+		GUILayout.EndVertical();
 
 		GUILayout.EndScrollView();
 	}

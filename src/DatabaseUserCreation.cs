@@ -86,7 +86,7 @@ public class DatabaseUserCreation : MonoBehaviour {
   }
 
   string AttemptToCreateUser() {
-    StartCoroutine(AttemptRegister(usernameString, password1, "Random@email.com"));
+    StartCoroutine(AttemptRegister(usernameString, password1, emailString));
 
 
     return "Attempting to create user";

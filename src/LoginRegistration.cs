@@ -451,6 +451,8 @@ public class LoginRegistration : MonoBehaviour
         GUILayout.Box("Not connected");
         if (GUILayout.Button("Connect?"))
         {
+            _hasPinged = false;
+            _currentConnection = ConnectionState.Connecting;
             currentState = SceneState.Connecting;
         }
     }
@@ -458,7 +460,7 @@ public class LoginRegistration : MonoBehaviour
     #region CoRoutines
     /// <summary>
     /// Posts the credentials and maps the reply text to a LoginResult. An unmatched reply, or any
-    /// error, leaves _loginresult unchanged. The fields are cleared in every case.
+    /// error, gives LogInFailed. The fields are cleared in every case.
     /// </summary>
     private IEnumerator AttemptLogin(string name, string pass)
     {
@@ -478,6 +480,7 @@ public class LoginRegistration : MonoBehaviour
                 DM("Connection to page not found");
                 _currentConnection = ConnectionState.ServerDown;
             }
+            _loginresult = LoginResult.LogInFailed;
         }
         else
         {
@@ -502,6 +505,10 @@ public class LoginRegistration : MonoBehaviour
             else if (www.text.Contains("failedloginpassword"))
             {
                 _loginresult = LoginResult.LogInPasswordFailed;
+            }
+            else
+            {
+                _loginresult = LoginResult.LogInFailed;
             }
         }
         www.Dispose();

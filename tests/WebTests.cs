@@ -1,0 +1,203 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+static class Web
+{
+	public const string Ui = "UI Root (2D)/Camera/Anchor/";
+
+	/// <summary>What the game printed (Debug.Log, print) while RUN ran.</summary>
+	public static string Printed(System.Action run)
+	{
+		TextWriter old = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try { run(); } finally { Console.SetOut(old); }
+		return printed.ToString();
+	}
+
+	/// <summary>A session on SCENE with USER registered and logged in, as BetaLoginScreen leaves it.</summary>
+	public static Host.Session LoggedIn(string scene, string user)
+	{
+		TestHost.Server.ToString();
+		TestHost.Post("register.php", "username", user, "password", "secret1");
+		DatabaseManager.SetDatabaseManager(user, TestHost.Post("login.php", "username", user, "password", "secret1").Replace("successful,", ""));
+		return TestHost.Start(scene);
+	}
+
+	/// <summary>Runs RUN while the server answers every page with 404 Not Found.</summary>
+	public static void ServerDown(System.Action run)
+	{
+		Environment.SetEnvironmentVariable("GAME_SERVER", TestHost.Server + "/#");
+		try { run(); } finally { Environment.SetEnvironmentVariable("GAME_SERVER", TestHost.Server); }
+	}
+
+	public static bool Drew(string line)
+	{
+		return GUI.LastFrame.Contains(line);
+	}
+}
+
+public class WebBetaLoginTests
+{
+	const string Ui = Web.Ui;
+
+	[Fact]
+	public void ABetaKeyIsRefusedAndTheErrorPanelOpens()
+	{
+		TestHost.Server.ToString();
+		TestHost.Start("Login").Run("click " + Ui + "StartPanel/ActivateBetaKey", "type " + Ui + "BetaKeyPanel/Email bob@example.org", "type " + Ui + "BetaKeyPanel/BetaKey ABCD-1234", "click " + Ui + "BetaKeyPanel/Activate");
+		Assert.NotNull(GameObject.Find(Ui + "ErrorPanel"));
+		Assert.Null(GameObject.Find(Ui + "SetupDetailsPanel"));
+	}
+
+	[Theory]
+	[InlineData("", "secret", "secret", "Empty fields.")]
+	[InlineData("bob", "secret", "secret", " Username must be longer \n  than 5 characters!")]
+	[InlineData("bobby", "abc", "abc", "Password must be longer than 5 characters!")]
+	[InlineData("bobby", "secret", "secreT", "Passwords do not match.")]
+	[InlineData("bobby", "secret", "secret", "failedregistry,betakeyrefused")]
+	public void SetupDetailsShowTheirMessage(string user, string password, string verify, string message)
+	{
+		TestHost.Server.ToString();
+		const string setup = Ui + "SetupDetailsPanel/";
+		TestHost.Start("Login").Run("activate " + setup, "type " + setup + "Username " + user, "type " + setup + "Password " + password, "type " + setup + "VerifyPassword " + verify, "click " + setup + "Accept");
+		Assert.Equal(message, GameObject.Find(Ui + "ErrorPanel/Message").GetComponent<UILabel>().text);
+	}
+}
+
+public class WebLoginRegistrationTests
+{
+	[Fact]
+	public void RegistersLogsInShowsTheSessionAndLogsOut()
+	{
+		TestHost.Server.ToString();
+		Host.Session session = TestHost.Start("LoginRegistration");
+		session.Run("gui Register?", "field 0 dave", "field 1 hunter22", "field 2 hunter22", "field 3 dave@example.org", "gui Register");
+		Assert.True(Web.Drew("box: Successfully registered, verify your account using the email account provided."));
+		session.Run("gui Login", "field 0 dave", "field 1 hunter22", "gui Login");
+		Assert.True(Web.Drew("label: Username: dave"));
+		Assert.True(Web.Drew("label: Session Key: " + LoginRegistration.SESSIONTOKEN) && LoginRegistration.SESSIONTOKEN.Length == 32);
+		session.Run("gui Log out");
+		Assert.True(Web.Drew("box: Login Screen") && LoginRegistration.SESSIONTOKEN == null);
+	}
+
+	[Theory]
+	[InlineData("erin", "wrong", "box: Username or Password are incorrect")]
+	[InlineData("nobody", "secret1", "box: User does not exist! If you have recently registered, check that you have verified the username by clicking the link in your email")]
+	public void AFailedLoginShowsItsResult(string user, string password, string result)
+	{
+		TestHost.Server.ToString();
+		TestHost.Post("register.php", "username", "erin", "password", "secret1");
+		TestHost.Start("LoginRegistration").Run("field 0 " + user, "field 1 " + password, "gui Login");
+		Assert.True(Web.Drew(result));
+	}
+
+	[Fact]
+	public void ConnectPingsAgainOnceTheServerAnswers()
+	{
+		Host.Session session = null;
+		Web.ServerDown(() => session = TestHost.Start("LoginRegistration"));
+		Assert.True(Web.Drew("box: Not connected"));
+		session.Run("gui Connect?");
+		Assert.True(Web.Drew("box: Login Screen"));
+	}
+
+	[Fact]
+	public void ALoginThatGetsNoAnswerFailsInsteadOfHanging()
+	{
+		TestHost.Server.ToString();
+		Host.Session session = TestHost.Start("LoginRegistration");
+		Web.ServerDown(() => session.Run("field 0 dave", "field 1 hunter22", "gui Login"));
+		Assert.True(Web.Drew("box: Login failed for some reason, try again."));
+	}
+}
+
+public class WebDatabaseUserCreationTests
+{
+	[Fact]
+	public void CreatesTheUserWithTheTypedEmail()
+	{
+		TestHost.Server.ToString();
+		TestHost.Start("DatabaseUserCreation").Run("gui Debug Panel", "field 0 carol", "field 1 carol@example.org", "field 2 pass123", "field 3 pass123", "gui Create User");
+		Assert.True(Web.Drew("label: Connected to website OK"));
+		Assert.True(Web.Drew("label: Attempting to register as username carol email: carol@example.org"));
+		Assert.True(Web.Drew("label: WWW Ok: successfull"));
+		Assert.StartsWith("successful,", TestHost.Post("login.php", "username", "carol", "password", "pass123"));
+	}
+}
+
+public class WebBetaSignUpTests
+{
+	[Fact]
+	public void AnEmailIsSignedUpOnce()
+	{
+		TestHost.Server.ToString();
+		string printed = Web.Printed(() => TestHost.Start("BetaSignUpScreen").Run("field 0 eve@example.org", "gui Sign up to Beta", "gui Sign up to Beta"));
+		Assert.Matches(@"^successful\r?\nfailedsignup,alreadysignedup\r?\n$", printed);
+	}
+}
+
+public class WebBetaItemTests
+{
+	[Fact]
+	public void AddsChangesAndDeletesAUsersItems()
+	{
+		Host.Session session = Web.LoggedIn("BetaItemScreen", "frank");
+		session.Run("field 0 frank", "field 1 3", "field 2 12", "gui Add Item");
+		Assert.True(Web.Drew("box: SMALLSPEED") && Web.Drew("label: Amount: 12"));
+		session.Run("gui Add");
+		Assert.True(Web.Drew("label: Amount: 13"));
+		session.Run("gui Remove");
+		Assert.True(Web.Drew("label: Amount: 12"));
+		session.Run("gui X");
+		Assert.False(Web.Drew("box: SMALLSPEED"));
+	}
+}
+
+public class WebBetaMonsterTests
+{
+	[Fact]
+	public void AddsEditsAndDeletesAUsersMonster()
+	{
+		Host.Session session = Web.LoggedIn("BetaMonsterScreen", "gina");
+		session.Run("field 0 gina", "gui Show/Hide");
+		string[] stats = { "fireranger", "30", "25", "5", "6", "7", "8", "9", "2", "10", "150", "0" };
+		for (int i = 0; i < stats.Length; i++) session.Run("field " + (i + 1) + " " + stats[i]);
+		session.Run("gui Add New Monster");
+		Assert.True(Web.Drew("label: Type: FIRERANGER"));
+		session.Run("gui Edit", "field 1 watercolossus", "gui Update Stats");
+		Assert.True(Web.Drew("label: Type: WATERCOLOSSUS"));
+		session.Run("gui X");
+		Assert.False(Web.Drew("label: Type: WATERCOLOSSUS"));
+	}
+
+	[Theory]
+	[InlineData("dragon", "30", "box: Failed due to incorrect monster type")]
+	[InlineData("fireranger", "", "box: No messages, add monster stats first then attempt to add")]
+	public void AWrongTypeOrAnEmptyNumberAddsNothing(string type, string maxHealth, string message)
+	{
+		Web.LoggedIn("BetaMonsterScreen", "hank").Run("field 0 hank", "gui Show/Hide", "field 1 " + type, "field 2 " + maxHealth, "gui Add New Monster", "gui Get Data");
+		Assert.True(Web.Drew(message));
+		Assert.DoesNotContain(GUI.LastFrame, line => line.StartsWith("label: Type:"));
+	}
+
+	[Fact]
+	public void TheHiddenAddBoxKeepsTheLayoutGroupsBalanced()
+	{
+		TestHost.Server.ToString();
+		Assert.DoesNotContain("GUI Error", Web.Printed(() => TestHost.Start("BetaMonsterScreen").Run("frames 2")));
+	}
+}
+
+public class WebAnalyticsTests
+{
+	[Fact]
+	public void LogPostsTheMessageWithTheIdItWasGiven()
+	{
+		TestHost.Server.ToString();
+		string printed = Web.Printed(() => TestHost.Start("Analytics").Run("call Analytics.Log battle started"));
+		Assert.Matches(@"^\d+\r?\nsuccessful\r?\n$", printed);
+	}
+}
