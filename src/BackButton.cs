@@ -14,7 +14,8 @@ void Start () {
 void OnClick () {
         delete_boxes();
         GameObject board = GameObject.Find("/Board");
-        GameObject mySelectionWheel = GameObject.Find("Selection Wheel");
+        // Sandbox keeps the wheel, which Find misses while the load or save slots hide it.
+        GameObject mySelectionWheel = board.GetComponent<Sandbox>().selectionWheel;
         GameObject small_board = GameObject.Find("UI Root (2D)/Camera/Anchor/Panel/SmallBoard");
 
         if (!GameObject.Find("UI Root (2D)/Camera/Anchor/Panel/SmallBoard"))

@@ -40,6 +40,8 @@ public class Done : MonoBehaviour {
 					for (int j = 0; j < Sandbox.rows; j++) {
 					// Elements are stored plus one; LoadBoard subtracts one again when reading.
 					terrain[i][j] = sandbox.boxes_element [i][j] + 1;
+					// ChooseTerrainSave hid the boxes while the slots were open; the board shows them again.
+					sandbox.boxes[i][j].SetActive(true);
 				}
 			}
 		

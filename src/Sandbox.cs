@@ -209,12 +209,8 @@ public class Sandbox : MonoBehaviour {
 	
 	//Visiblity of Buttons
 	public void initialize_sandbox () {
-		// Enters editing mode: the name field is cleared, size choices are hidden and the wheels
-		// are shown.
+		// Enters editing mode: the name field and the wheels are shown, size choices are hidden.
 		nameTerrain.SetActive(true);
-		
-		UIInput nameboard = nameTerrain.GetComponent<UIInput> ();
-		nameboard.text = string.Empty;
 		
 		saveButton.SetActive(true);
 		saveButton.SetActive(false);
@@ -255,6 +251,11 @@ public class Sandbox : MonoBehaviour {
 	//Size of each box depends on the number of rows and columns
 	public void initialize_variables_board () {
 
+		// A new board starts unnamed; the wheel's picks, which call initialize_sandbox, keep the
+		// name that LoadBoard puts back.
+		UIInput nameboard = nameTerrain.GetComponent<UIInput> ();
+		nameboard.text = string.Empty;
+		
 		//Boards increase 5 by 5
 		transform.localScale = new Vector3 (columns * 10, 0.1f, rows * 10);
 		
