@@ -52,6 +52,8 @@ public class back0 : MonoBehaviour {
                 Destroy(GO);
                 AvatarCustomization.malecreated=false;
             } 
+            // Resets the picks, as create does when it erases an avatar.
+            GameObject.Find("/GameObject").SendMessage("delete");
 			// Clearing the created flag stops slideNew from applying slider colours while no
 			// avatar exists.
 			AvatarCustomization.maleButton.SetActive(true);
@@ -67,14 +69,16 @@ public class back0 : MonoBehaviour {
 	// Builds default avatar and material values when none are stored in "PlayerPrefsX".
 	private void check_avatar_created()
 	{
-		if (PlayerPrefsX.GetIntArray("avatar") == null)
+		if (PlayerPrefsX.GetIntArray("avatar").Length == 0)
 		{
 		int[] avatar = new int[6] { 0,0,0,0,0,0 };
+		PlayerPrefsX.SetIntArray("avatar", avatar);
 		}
 		
-		if (PlayerPrefsX.GetIntArray("materials")	== null)
+		if (PlayerPrefsX.GetIntArray("materials").Length == 0)
 		{
 		int[] materials = new int[6] { 1,1,1,1,1,1 };			
+		PlayerPrefsX.SetIntArray("materials", materials);
 		}
 	}
 }
