@@ -139,9 +139,8 @@ public class LoadSavedAvatar : MonoBehaviour {
 				// 0.
 				ElementsE[0] = GameObject.Find("/AvatarFemale(Clone)/eyes");	
 				
-				// Both flags are static and never reset here, so after loading one gender and then
-				// the other both stay true and the female check wins.
 				femalecreated = true;
+				malecreated = false;
 						
 		}else {
 			//Create a Object on that position and rotation
@@ -178,16 +177,16 @@ public class LoadSavedAvatar : MonoBehaviour {
 			
 				ElementsE[0] = GameObject.Find("/Avatar0(Clone)/eyes");	
 				
-				malecreated = true;			
+				malecreated = true;
+				femalecreated = false;
 			
 			}
 		
 	}
 	
 	 void Allocations(){
-	// Assumes the saved array holds at least MAX_PARTS entries; a missing or shorter array throws
-	// at the index reads.
-	int[] result = new int[MAX_PARTS]; result = PlayerPrefsX.GetIntArray("avatar");
+	// With nothing saved yet, every part and material index is 0.
+	int[] result = PlayerPrefsX.GetIntArray("avatar", 0, MAX_PARTS);
 	current_hair = result[0];
 	current_top = result[1];
 	current_pants = result[2];
@@ -195,7 +194,7 @@ public class LoadSavedAvatar : MonoBehaviour {
 	current_face = result[4];
 	current_eyes = result[5];
 		
-	int[] result2 = new int[MAX_PARTS]; result2 = PlayerPrefsX.GetIntArray("materials");
+	int[] result2 = PlayerPrefsX.GetIntArray("materials", 0, MAX_PARTS);
 	current_material_hair = result2[0];
 	current_material_top = result2[1];
 	current_material_pants = result2[2];
@@ -221,6 +220,7 @@ public class LoadSavedAvatar : MonoBehaviour {
 		}
 		// Must run after create, since it uses the references create fills in.
 		refresh_parts ();
+		refresh_materials ();
 	}
 	
 	/// <summary>

@@ -8,11 +8,24 @@ public class MMPanelAnimationScipt : MonoBehaviour {
 	public GameObject panelBackground;
 		
 	public GameObject[] buttonsArray = new GameObject[5];
+	string panelOnScreen;
 	// Use this for initialization
 	void Start () {
 		
 	}
+	/// <summary>
+	/// Sent by PlayOfflineButtonScript: its panel is on screen and the background has slid off.
+	/// </summary>
+	void SetOnScreen(string buttonName){
+		panelOnScreen = buttonName;
+	}
+	
 	void movePanelAway(){
+		if(panelOnScreen != null){
+			panelOnScreen = null;
+			movePanelWithoutBackgroundAway();
+			return;
+		}
 		
 		panelBackground.animation.Play(panelBackground.name + "PanelSlideOff");
 		

@@ -27,15 +27,9 @@ public class pmButtonHighlightScript : MonoBehaviour
 				myButtonScript = GetComponent<UIButton>();
 		}		
 
-		/// <summary>
-		/// Flips the flag on both select and deselect, so it depends on those calls staying paired.
-		/// </summary>
 		void OnSelect (bool selected)
 		{
-				if(buttonEnabled)
-						buttonEnabled = false;
-				else
-						buttonEnabled = true;
+				buttonEnabled = selected;
 		}
 		
 		void OnHover (bool isOver)
