@@ -405,12 +405,8 @@ public partial class BattleManager : MonoBehaviour {
                     // index numWB.
                     if (weebeasts[numWB] != null)
                     {
-                        // The new float[9] is replaced on the very next line. What stats[numWB]
-                        // ends up holding is the selectWBstats array itself, not a copy of it.
-                        // Clearing selectWBstats afterward only drops that reference, so
-                        // stats[numWB] keeps the values.
                         stats[numWB] = new float[9]; //inicializa o array stats[numWB]
-                        stats[numWB] = selectWBstats;
+                        selectWBstats.CopyTo(stats[numWB], 0);
                         // teamRow is taken from world z and teamColumn from world x, using the
                         // same division by 10 as hitZ and hitX. That means row equals hitZ and
                         // column equals hitX for the square that was clicked.
@@ -455,7 +451,7 @@ public partial class BattleManager : MonoBehaviour {
                     // instantiateAvatar, so the stats, row, column and object lists stay aligned
                     // by index.
                     stats[numWB] = new float[9]; //inicializa o array stats[numWB]
-                stats[numWB] = selectWBstats;
+                selectWBstats.CopyTo(stats[numWB], 0);
                     teamRow[numWB] = (int)Mathf.Round(weebeasts[numWB].transform.position.z / 10); //coordenada x no grid de jogo do weebeast naquela casa criado
                 teamColumn[numWB] = (int)Mathf.Round(weebeasts[numWB].transform.position.x / 10);//coordenada z no grid de jogo do weebeast naquela casa criado
                     selectWBstats = null; //zera o array de stats criado para o weebeast em cada classe
@@ -847,11 +843,8 @@ public partial class BattleManager : MonoBehaviour {
                     // exists before reading it.
                     if ((int)selectWBstats[6] != 4)
                     {
-                        // As in the player path, enemystats[numEn] ends up holding the
-                        // selectWBstats array itself, and the freshly allocated array is
-                        // discarded.
                         enemystats[numEn] = new float[9]; 
-                            enemystats[numEn] = selectWBstats;
+                            selectWBstats.CopyTo(enemystats[numEn], 0);
                         enemyRow[numEn] = (int)Mathf.Round(enemies[numEn].transform.position.z / 10); //coordenada x no grid de jogo do enemy naquela casa criado
                             enemyColumn[numEn] = (int)Mathf.Round(enemies[numEn].transform.position.x / 10);//coordenada z no grid de jogo do enemy naquela casa criado
                             selectWBstats = null; //zera o array de stats criado para o enemy em cada classe
@@ -885,7 +878,7 @@ public partial class BattleManager : MonoBehaviour {
                             // The enemy Avatar's stats and grid cell go into the same numEn slot,
                             // and then numEn advances, the same way it does for regular units.
                             enemystats[numEn] = new float[9]; 
-                        enemystats[numEn] = selectWBstats;
+                        selectWBstats.CopyTo(enemystats[numEn], 0);
                             enemyRow[numEn] = (int)Mathf.Round(enemies[numEn].transform.position.z / 10); //coordenada x no grid de jogo do enemy naquela casa criado
                         enemyColumn[numEn] = (int)Mathf.Round(enemies[numEn].transform.position.x / 10);//coordenada z no grid de jogo do enemy naquela casa criado
                             selectWBstats = null; //zera o array de stats criado para o enemy em cada classe

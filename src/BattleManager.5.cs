@@ -410,6 +410,18 @@ public partial class BattleManager : MonoBehaviour {
 	/// Receives the part and material indexes, the object name and the gender (0 male, 1 female).
 	/// </summary>
 	void initializateAvatar(int[] part, int[] materials, string avatar, int gender){
+		// As LoadSavedAvatar: each part shows its chosen variant only, with its material (hair, top,
+		// pants and shoes part*9+material, face and eyes the material alone).
+		Transform body = GameObject.Find("/" + avatar).transform.FindChild(gender == 0 ? "AvatarMale" : "AvatarFemale");
+		string[] parts = { "hair-", "top-", "pants-", "shoes-", "face-" };
+		TexturesMaterials tM = new TexturesMaterials();
+		for(int i = 0; i < parts.Length; i++){
+			for(int v = 0; v < 2; v++){
+				body.FindChild(parts[i] + (v + 1)).gameObject.SetActive(v == part[i]);
+			}
+			body.FindChild(parts[i] + (part[i] + 1)).renderer.material = tM.returningMaterial(gender, i, i < 4 ? part[i] * 9 + materials[i] : materials[i]);
+		}
+		body.FindChild("eyes").renderer.material = tM.returningMaterial(gender, 5, materials[5]);
 	}
 	#endregion
 	

@@ -403,9 +403,7 @@ public partial class BattleManager : MonoBehaviour {
 									which = W;
 								}
 							}
-							// In this branch an occupied tile passes only when its `weebeasts`
-							// occupant is inactive.
-							if(attackable || !attackable && !weebeasts[which].activeSelf){
+							if(attackable || !attackable && weebeasts[which].activeSelf){
 								boxes[i][j].SendMessage("changeColour", "Red");
 								boxes_el[i][j] = 2;
 								
@@ -422,7 +420,7 @@ public partial class BattleManager : MonoBehaviour {
 								which = W;
 							}
 						}
-						if(attackable || !attackable && !weebeasts[which].activeSelf){
+						if(attackable || !attackable && weebeasts[which].activeSelf){
 							boxes[i][j].SendMessage("changeColour", "Red");
 							boxes_el[i][j] = 2;
 						}

@@ -288,13 +288,12 @@ public partial class BattleManager : MonoBehaviour {
                         hazardID--;
 
                         // Water hits the full 3x3 block around the target, up to 9 tiles. Tiles
-                        // with a negative index and occupied tiles are skipped. The loop has no
-                        // upper bound check.
+                        // off the board and occupied tiles are skipped.
                         for (int i = boxX - 1; i < boxX + 2; i++)
                         {
                             for (int j = boxZ-1; j < boxZ + 2; j++)
                             {
-                                if (i >= 0 && j >= 0 && !somebody(i, j))
+                                if (onBoard(i, j) && !somebody(i, j))
                                 {
                                     Vector3 boxVec = new Vector3((float)i * 10, 10, (float)j * 10);
                                     // Effects are placed at tile height 10, raised by 0.1 so they
@@ -341,10 +340,10 @@ public partial class BattleManager : MonoBehaviour {
 
                     break;
                 // Earth hits a plus shape of up to 5 tiles: the centre tile and its four
-                // orthogonal neighbours. For team 1 the target tile must have boxes_el equal to 3.
+                // orthogonal neighbours.
                 case 3: //Earth
 
-                    if (boxes_el[boxX][boxZ] == 3)
+                    if (boxes_el[boxX][boxZ] == 2)
                     {
 
                         int hazardID = (int)stats[selected_Beast_Number][7];
@@ -353,7 +352,7 @@ public partial class BattleManager : MonoBehaviour {
                         {
                             for (int j = boxZ - 1; j <= boxZ + 1; j++)
                             {
-                                if (i >= 0 && j >= 0)
+                                if (onBoard(i, j))
                                 {
                                     if (i == boxX || j == boxZ)
                                     {
@@ -396,7 +395,7 @@ public partial class BattleManager : MonoBehaviour {
                         {
                             for (int j = boxZ - 1; j < boxZ + 2; j++)
                             {
-                                if (i >= 0 && j >= 0 && !somebody(i, j))
+                                if (onBoard(i, j) && !somebody(i, j))
                                 {
                                     Vector3 boxVec = new Vector3((float)i * 10, 10, (float)j * 10);
                                     particlesFX(hazardID, boxVec + new Vector3(0, 0.1f, 0), boxPosition.rotation);
@@ -450,7 +449,7 @@ public partial class BattleManager : MonoBehaviour {
                         {
                             for (int j = boxZ - 1; j <= boxZ + 1; j++)
                             {
-                                if (i >= 0 && j >= 0)
+                                if (onBoard(i, j))
                                 {
                                     if (i == boxX || j == boxZ)
                                     {

@@ -423,6 +423,12 @@ public partial class BattleManager : MonoBehaviour {
 
         if(buttonSprite.spriteName == "camera_button_orig"){
         }
+        else if (Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Moved)
+        {
+            // orbit: a drag turns the camera around the board centre
+            cam.transform.position = cameraTarget + Quaternion.Euler(new Vector3(0, Input.GetTouch(0).deltaPosition.x, 0)) * (cam.transform.position - cameraTarget);
+            cam.transform.LookAt(cameraTarget);
+        }
 
 
         if (Input.GetMouseButtonDown(0))
@@ -856,8 +862,21 @@ public partial class BattleManager : MonoBehaviour {
             HERE START THE FUNCTIONS ACCESIBLE BTW BOTH DEVICES
     ***********************************************************/
 
+    /// <summary>
+    /// The camera button switches the battle camera between the fixed view of the team on turn and
+    /// orbiting the board centre with a drag.
+    /// </summary>
     public void dragOrbitButton()
     {
+        if (buttonSprite.spriteName == "camera_button_orig")
+        {
+            buttonSprite.spriteName = "camera_button_orbit";
+        }
+        else
+        {
+            buttonSprite.spriteName = "camera_button_orig";
+            if (player) cameraOnePosition(); else cameraTwoPosition();
+        }
     }
 
 

@@ -23,7 +23,7 @@ public class GameOver : MonoBehaviour {
 				photonView.RPC("ready",PhotonTargets.MasterClient);
 				
 			}
-		} else {
+		} else if(!finish) {
 			if(PhotonNetwork.isMasterClient) {
 				photonView.RPC("ready",PhotonTargets.Others);
 			} else {

@@ -105,6 +105,8 @@ public class Reconnection : MonoBehaviour {
 
 	void OnConnectedToServer(){
 		Debug.Log("Connected to server");
+		// Arms the one-time environment push done in Update, as OnJoinedRoom does under Photon.
+		updateEnviromentState = true;
 	}
 	
 	void OnPlayerDisconnected(NetworkPlayer player) {

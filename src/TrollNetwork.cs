@@ -309,8 +309,8 @@ public static class TrollNetwork
 	public static NetworkConnectionError Connect(string connectTo, int remotePort = -1, string password = "")
 	{
 
-		// Network.Connect's result is not kept, so the returned value is always the default and a
-		// failed connect cannot be seen here.
+		// Under Photon and uLink the returned value is the default, since only the Default branch
+		// assigns it.
 		NetworkConnectionError errorMessage = new NetworkConnectionError();
 		switch(netOption)
 		{
@@ -318,7 +318,7 @@ public static class TrollNetwork
 					// -1 means no port was given; then no connection is tried and only a log line
 					// is written.
 					if(remotePort != -1)
-						Network.Connect(connectTo, remotePort, password);
+						errorMessage = Network.Connect(connectTo, remotePort, password);
 				else
 				{
 					Debug.Log("Error. Connect Function. Port not specified");

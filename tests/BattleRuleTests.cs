@@ -1,0 +1,74 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class BattleRuleTests
+{
+	static object Call(string method, params object[] args)
+	{
+		if (GameObject.Find("Board") == null) TestHost.Start("BattleModeNGUI");
+		BattleManager bm = GameObject.Find("Board").GetComponent<BattleManager>();
+		return typeof(BattleManager).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(bm, args);
+	}
+
+	/// <summary>A stats row: attack 10, defence 0, elemental attack 10, elemental defence 0, level 5, of that class and element.</summary>
+	static float[][] Row(int kind, int element)
+	{
+		return new float[][] { new float[] { 10, 0, 10, 0, 1, 30, kind, element, 5 } };
+	}
+
+	[Theory]
+	[InlineData(1, 3, 16f)]	// the colossus beats the vanguard
+	[InlineData(3, 2, 16f)]	// the vanguard beats the ranger
+	[InlineData(2, 1, 16f)]	// the ranger beats the colossus
+	[InlineData(1, 2, 4f)]
+	[InlineData(4, 1, 8f)]	// the avatar has no advantage
+	[InlineData(1, 1, 8f)]
+	public void PhysicalDamageFollowsTheClassCycle(int striker, int defender, float estimate)
+	{
+		Assert.Equal(estimate, (float)Call("physical_damage_estimate", Row(striker, 1), Row(defender, 1), 0, 0));
+	}
+
+	[Theory]
+	[InlineData(3, 1, 16f)]	// water on fire
+	[InlineData(1, 3, 4f)]	// fire on water
+	[InlineData(1, 5, 8f)]
+	[InlineData(7, 2, 16f)]
+	[InlineData(7, 7, 4f)]
+	public void ElementalDamageFollowsTheElementTable(int striker, int defender, float estimate)
+	{
+		Assert.Equal(estimate, (float)Call("elemental_damage_estimate", Row(1, striker), Row(1, defender), 0, 0));
+	}
+
+	[Fact]
+	public void DefenceAgainstTheLevelLowersTheDamage()
+	{
+		float[][] defender = Row(1, 1);
+		defender[0][1] = 25;
+		Assert.Equal(4f, (float)Call("physical_damage_estimate", Row(1, 1), defender, 0, 0));
+	}
+
+	[Theory]
+	[InlineData(2, true)]
+	[InlineData(5, true)]
+	[InlineData(11, true)]
+	[InlineData(14, true)]
+	[InlineData(17, true)]
+	[InlineData(1, false)]
+	[InlineData(12, false)]
+	public void BlockingTerrainCodes(int code, bool blocking)
+	{
+		Assert.Equal(blocking, (bool)Call("blockedbox", code));
+	}
+
+	[Theory]
+	[InlineData(1, 1)]
+	[InlineData(3, 1)]
+	[InlineData(4, 2)]
+	[InlineData(12, 4)]
+	[InlineData(21, 7)]
+	public void TerrainFamiliesGroupThreeCodes(int code, int family)
+	{
+		Assert.Equal(family, (int)Call("simplify_element", code));
+	}
+}

@@ -1,0 +1,163 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+	const string Cards = "click Z - 2D UI/Anchor - Bottom/Cards/", Avatar = "click UI Root/Camera/Anchor/Panel/Button - Avatar", Done = "click UI Root/Camera/Anchor/Panel/Button-Done";
+	const string Menu = "click Z - View Menu/Anchor/Offset Menu/", Characters = "click Z - Menus/Anchor - Top Right/Menu Tween/Characters/", Actions = "click UI Actions/Camera/Anchor/Panel/";
+
+	static BattleManager Board { get { return GameObject.Find("Board").GetComponent<BattleManager>(); } }
+
+	/// <summary>Team 1 places cards A and B on (0,4) and (1,5) and its avatar on (2,5); team 2 places cards C and D on (7,5) and (8,5) and its avatar on (9,5).</summary>
+	static Host.Session Placed(int a = 0, int b = 1, int c = 2, int d = 3)
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + a, "tap Board/box0-4", Cards + b, "tap Board/box1-5", Avatar, "tap Board/box2-5", Done,
+			Cards + c, "tap Board/box7-5", Cards + d, "tap Board/box8-5", Avatar, "tap Board/box9-5", Done);
+		return session;
+	}
+
+	static string Colour(int column, int row)
+	{
+		return GameObject.Find("Board/box" + column + "-" + row).GetComponent<BoxOverlayScript>().colour;
+	}
+
+	[Fact]
+	public void BothTeamsArePlacedInTheirZonesAndTheFasterTeamStarts()
+	{
+		Placed();
+		BattleManager bm = Board;
+		Assert.Equal(3, bm.numWB);
+		Assert.Equal(3, bm.numEn);
+		Assert.Equal(new[] { "colossus0", "Ranger1", "avatar" }, bm.weebeasts.Select(w => w.name));
+		Assert.Equal(new[] { 0, 1, 2 }, bm.teamColumn.Take(3));
+		Assert.Equal(new[] { 7, 8, 9 }, bm.enemyColumn.Take(3));
+		Assert.Equal(new[] { 5, 5, 5 }, bm.enemyRow.Take(3));
+		Assert.Equal("Vanguard_water", bm.menuWB2[3].transform.Find("UISprite").GetComponent<UISprite>().spriteName);
+		// speeds 1+3+1 against 2+1+1: team 1 starts, seen from camera one
+		Assert.True(bm.player);
+		Assert.True(GameObject.Find("UI Popups/YourTurn") != null);
+		Assert.Equal(GameObject.Find("CameraOne").transform.position, GameObject.Find("Main Camera").transform.position);
+	}
+
+	[Fact]
+	public void TheFasterSecondTeamStartsSeenFromCameraTwo()
+	{
+		Placed(0, 3, 1, 4);
+		Assert.False(Board.player);
+		Assert.Equal(GameObject.Find("CameraTwo").transform.position, GameObject.Find("Main Camera").transform.position);
+	}
+
+	[Fact]
+	public void ASelectedCreatureWalksToABoxOfItsReachAndCancelPutsItBack()
+	{
+		Host.Session session = Placed();
+		session.Run(Menu + "0");
+		Assert.Equal("Blue", Colour(1, 3));
+		Assert.Equal("Blank", Colour(3, 4));
+		session.Run("tap Board/box1-3", "wait 4");
+		BattleManager bm = Board;
+		Assert.Equal(1, bm.teamColumn[0]);
+		Assert.Equal(3, bm.teamRow[0]);
+		Assert.Equal(10, bm.weebeasts[0].transform.position.x, 1);
+		Assert.Equal(30, bm.weebeasts[0].transform.position.z, 1);
+		Assert.False(bm.turnbeast[0]);
+		session.Run(Actions + "Cancel");
+		Assert.Equal(0, bm.teamColumn[0]);
+		Assert.Equal(4, bm.teamRow[0]);
+		Assert.Equal(new Vector3(0, 10, 40), bm.weebeasts[0].transform.position);
+		Assert.True(bm.turnbeast[0]);
+	}
+
+	/// <summary>Team 1's avatar walks to (4,5) and every unit of team 1 waits; team 2's water vanguard walks to (5,5) and aims at the avatar.</summary>
+	static Host.Session Aimed()
+	{
+		Host.Session session = Placed();
+		session.Run(Menu + "2", "tap Board/box4-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait",
+			Characters + "0", "tap Board/box5-5", "wait 4", "tap Board/box4-5");
+		return session;
+	}
+
+	[Theory]
+	[InlineData("Physical", 9.12f)]	// attack 12 x class 1 x (1 - 12/50)
+	[InlineData("Elemental", 15.2f)]	// elemental attack 10 x water on earth 2 x (1 - 12/50)
+	public void AnAttackTakesTheDamageOfTheRulesFromTheTargetOnly(string button, float most)
+	{
+		Host.Session session = Aimed();
+		BattleManager bm = Board;
+		Assert.Equal("Red", Colour(4, 5));
+		Assert.Contains(button + ": " + Mathf.Round(most * 0.8f * 100) / 100, bm.infoBox.text);
+		session.Run(Actions + button, "wait 3");
+		Assert.InRange(30 - bm.stats[2][5], most * 0.6f - 0.01f, most + 0.01f);
+		Assert.Equal(30, bm.enemystats[2][5]);
+		Assert.False(bm.turnbeast_Team2[0]);
+	}
+
+	[Fact]
+	public void WhenTeamTwoHasActedTheTurnPassesAndThePotionRestoresHealthOncePerTeam()
+	{
+		Host.Session session = Aimed();
+		BattleManager bm = Board;
+		session.Run(Actions + "Physical", "wait 3", Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait");
+		Assert.True(bm.player);
+		Assert.Equal(new[] { true, true, true }, bm.turnbeast.Take(3));
+		Assert.True(bm.stats[2][5] < 30);
+		session.Run(Menu + "2", Actions + "Item", "wait 4");
+		Assert.Equal(30, bm.stats[2][5]);
+		Assert.False(bm.turnbeast[2]);
+		bm.stats[0][5] = 5;
+		session.Run(Menu + "0", Actions + "Item", "wait 4");
+		Assert.Equal(5, bm.stats[0][5]);
+	}
+
+	[Fact]
+	public void TheDeathOfAnAvatarLoadsGameOver()
+	{
+		Host.Session session = Aimed();
+		Board.stats[2][5] = 1;
+		session.Run(Actions + "Physical", "wait 3");
+		Assert.Equal("GameOver", Application.loadedLevelName);
+	}
+
+	[Theory]
+	[InlineData(true, 1, 4, "1-4 2-4 1-3", "0-4 1-5")]	// team 1's water vanguard: the free tiles of a plus turn to water (code 9)
+	[InlineData(false, 9, 4, "", "9-3 9-4 8-3 8-4 8-5")]	// team 2's fire colossus at the edge: a 3x3 cut by the board, tiles hurt by 0.25, none broken
+	public void ATerrainAttackHurtsTheTilesOfItsShapeAndUsesTheTurn(bool teamOne, int column, int row, string broken, string kept)
+	{
+		System.IO.StringWriter console = new System.IO.StringWriter();
+		System.IO.TextWriter stdout = System.Console.Out;
+		System.Console.SetOut(console);
+		try
+		{
+			Host.Session session = teamOne ? Placed(2, 1, 0, 3) : Placed(3, 5, 4, 0);
+			BattleManager bm = Board;
+			int[][] before = bm.boxes_element.Select(c => (int[])c.Clone()).ToArray();
+			session.Run(teamOne ? Menu + "0" : Characters + "1", Actions + "Terrain", "tap Board/box" + column + "-" + row, "wait 4");
+			foreach (string tile in broken.Split(' ', System.StringSplitOptions.RemoveEmptyEntries))
+				Assert.Equal(9, bm.boxes_element[tile[0] - '0'][tile[2] - '0']);
+			foreach (string tile in kept.Split(' '))
+				Assert.Equal(before[tile[0] - '0'][tile[2] - '0'], bm.boxes_element[tile[0] - '0'][tile[2] - '0']);
+			Assert.False(teamOne ? bm.turnbeast[0] : bm.turnbeast_Team2[1]);
+		}
+		finally
+		{
+			System.Console.SetOut(stdout);
+		}
+		Assert.DoesNotContain("Exception", console.ToString());
+	}
+
+	[Fact]
+	public void TheCameraButtonSwitchesBetweenTheTeamsViewAndOrbitingTheBoard()
+	{
+		Host.Session session = Placed();
+		Transform cam = GameObject.Find("Main Camera").transform;
+		session.Run("drag 90 0");
+		Assert.Equal(new Vector3(-42, 95, 45), cam.position);
+		session.Run("click Z - Menus/Anchor - Top Right/Menu Tween/Button Camera", "drag 90 0");
+		Assert.Equal(132, cam.position.z, 1);
+		Assert.Equal(45, cam.position.x, 1);
+		session.Run("click Z - Menus/Anchor - Top Right/Menu Tween/Button Camera");
+		Assert.Equal(new Vector3(-42, 95, 45), cam.position);
+	}
+}
