@@ -67,7 +67,7 @@ public class BMBeastInfoScript : MonoBehaviour
 		/// The loop writes the same four labels four times, so the result matches a single pass;
 		/// the theInfo array field is not touched here.
 		/// </summary>
-		void receiveInfo (MonsterInfo theInfo)
+		void receiveInfo (GamePlayer.MonsterInfo theInfo)
 		{
 				for(int i = 0; i <4; i++)
 				{

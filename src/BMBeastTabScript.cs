@@ -30,6 +30,8 @@ public class BMBeastTabScript : MonoBehaviour
 				{
 					transform.parent.animation.Play("BeastPanelSlideOn");
 					Onscreen = true;
+					theBeastList.SendMessage("LoadBeasts");
+					ReOrder();
 				}
 		}
 		

@@ -18,7 +18,7 @@ public class BMMainPanelTabScript : MonoBehaviour
 		{
 				// The receiver gets the object name, so renaming the tab object changes what it
 				// receives.
-				mainPanel.SendMessage("TabClicked", name.ToString());
+				mainPanel.SendMessage("tabClicked", name.ToString());
 		}
 		
 		// Update is called once per frame

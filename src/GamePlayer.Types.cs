@@ -68,7 +68,7 @@ public partial class GamePlayer
 	/// <summary>
 	/// A monster placed on the board; Info is a field so that items change it in place.
 	/// </summary>
-	public class MonsterOnBoard
+	public partial class MonsterOnBoard
 	{
 		public MonsterInfo Info;
 	}

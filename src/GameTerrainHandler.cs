@@ -287,6 +287,7 @@ public class GameTerrainHandler : MonoBehaviour {
 				ReadXML_MapHeight(child);
 			}
 			else if(child.Name.Equals(XMLMAPKINGPLACEMENT)) {
+				ReadXML_KingPlacement(child);
 			}
 		}
 		//At the end of this - if everything has gone correctly. We should have a loaded map.
@@ -433,6 +434,7 @@ public class GameTerrainHandler : MonoBehaviour {
 		TileInfo newTile = new TileInfo ();
 		newTile.xPosition = col;
 		newTile.yPosition = row;
+		newTile.type = (BlockType)typevalue;
 		// The height comes from the block type, so a mapHeight entry later replaces it in the
 		// data. The object, though, has already been placed at this height.
 		newTile.defaultHeight = AdjustHeightSettingByType ((BlockType)typevalue);

@@ -1,0 +1,125 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class BattleMenusTests
+{
+	const string Ui = "UI Root (2D)/Camera/Anchor/";
+
+	static GamePlayer Player(string name) { return GameObject.Find(name).GetComponent<GamePlayer>(); }
+
+	static string Tile(int column, int row) { return "tap TerrainHolder/Tile_R" + row + "_C" + column; }
+
+	static GamePlayer.MonsterOnBoard OnBoard(string player, string name)
+	{
+		return Player(player).MonstersCurrentlyOnBoard.Find(m => m.Info.monsterName == name);
+	}
+
+	static string Label(string path) { return GameObject.Find(Ui + path).GetComponent<UILabel>().text; }
+
+	/// Both players placed (Alice: king and Ember, Bob: king and Pebble).
+	static Host.Session Placed()
+	{
+		Host.Session session = TestHost.Start("BattleMenus");
+		session.Run("wait 8", "gui Accept Placement", "gui Select", Tile(5, 2), "gui Accept Placement", "gui Finish Turn");
+		session.Run("gui Accept Placement", "gui Select", Tile(5, 7), "gui Accept Placement", "gui Finish Turn");
+		return session;
+	}
+
+	/// Alice's turn, Ember walked next to Pebble and selected.
+	static Host.Session Moved()
+	{
+		Host.Session session = Placed();
+		session.Run("wait 7");
+		if (GameFlowManager.Instance.CurrentGamePlayer.PlayerName == "Bob") session.Run("gui End Turn");
+		session.Run("wait 3", Tile(5, 2), Tile(5, 6), "wait 5", "gui Accept Move");
+		return session;
+	}
+
+	[Theory]
+	[InlineData("Physical", GamePlayer.PlayerState.TAKING_TURN_ATTACKING_MONSTER, 33)]
+	[InlineData("Elemental", GamePlayer.PlayerState.TAKING_TURN_ATTACKING_ELEMENTAL_MONSTER, 32)]
+	public void ABeastPickedFromTheListAttacksWithTheChosenTypeAndCancelGoesBack(string type, GamePlayer.PlayerState attacking, int health)
+	{
+		Host.Session session = Moved();
+		GamePlayer alice = Player("Player1");
+		session.Run("click " + Ui + "BeastPanel/Tab", "click " + Ui + "BeastPanel/BeastList/1");
+		Assert.Equal("Alice", alice.SelectedMonster.Info.monsterName);
+		Assert.Equal(new[] { "Ember", "Alice", "FIRERANGER", "1" }, new[] { Label("BeastPanel/BeastList/2/Name"), Label("BeastPanel/BeastList/2/Owner"), Label("BeastPanel/BeastList/2/Type"), Label("BeastPanel/BeastList/2/Level") });
+		session.Run("click " + Ui + "BeastPanel/BeastList/2", "click " + Ui + "TopPanel/" + type, "click " + Ui + "TopPanel/Confirm");
+		Assert.Equal("Ember", alice.SelectedMonster.Info.monsterName);
+		Assert.Equal(attacking, alice.PlayersState);
+		session.Run(Tile(5, 7), "click " + Ui + "TopPanel/Cancel");
+		Assert.Equal(attacking, alice.PlayersState);
+		session.Run("click " + Ui + "TopPanel/Cancel");
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, alice.PlayersState);
+		session.Run("click " + Ui + "TopPanel/" + type, Tile(5, 7), "click " + Ui + "TopPanel/Confirm");
+		Assert.Equal(health, OnBoard("Player2", "Pebble").Info.healthCurrent);
+	}
+
+	[Fact]
+	public void TheTabsSwitchGreyingTheOtherAndTheBeastListSlidesAndIsLaidOutAgain()
+	{
+		Host.Session session = TestHost.Start("BattleMenus");
+		session.Run("wait 8", "gui Accept Placement", "click " + Ui + "TopPanel/Tabs/Defend");
+		Assert.False(GameObject.Find(Ui + "TopPanel/Tabs/Attack").GetComponent<UIButton>().isEnabled);
+		Assert.True(GameObject.Find(Ui + "TopPanel/Tabs/Defend").GetComponent<UIButton>().isEnabled);
+		Assert.Null(GameObject.Find(Ui + "TopPanel/Physical"));
+		Assert.NotNull(GameObject.Find(Ui + "TopPanel/Items"));
+		session.Run("click " + Ui + "TopPanel/Tabs/Attack");
+		Assert.True(GameObject.Find(Ui + "TopPanel/Tabs/Attack").GetComponent<UIButton>().isEnabled);
+		Assert.NotNull(GameObject.Find(Ui + "TopPanel/Physical"));
+		Assert.Null(GameObject.Find(Ui + "TopPanel/Items"));
+
+		Animation slide = GameObject.Find(Ui + "BeastPanel").animation;
+		session.Run("click " + Ui + "BeastPanel/Tab", "click " + Ui + "BeastPanel/Tab", "gui Select", "click " + Ui + "BeastPanel/Tab");
+		Assert.Equal(new[] { "BeastPanelSlideOn", "BeastPanelSlideOff", "BeastPanelSlideOn" }, slide.played.ToArray());
+		Transform list = GameObject.Find(Ui + "BeastPanel/BeastList").transform;
+		Assert.Equal(2, list.childCount);
+		Assert.Equal(-30f, list.Find("1").localPosition.y);
+		Assert.Equal(-90f, list.Find("2").localPosition.y);
+	}
+
+	[Fact]
+	public void AnItemPickedInThePanelIsUsedOnTheSelectedMonster()
+	{
+		Host.Session session = Moved();
+		GamePlayer alice = Player("Player1");
+		Animation slide = GameObject.Find(Ui + "ItemsPanel").animation;
+		session.Run("click " + Ui + "TopPanel/Items", "click " + Ui + "ItemsPanel/Item3");
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_USING_ITEMS, alice.PlayersState);
+		Assert.Null(GameObject.Find(Ui + "ItemsPanel/Use"));
+		session.Run("click " + Ui + "ItemsPanel/Cancel");
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, alice.PlayersState);
+		session.Run("click " + Ui + "TopPanel/Items", "click " + Ui + "MonsterPictures/Monster0", "click " + Ui + "ItemsPanel/Item1", "click " + Ui + "ItemsPanel/Use");
+		Assert.Equal(5, OnBoard("Player1", "Alice").Info.attackEffect);
+		Assert.Equal(0, OnBoard("Player1", "Ember").Info.attackEffect);
+		Assert.Single(alice.ItemsCurrentlyHeld);
+		Assert.Null(GameObject.Find(Ui + "ItemsPanel/Use"));
+		Assert.Equal(new[] { "ItemsPanelSlideOn", "ItemsPanelSlideOff", "ItemsPanelSlideOn", "ItemsPanelSlideOff" }, slide.played.ToArray());
+	}
+
+	[Fact]
+	public void ThePausePicturesPauseAndResumeTheGame()
+	{
+		Host.Session session = Placed();
+		StringWriter output = new StringWriter();
+		TextWriter console = System.Console.Out;
+		System.Console.SetOut(output);
+		try
+		{
+			session.Run("click " + Ui + "PausePanel/Team2", "wait 10");
+			Assert.True(GameFlowManager.Instance.IsPaused());
+			Assert.Equal(GameFlowManager.GameState.DECIDEWHOGOESFIRST, GameFlowManager.Instance.CurrentGameState);
+			session.Run("click " + Ui + "PausePanel/Team1", "wait 7");
+			Assert.False(GameFlowManager.Instance.IsPaused());
+			Assert.Equal(GameFlowManager.GameState.PLAYERTURNS, GameFlowManager.Instance.CurrentGameState);
+			Assert.Contains("Team 2 picture 1 paused the game", output.ToString());
+			Assert.Contains("Team 1 picture 0 resumed the game", output.ToString());
+		}
+		finally
+		{
+			System.Console.SetOut(console);
+		}
+	}
+}
