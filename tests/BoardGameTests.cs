@@ -158,7 +158,7 @@ public class BoardGameTests
 		Assert.True(camera.forward.z < 0);
 		session.Run("gui Accept Placement", "gui Select", Tile(5, 2), "gui Accept Placement", "gui Finish Turn", "wait 3", "gui Accept Placement");
 		Assert.True(camera.forward.z > 0);
-		session.Run("gui Select", Tile(5, 7), "gui Accept Placement", "gui Finish Turn", "wait 3");
+		session.Run("gui Select", Tile(5, 7), "gui Accept Placement", "gui Finish Turn", "wait 2");
 		Assert.True(camera.position.x > 140);
 		Moved(session, () => Assert.True(camera.position.z < -50));
 		session.Run("gui Attack", Tile(5, 7), "wait 4");

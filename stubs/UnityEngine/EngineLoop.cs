@@ -14,6 +14,7 @@ namespace UnityEngine
 			public Stack<IEnumerator> stack = new Stack<IEnumerator>();
 			public object waitingFor;
 			public float resumeAt;
+			public bool endOfFrame;
 			public Coroutine handle = new Coroutine();
 		}
 
@@ -113,8 +114,10 @@ namespace UnityEngine
 				Transform t = go.transform;
 				for (int i = 1; i < parts.Length && t != null; i++)
 				{
-					t = t.Find(parts[i]);
-					if (t != null && !t.gameObject.activeInHierarchy) t = null;
+					Transform next = null;
+					foreach (Transform c in t.children)
+						if (c.name == parts[i] && !c.gameObject.destroyed && c.gameObject.activeInHierarchy) { next = c; break; }
+					t = next;
 				}
 				if (t != null) return t.gameObject;
 			}
@@ -232,6 +235,7 @@ namespace UnityEngine
 		{
 			r.waitingFor = null;
 			r.resumeAt = 0f;
+			r.endOfFrame = false;
 			while (r.stack.Count > 0)
 			{
 				IEnumerator top = r.stack.Peek();
@@ -259,6 +263,7 @@ namespace UnityEngine
 				}
 				if (y is WaitForSeconds) r.resumeAt = Time.time + ((WaitForSeconds)y).seconds;
 				else if (y is WWW || y is Coroutine) r.waitingFor = y;
+				else if (y is WaitForEndOfFrame) r.endOfFrame = true;
 				else r.resumeAt = Time.time + Time.deltaTime / 2f;
 				return;
 			}
@@ -460,18 +465,12 @@ namespace UnityEngine
 				else invocations.Remove(i);
 				if (!i.owner.destroyed) Call(i.owner, i.method, null);
 			}
-			foreach (Routine r in routines.ToArray())
-			{
-				if (!routines.Contains(r)) continue;
-				if (r.owner.destroyed) { routines.Remove(r); continue; }
-				if (!Ready(r)) continue;
-				Step(r);
-				if (r.stack.Count == 0) routines.Remove(r);
-			}
+			RunRoutines(false);
 			Each(live, "LateUpdate");
 			GUI.BeginFrame();
 			Each(live, "OnGUI");
 			GUI.EndFrame();
+			RunRoutines(true);
 			Input.EndFrame();
 			foreach (KeyValuePair<Object, float> d in toDestroy.ToArray())
 				if (Time.time >= d.Value)
@@ -484,6 +483,28 @@ namespace UnityEngine
 				string name = levelToLoad;
 				levelToLoad = null;
 				LoadScene(name);
+			}
+		}
+
+		/// <summary>Resumes the coroutines that are due, once each: in the frame, or at its end for a WaitForEndOfFrame yielded before; one waiting on a coroutine that ends resumes at once.</summary>
+		static void RunRoutines(bool endOfFrame)
+		{
+			HashSet<Routine> stepped = new HashSet<Routine>();
+			HashSet<Routine> waitedForEnd = new HashSet<Routine>(routines.FindAll(r => r.endOfFrame));
+			for (bool progress = true; progress; )
+			{
+				progress = false;
+				foreach (Routine r in routines.ToArray())
+				{
+					if (!routines.Contains(r) || stepped.Contains(r)) continue;
+					if (r.owner.destroyed) { routines.Remove(r); continue; }
+					bool due = r.waitingFor is Coroutine ? ((Coroutine)r.waitingFor).done : r.endOfFrame == endOfFrame && (endOfFrame ? waitedForEnd.Contains(r) : Ready(r));
+					if (!due) continue;
+					stepped.Add(r);
+					progress = true;
+					Step(r);
+					if (r.stack.Count == 0) routines.Remove(r);
+				}
 			}
 		}
 
