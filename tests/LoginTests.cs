@@ -32,4 +32,16 @@ public class LoginTests
 		session.Run("click " + Ui + "ErrorPanel/Continue");
 		Assert.Null(GameObject.Find(Ui + "ErrorPanel"));
 	}
+
+	[Fact]
+	public void TheStartPanelsLoginAndCancelSwitchPanels()
+	{
+		Host.Session session = TestHost.Start("Login");
+		session.Run("click " + Ui + "StartPanel/Login");
+		Assert.Null(GameObject.Find(Ui + "StartPanel"));
+		Assert.NotNull(GameObject.Find(Ui + "LoginPanel"));
+		session.Run("click " + Ui + "LoginPanel/Cancel");
+		Assert.NotNull(GameObject.Find(Ui + "StartPanel"));
+		Assert.Null(GameObject.Find(Ui + "LoginPanel"));
+	}
 }
