@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// The lobby controller on "LobbyPrefab": receives the Online* and test host buttons' messages,
 /// hosts through StartServerButton, lists the hosts as join buttons (GametoJoinScript with
-/// HostButton_Troll) and tells Lobby_materials_Troll of each state change.
+/// HostButton_Troll), has ServerListScript lay them out, and tells Lobby_materials_Troll of each
+/// state change.
 /// </summary>
 public class Lobby_Troll : MonoBehaviour {
 
@@ -53,10 +54,11 @@ public class Lobby_Troll : MonoBehaviour {
 				addHostButton(host.gameName, host.gameType, host.ip, host.port, host.comment);
 			}
 		}
+		hostsList.SendMessage("ReOrderList", SendMessageOptions.DontRequireReceiver);
 	}
 	
 	void addHostButton(string n, string HInfo, string[] ipAd, int p, string com){
-		GameObject b = (GameObject) Instantiate(hostButton, hostsList.position + new Vector3(0, -40 * hostButtons.Count, 0), Quaternion.identity);
+		GameObject b = (GameObject) Instantiate(hostButton, hostsList.position, Quaternion.identity);
 		b.transform.parent = hostsList;
 		b.GetComponent<HostButton_Troll>().setValues(n, HInfo, ipAd, p, com, gameSceneName);
 		b.SendMessage("setGameName", n);

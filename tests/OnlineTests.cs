@@ -94,6 +94,8 @@ public class OnlineLobbyTests : OnlineTest
 		Assert.Equal("Alpha", PhotonNetwork.room.name);
 		session.Run("click LobbyPrefab/Button Refresh ServerList", "click LobbyPrefab/Button Test Host");
 		Assert.Equal(new[] { "Alpha", "Alpha" }, GameObject.Find("LobbyPrefab/Hosts").GetComponentsInChildren<GametoJoinScript>().Select(b => b.theLabel.text).ToArray());
+		float[] rows = GameObject.Find("LobbyPrefab/Hosts").GetComponentsInChildren<GametoJoinScript>().Select(b => b.transform.localPosition.y).ToArray();
+		Assert.True(rows[1] < rows[0]);
 		session.Run("click LobbyPrefab/Button Reset");
 		Assert.Empty(GameObject.Find("LobbyPrefab/Hosts").GetComponentsInChildren<GametoJoinScript>());
 		session.Run("click LobbyPrefab/Button Refresh ServerList", "click LobbyPrefab/Hosts/HostButton(Clone)");

@@ -61,6 +61,12 @@ namespace Host
 				l.hostButton = joinButton;
 				l.hostsList = Obj("LobbyPrefab/Hosts").transform;
 			});
+			Add<UITable>(Obj("LobbyPrefab/Hosts"), t =>
+			{
+				t.columns = 1;
+				t.padding = new Vector2(0f, 10f);
+			});
+			Add<ServerListScript>(Obj("LobbyPrefab/Hosts"));
 			foreach (string button in new string[] { "Button Refresh ServerList", "Button Reset", "Button Start Server", "Button Test Host" })
 				Label("LobbyPrefab/" + button + "/Label", button);
 			Add<OnlineJoinButton>(Obj("LobbyPrefab/Button Refresh ServerList"));
