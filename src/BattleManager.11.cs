@@ -145,7 +145,7 @@ public partial class BattleManager : MonoBehaviour
                 enemies.Remove(enemies[the_selected_beast_number]);
                 numEn--;
                 int cnt = the_selected_beast_number;
-                while (cnt <= numEn)
+                while (cnt < numEn)
                     {
                     team2[cnt] = team2[cnt + 1];
                     enemyColumn[cnt] = enemyColumn[cnt + 1];
@@ -156,6 +156,7 @@ public partial class BattleManager : MonoBehaviour
 					}
                 turnbeast_Team2[numEn] = false;
                 enemyColumn[numEn] = enemyRow[numEn] = 0;
+                enemystats[numEn] = new float[enemystats[numEn].Length];
                 enemystats[numEn][0] = 0; enemystats[numEn][1] = 0; enemystats[numEn][2] = 0; enemystats[numEn][3] = 0; enemystats[numEn][4] = 0;
                 enemystats[numEn][5] = 0; enemystats[numEn][6] = 0; enemystats[numEn][7] = 0; enemystats[numEn][8] = 0;
 			}

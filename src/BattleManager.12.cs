@@ -345,9 +345,9 @@ public partial class BattleManager : MonoBehaviour {
 	
 	//Alive
 	private bool isAlive(bool isTeam1, int num){
-		if (isTeam1 && teamColumn[num] >= 0 && teamRow[num] >= 0) {
+		if (isTeam1 && teamColumn[num] >= 0 && teamRow[num] >= 0 && stats[num][5] > 0) {
 			return true;
-		} else if (!isTeam1 && enemyColumn[num] >= 0 && enemyRow[num] >= 0) {
+		} else if (!isTeam1 && enemyColumn[num] >= 0 && enemyRow[num] >= 0 && enemystats[num][5] > 0) {
 			return true;
 		}
 		return false;

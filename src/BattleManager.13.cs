@@ -639,7 +639,7 @@ public partial class BattleManager : MonoBehaviour {
 				default:
 					break;
 				}
-				}  else if (striker [friend] [7] == 6) {
+				}  else if (striker [friend] [7] == 2) {
 			switch ((int)defender [target] [7]) {
 			case 1:
 				x = 2.5f;

@@ -476,7 +476,7 @@ public partial class BattleManager : MonoBehaviour
                         break;
 
                     case 7: //dark
-                        weebeasts.Add((GameObject)Instantiate(FireVanguard, position, Quaternion.identity)); //create_team
+                        weebeasts.Add((GameObject)Instantiate(DarkVanguard, position, Quaternion.identity)); //create_team
                         foreach (Transform child in (weebeasts[i]).transform)
                         {
                             if (child.name + "(Clone)" == weebeasts[i].name)

@@ -291,9 +291,7 @@ public partial class BattleManager : MonoBehaviour {
 								which = W;
 							}
 						}
-						// Unlike the other area methods, this check passes for an occupied tile
-						// only when the occupant's GameObject is inactive.
-						if(attackable || !attackable && !enemies[which].activeSelf){
+						if(attackable || !attackable && enemies[which].activeSelf){
 							boxes[i][j].SendMessage("changeColour", "Red");
 							boxes_el[i][j] = 2;
 						}
@@ -323,7 +321,7 @@ public partial class BattleManager : MonoBehaviour {
 								which = W;
 							}
 						}
-						if(attackable || !attackable && !weebeasts[which].activeSelf){
+						if(attackable || !attackable && weebeasts[which].activeSelf){
 							boxes[i][j].SendMessage("changeColour", "Red");
 							boxes_el[i][j] = 2;
 						}
@@ -661,8 +659,6 @@ public partial class BattleManager : MonoBehaviour {
 			// The master client sends to the other player and the other client sends to the
 			// master, so each move reaches the peer exactly once.
 			if(PhotonNetwork.isMasterClient){
-				// `moveWB` is sent column then row. `moveEn` below is sent row then column, so
-				// each receiver must read its own order.
 				pV.RPC ("moveWB", sendToOther,new object[]{ selected_Beast_Number,teamColumn[selected_Beast_Number],teamRow[selected_Beast_Number]});
 			}
 			else{
@@ -679,10 +675,10 @@ public partial class BattleManager : MonoBehaviour {
 			
 			PhotonView pV = PhotonView.Get(this);
 			if(PhotonNetwork.isMasterClient){
-				pV.RPC ("moveEn", sendToOther, new object[]{ selected_Beast_Number, enemyRow[selected_Beast_Number],enemyColumn[selected_Beast_Number]});
+				pV.RPC ("moveEn", sendToOther, new object[]{ selected_Beast_Number, enemyColumn[selected_Beast_Number],enemyRow[selected_Beast_Number]});
 			}
 			else{
-				pV.RPC ("moveEn", sendToMaster, new object[]{ selected_Beast_Number, enemyRow[selected_Beast_Number],enemyColumn[selected_Beast_Number]});
+				pV.RPC ("moveEn", sendToMaster, new object[]{ selected_Beast_Number, enemyColumn[selected_Beast_Number],enemyRow[selected_Beast_Number]});
 			}
 			reach(false);
 		}

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -71,4 +72,38 @@ public class BattleRuleTests
 	{
 		Assert.Equal(family, (int)Call("simplify_element", code));
 	}
+
+	[Theory]
+	[InlineData("colossus_standard_attack", 9, "3-3 5-5 4-4", "6-4 4-2")]	// the 3x3 block
+	[InlineData("ranger_standard_attack", 16, "2-2 6-4 4-6", "5-5 7-4")]	// the ring two tiles away
+	[InlineData("increase_ranger_attack", 40, "1-1 7-4 6-6", "5-4 8-4")]	// the rings two and three tiles away
+	[InlineData("vanguard_standard_attack", 13, "5-5 2-4 4-6", "6-5 4-7")]	// the 3x3 block and a tile two away in each line
+	[InlineData("limit_vanguard_attack", 13, "5-5 2-4 4-6", "6-5 4-7")]
+	public void AttackShapesPerClass(string shape, int count, string inside, string outside)
+	{
+		Call("noReach");
+		BattleManager bm = GameObject.Find("Board").GetComponent<BattleManager>();
+		bm.teamColumn[0] = bm.teamRow[0] = 4;
+		bm.selected_Beast_Number = 0;
+		Call(shape, true);
+		int[][] el = (int[][])typeof(BattleManager).GetField("boxes_el", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bm);
+		Assert.Equal(count, el.Sum(c => c.Count(e => e == 2)));
+		foreach (string tile in (inside + " " + outside).Split(' '))
+			Assert.Equal(inside.Contains(tile), el[tile[0] - '0'][tile[2] - '0'] == 2);
+	}
+
+	[Theory]
+	[InlineData(3, 6, 4, 4f)]	// water with snow on earth
+	[InlineData(4, 2, 5, 4f)]	// earth with grass on wind
+	[InlineData(1, 1, 1, 0.625f)]
+	public void AConjunctionFollowsTheChartOfItsTwoElements(int lead, int friend, int defender, float chart)
+	{
+		Call("noReach");
+		BattleManager bm = GameObject.Find("Board").GetComponent<BattleManager>();
+		bm.selected_Beast_Number = 0;
+		typeof(BattleManager).GetField("target", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(bm, 0);
+		float[][] striker = { Row(1, lead)[0], Row(1, friend)[0] };
+		Assert.InRange((float)Call("conjunction_damage", striker, Row(1, defender), 1), chart * 6 - 0.01f, chart * 10 + 0.01f);
+	}
+
 }

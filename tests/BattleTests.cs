@@ -112,6 +112,102 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void TwoNeighboursJoinInAConjunctionAttackAndBackLeavesItsPanel()
+	{
+		Host.Session session = Placed(1, 4, 5, 2);
+		session.Run(Menu + "2", "tap Board/box4-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait",
+			Characters + "0", "tap Board/box7-4", "wait 4", Actions + "Wait", Characters + "1", "tap Board/box6-5", "wait 4", "tap Board/box4-5",
+			Actions + "Conjunction", "click UI Actions/Camera/Anchor/Panel Conjunction/Back");
+		Assert.Null(GameObject.Find("UI Actions/Camera/Anchor/Panel/Physical"));
+		BattleManager bm = Board;
+		bm.stats[2][5] = 40;
+		session.Run("tap Board/box4-5", Actions + "Conjunction", "click UI Actions/Camera/Anchor/Panel Conjunction/ConjunctionButton(Clone)", "wait 3");
+		// water with snow on earth: chart 4 x elemental attack 12 x (1 - 12/50), no counter from the slower avatar
+		Assert.InRange(40 - bm.stats[2][5], 36.48f * 0.6f - 0.01f, 36.48f + 0.01f);
+		Assert.Equal(34, bm.enemystats[1][5]);
+		Assert.False(bm.turnbeast_Team2[1]);
+	}
+
+	[Fact]
+	public void ATargetKilledByTheBlowDoesNotCounter()
+	{
+		Host.Session session = Aimed();
+		BattleManager bm = Board;
+		bm.enemystats[0][4] = 1;	// as fast as the avatar: the blow first, then a counter if it lives
+		bm.stats[2][5] = 1;
+		session.Run(Actions + "Physical");
+		Assert.Equal(34, bm.enemystats[0][5]);
+	}
+
+	[Fact]
+	public void AnEnemyKilledByACounterIsRemovedAndTheOthersMoveUp()
+	{
+		Host.Session session = Aimed();
+		BattleManager bm = Board;
+		bm.enemystats[0][4] = 0;	// slower than the avatar: the counter comes first
+		bm.enemystats[0][5] = 1;
+		session.Run(Actions + "Physical", "wait 3");
+		Assert.Equal(2, bm.numEn);
+		Assert.Equal(new float[] { 1, 4 }, bm.enemystats.Take(2).Select(r => r[6]));
+		Assert.Equal(new[] { 8, 9 }, bm.enemyColumn.Take(2));
+	}
+
+	[Fact]
+	public void ARangerOnATileOfAnotherElementReachesAVisibleEnemy()
+	{
+		Host.Session session = Aimed();
+		BattleManager bm = Board;
+		session.Run(Actions + "Physical", "wait 3", Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait",
+			Menu + "1", "tap Board/box2-5", "wait 4");
+		Assert.Equal("Red", Colour(5, 5));	// code 12 under the grass ranger: the wider ring, 3 tiles away
+		session.Run("tap Board/box5-5", Actions + "Physical", "wait 3");
+		Assert.True(bm.enemystats[0][5] < 34);
+	}
+
+	[Fact]
+	public void AtTheHandoverWindPushesTheTeamThatActedAndPoisonHurtsTheTeamToAct()
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + 0, "tap Board/box0-6", Cards + 1, "tap Board/box1-5", Avatar, "tap Board/box0-4", Done,
+			Cards + 2, "tap Board/box7-5", Cards + 3, "tap Board/box8-5", Avatar, "tap Board/box9-5", Done);
+		BattleManager bm = Board;
+		bm.boxes_element[1][5] = 15;	// wind under team 1's ranger, its four neighbours free
+		bm.boxes_element[0][5] = bm.boxes_element[2][5] = bm.boxes_element[1][4] = bm.boxes_element[1][6] = 12;
+		bm.boxes_element[7][5] = 21;	// poison under team 2's water vanguard
+		bm.boxes_element[8][5] = 1;	// a poison that spares the earth colossus
+		session.Run(Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		Assert.Equal(1, System.Math.Abs(bm.teamColumn[1] - 1) + System.Math.Abs(bm.teamRow[1] - 5));
+		Assert.Equal(new float[] { 33.5f, 42 }, bm.enemystats.Take(2).Select(r => r[5]));
+	}
+
+	[Fact]
+	public void ACreatureOnAFogTileIsHiddenUntilAnEnemyStandsNextToIt()
+	{
+		Host.Session session = Placed();
+		BattleManager bm = Board;
+		bm.boxes_element[7][5] = 19;
+		session.Run(Menu + "0");
+		Assert.False(bm.enemies[0].activeSelf);
+		Assert.True(bm.enemies[1].activeSelf);
+		bm.weebeasts[2].transform.position = new Vector3(60, 10, 50);
+		session.Run(Menu + "2");
+		Assert.True(bm.enemies[0].activeSelf);
+	}
+
+	[Theory]
+	[InlineData(0, "0", "0-3 0-5 1-3 1-4")]	// the colossus at (0,4): its 3x3 square, less the board's edge and the ranger on (1,5)
+	[InlineData(0, "2", "0-5 2-3 2-4 2-6 2-7 3-5 4-5")]	// the avatar at (2,5): a plus two tiles long, less the ranger
+	public void EachClassReachesItsShape(int card, string menu, string blue)
+	{
+		Host.Session session = Placed(card, 1, 0, 0);
+		foreach (int[] column in Board.boxes_element) for (int j = 0; j < 10; j++) column[j] = 12;
+		session.Run(Menu + menu);
+		string reached = "";
+		for (int i = 0; i < 10; i++) for (int j = 0; j < 10; j++) if (Colour(i, j) == "Blue") reached += i + "-" + j + " ";
+		Assert.Equal(blue, reached.Trim());
+	}
+
+	[Fact]
 	public void TheDeathOfAnAvatarLoadsGameOver()
 	{
 		Host.Session session = Aimed();

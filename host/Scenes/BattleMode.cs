@@ -90,6 +90,7 @@ namespace Host
 			GameObject[] squares = BattleAssets("square", 21);
 			foreach (GameObject square in squares)
 			{
+				if (square.GetComponent<BoxOverlayScript>() != null) break;
 				square.tag = "box";
 				square.transform.localScale = new Vector3(10, 1, 10);
 				Add<BoxCollider>(square);
@@ -145,10 +146,14 @@ namespace Host
 			bm.cancelButton = Obj(actions + "Panel/Cancel");
 			Add<cancelButton>(bm.cancelButton);
 			Add<conjuctionBackButton>(Obj(actions + "Panel Conjunction/Back"));
-			GameObject friend = Asset("Battle/ConjunctionButton", "ConjunctionButton");
-			Add<UIImageButton>(friend);
-			Add<conjuctionFriendButton>(friend);
-			Add<UISprite>(Child(friend, "Background"));
+			GameObject friend = Scenes.Prefab("Battle/ConjunctionButton");
+			if (friend == null)
+			{
+				friend = Asset("Battle/ConjunctionButton", "ConjunctionButton");
+				Add<UIImageButton>(friend);
+				Add<conjuctionFriendButton>(friend);
+				Add<UISprite>(Child(friend, "Background"));
+			}
 			bm.prefConjuctionButton = friend;
 			bm.infoBox = Label(actions + "InfoBox", "");
 
