@@ -18,6 +18,7 @@ namespace Host
 		{
 			this.output = output;
 			EngineLoop.QuitRequested = false;
+			UnityEngine.Random.Restart();
 			EngineLoop.SceneLoader = Scenes.Build;
 			EngineLoop.PrefabLoader = Scenes.Prefab;
 			EngineLoop.LoadScene(scene);

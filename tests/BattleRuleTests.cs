@@ -7,7 +7,7 @@ public class BattleRuleTests
 {
 	static object Call(string method, params object[] args)
 	{
-		if (GameObject.Find("Board") == null) TestHost.Start("BattleModeNGUI");
+		if (Application.loadedLevelName != "BattleModeNGUI" || GameObject.Find("Board") == null) TestHost.Start("BattleModeNGUI");
 		BattleManager bm = GameObject.Find("Board").GetComponent<BattleManager>();
 		return typeof(BattleManager).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(bm, args);
 	}

@@ -70,6 +70,19 @@ public class BattleTests
 		Assert.True(bm.turnbeast[0]);
 	}
 
+	[Fact]
+	public void TheAttackButtonSwitchesBetweenTheAttackAndTheMoveRange()
+	{
+		Host.Session session = Placed();
+		session.Run(Menu + "0", Actions + "Attack");
+		UILabel label = GameObject.Find("UI Actions/Camera/Anchor/Panel/Attack").GetComponentInChildren<UILabel>();
+		Assert.Equal("Move", label.text);
+		Assert.NotEqual("Blue", Colour(1, 3));
+		session.Run(Actions + "Attack");
+		Assert.Equal("Attack", label.text);
+		Assert.Equal("Blue", Colour(1, 3));
+	}
+
 	/// <summary>Team 1's avatar walks to (4,5) and every unit of team 1 waits; team 2's water vanguard walks to (5,5) and aims at the avatar.</summary>
 	static Host.Session Aimed()
 	{

@@ -446,6 +446,12 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The host's start: the sequence begins again from the seed of the setting.</summary>
+		public static void Restart()
+		{
+			rng = null;
+		}
+
 		/// <summary>An int from min up to, not including, max (min when max is not above it).</summary>
 		public static int Range(int min, int max)
 		{
