@@ -47,6 +47,17 @@ public class Endpoints
 	int lastMonsterId;
 	int lastAnalyticId;
 
+	/// <summary>The item and monster pages: they carry a login token and name the user they edit.</summary>
+	Dictionary<string, Func<User, Dictionary<string, string>, string>> tokenPages;
+
+	public Endpoints()
+	{
+		tokenPages = new Dictionary<string, Func<User, Dictionary<string, string>, string>> {
+			{ "getitems.php", GetItems }, { "additem.php", AddItem }, { "deleteitem.php", DeleteItem },
+			{ "monsterdata.php", MonsterData }, { "addmonster.php", AddMonster },
+			{ "updatemonster.php", UpdateMonster }, { "deletemonster.php", DeleteMonster } };
+	}
+
 	/// <summary>
 	/// The reply text for the page named by the last path segment, or null for a page that does
 	/// not exist (404).
@@ -65,15 +76,16 @@ public class Endpoints
 			case "betasignup.php": return BetaSignUp(form);
 			case "analyticid.php": return AnalyticId();
 			case "analytic.php": return Analytic(form);
-			case "getitems.php": return GetItems(form);
-			case "additem.php": return AddItem(form);
-			case "deleteitem.php": return DeleteItem(form);
-			case "monsterdata.php": return MonsterData(form);
-			case "addmonster.php": return AddMonster(form);
-			case "updatemonster.php": return UpdateMonster(form);
-			case "deletemonster.php": return DeleteMonster(form);
 		}
-		return null;
+		Func<User, Dictionary<string, string>, string> tool;
+		if (!tokenPages.TryGetValue(page, out tool))
+			return null;
+		if (!TokenIssued(form))
+			return "failedtoken";
+		User user = NamedUser(form);
+		if (user == null)
+			return "Username does not exist!";
+		return tool(user, form);
 	}
 
 	static string Field(Dictionary<string, string> form, string name)
@@ -221,13 +233,8 @@ public class Endpoints
 	/// A JSON array of rows as PHP gives a MySQL row fetched both ways: each column by number,
 	/// then by name. BetaItemScreen reads the numbered ones by position.
 	/// </summary>
-	string GetItems(Dictionary<string, string> form)
+	string GetItems(User user, Dictionary<string, string> form)
 	{
-		if (!TokenIssued(form))
-			return "failedtoken";
-		User user = NamedUser(form);
-		if (user == null)
-			return "Username does not exist!";
 		List<string[][]> rows = new List<string[][]>();
 		foreach (Item item in user.items)
 		{
@@ -243,13 +250,8 @@ public class Endpoints
 	/// Adds itemAmount (Remove posts -1) to the user's row of that item type, making the row
 	/// when there is none; an amount that would fall below 1 is refused.
 	/// </summary>
-	string AddItem(Dictionary<string, string> form)
+	string AddItem(User user, Dictionary<string, string> form)
 	{
-		if (!TokenIssued(form))
-			return "failedtoken";
-		User user = NamedUser(form);
-		if (user == null)
-			return "Username does not exist!";
 		int type, amount;
 		if (!Number(form, "itemType", out type) || !Number(form, "itemAmount", out amount) || type < 0)
 			return "failedadditem,badfields";
@@ -270,13 +272,8 @@ public class Endpoints
 	/// <summary>
 	/// BetaItemScreen sends the item type as "itemID"; the user's row of that type goes.
 	/// </summary>
-	string DeleteItem(Dictionary<string, string> form)
+	string DeleteItem(User user, Dictionary<string, string> form)
 	{
-		if (!TokenIssued(form))
-			return "failedtoken";
-		User user = NamedUser(form);
-		if (user == null)
-			return "Username does not exist!";
 		int type;
 		if (!Number(form, "itemID", out type))
 			return "faileddeleteitem,badfields";
@@ -291,13 +288,8 @@ public class Endpoints
 	/// Columns: monsterID, monsterType, userID (skipped by the parser), ownerName, then the
 	/// stats in MonsterStats order after monsterType; dead comes last and is not read.
 	/// </summary>
-	string MonsterData(Dictionary<string, string> form)
+	string MonsterData(User user, Dictionary<string, string> form)
 	{
-		if (!TokenIssued(form))
-			return "failedtoken";
-		User user = NamedUser(form);
-		if (user == null)
-			return "Username does not exist!";
 		List<string[][]> rows = new List<string[][]>();
 		foreach (Monster monster in monsters)
 		{
@@ -326,13 +318,8 @@ public class Endpoints
 		return stats;
 	}
 
-	string AddMonster(Dictionary<string, string> form)
+	string AddMonster(User user, Dictionary<string, string> form)
 	{
-		if (!TokenIssued(form))
-			return "failedtoken";
-		User user = NamedUser(form);
-		if (user == null)
-			return "Username does not exist!";
 		int[] stats = ReadStats(form);
 		if (stats == null)
 			return "failedaddmonster,badfields";
@@ -355,13 +342,8 @@ public class Endpoints
 		return monsters.Find(m => m.id == id && m.owner == user);
 	}
 
-	string UpdateMonster(Dictionary<string, string> form)
+	string UpdateMonster(User user, Dictionary<string, string> form)
 	{
-		if (!TokenIssued(form))
-			return "failedtoken";
-		User user = NamedUser(form);
-		if (user == null)
-			return "Username does not exist!";
 		Monster monster = OwnedMonster(form, user);
 		if (monster == null)
 			return "failedupdatemonster,nomonster";
@@ -372,13 +354,8 @@ public class Endpoints
 		return "successful";
 	}
 
-	string DeleteMonster(Dictionary<string, string> form)
+	string DeleteMonster(User user, Dictionary<string, string> form)
 	{
-		if (!TokenIssued(form))
-			return "failedtoken";
-		User user = NamedUser(form);
-		if (user == null)
-			return "Username does not exist!";
 		Monster monster = OwnedMonster(form, user);
 		if (monster == null)
 			return "faileddeletemonster,nomonster";
