@@ -14,7 +14,6 @@ public class RoomInfo
 	int lastActor;
 
 	public string name { get { return roomName; } }
-	public int playerCount { get { return players.Count; } }
 	/// <summary>0 means no limit.</summary>
 	public int maxPlayers { get { return roomMaxPlayers; } }
 	public bool open { get { return roomOpen; } }

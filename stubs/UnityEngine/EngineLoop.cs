@@ -218,11 +218,6 @@ namespace UnityEngine
 			return r.handle;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			routines.RemoveAll(r => r.owner == owner);
-		}
-
 		static bool Ready(Routine r)
 		{
 			if (r.waitingFor is WWW) return ((WWW)r.waitingFor).isDone;
@@ -278,11 +273,6 @@ namespace UnityEngine
 			i.at = Time.time + time;
 			i.repeat = repeat;
 			invocations.Add(i);
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			invocations.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
 		}
 
 		internal static void DestroyLater(Object obj, float t)

@@ -169,8 +169,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public NetworkView networkView { get { return GetComponent<NetworkView>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
 		public T AddComponent<T>() where T : Component
 		{
@@ -300,13 +298,10 @@ namespace UnityEngine
 		public Collider collider { get { return owner.collider; } }
 		public Camera camera { get { return owner.camera; } }
 		public NetworkView networkView { get { return owner.networkView; } }
-		public GUIText guiText { get { return owner.guiText; } }
-		public GUITexture guiTexture { get { return owner.guiTexture; } }
 
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
@@ -347,29 +342,9 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)EngineLoop.Invoke(this, methodName, null));
 		}
 
-		public void StopAllCoroutines()
-		{
-			EngineLoop.StopCoroutines(this);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			EngineLoop.InvokeLater(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			EngineLoop.InvokeLater(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			EngineLoop.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			EngineLoop.CancelInvoke(this, methodName);
 		}
 
 		public static void print(object message)

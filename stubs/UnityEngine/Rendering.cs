@@ -176,8 +176,6 @@ namespace UnityEngine
 		/// <summary>The clip played last.</summary>
 		public string current { get { return played.Count == 0 ? null : played[played.Count - 1]; } }
 
-		public bool isPlaying { get { return played.Count > 0; } }
-
 		public bool Play(string clip)
 		{
 			played.Add(clip);
@@ -188,8 +186,6 @@ namespace UnityEngine
 		{
 			return Play(current ?? name);
 		}
-
-		public void CrossFade(string clip) { Play(clip); }
 
 		public void CrossFade(string clip, float fadeLength) { Play(clip); }
 

@@ -115,13 +115,10 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { int v; return int.TryParse(GetString(key, null), out v) ? v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { float v; return float.TryParse(GetString(key, null), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v) ? v : defaultValue; }
 	}
 
 	public class TextAsset : Object
@@ -194,7 +191,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
@@ -224,9 +220,6 @@ namespace UnityEngine
 			mousePosition = screenPoint;
 			mouseDown = true;
 		}
-
-		/// <summary>The host: an axis value for the next frame.</summary>
-		public static void SetAxis(string axis, float value) { axes[axis] = value; }
 
 		/// <summary>The host: touches for the next frame.</summary>
 		public static void SetTouches(params Touch[] touches) { touchList = new List<Touch>(touches); }
