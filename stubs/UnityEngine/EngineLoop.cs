@@ -319,7 +319,6 @@ namespace UnityEngine
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			GameObject copy = CopyTree(source, null, map);
 			copy.name = source.name + "(Clone)";
-			copy.transform.name = copy.name;
 			foreach (KeyValuePair<object, object> pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			if (position.HasValue) copy.transform.position = position.Value;
