@@ -1,6 +1,5 @@
 /// <summary>
-/// Only the data types of GamePlayer for now (BetaMonsterScreen, Items); the player's behaviour
-/// comes with the board-game turn flow.
+/// The data types of GamePlayer (BetaMonsterScreen, Items).
 /// </summary>
 public partial class GamePlayer
 {

@@ -25,8 +25,6 @@ public class GraphOul {
 	Dictionary<GameObject, Node> nodeOf = new Dictionary<GameObject, Node>();
 	List<GameObject> pathList = new List<GameObject>();
 
-	public GraphOul() {}
-
 	/// <summary>
 	/// Adds a tile. The flags hide the tile's renderer or switch off its collider; the board keeps
 	/// both (false, false), since its tiles are shown and clicked.

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 
 /// <summary>
-/// The creatures of the two sides before a battle, read from text assets in Resources (for example
-/// Resources/weebeast2.txt). One creature a line, its stats row as nine numbers in the order of
+/// The creatures to pick before a battle, read from a text asset in Resources (for example
+/// Resources/weebeast2.txt); the enemies' file is not read. One creature a line, its stats row as nine numbers in the order of
 /// BattleManager.stats: attack, defense, elemental attack, elemental defense, speed (reach),
 /// health, type (1 Colossus, 2 Ranger, 3 Vanguard, 4 Avatar), element (1-7) and level. Empty lines
 /// and lines starting with # are skipped.
@@ -14,11 +14,9 @@ public class Monsters {
 	const int STATS = 9;
 
 	List<float[]> weebeasts;
-	List<float[]> enemies;
 
 	public Monsters(string weebeastsFile, string enemiesFile) {
 		weebeasts = load(weebeastsFile);
-		enemies = load(enemiesFile);
 	}
 
 	public int getWeeBeastNumber() {

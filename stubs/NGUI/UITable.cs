@@ -16,12 +16,6 @@ public class UITable : MonoBehaviour
 
 	public Vector2 padding = new Vector2(0f, 0f);
 
-	/// <summary>
-	/// Orders the children by name; otherwise they keep their order under the table.
-	/// </summary>
-
-	public bool sorted = false;
-
 	void Start ()
 	{
 		Reposition();
@@ -42,22 +36,6 @@ public class UITable : MonoBehaviour
 		{
 			Transform child = transform.GetChild(i);
 			if (child.gameObject.activeSelf) children.Add(child);
-		}
-
-		if (sorted)
-		{
-			// Insertion sort keeps children of the same name in their order.
-			for (int i = 1; i < children.Count; ++i)
-			{
-				Transform t = children[i];
-				int j = i - 1;
-				while (j >= 0 && string.CompareOrdinal(children[j].name, t.name) > 0)
-				{
-					children[j + 1] = children[j];
-					--j;
-				}
-				children[j + 1] = t;
-			}
 		}
 
 		int count = children.Count;

@@ -3,11 +3,9 @@ public class PhotonPlayer
 {
 	int actorID;
 	string playerName;
-	public readonly bool isLocal;
 
 	public PhotonPlayer(bool isLocal, int actorID, string name)
 	{
-		this.isLocal = isLocal;
 		this.actorID = actorID;
 		this.playerName = name;
 	}

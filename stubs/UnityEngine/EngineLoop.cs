@@ -39,7 +39,6 @@ namespace UnityEngine
 		/// <summary>The host's prefab setups: makes the prefab asset of a Resources path, or null.</summary>
 		public static Func<string, GameObject> PrefabLoader;
 		public static bool QuitRequested { get { return quitting; } set { quitting = value; } }
-		public static int FrameCount { get; private set; }
 
 		public static IEnumerable<GameObject> Objects() { return objects.ToArray(); }
 
@@ -428,7 +427,6 @@ namespace UnityEngine
 		/// <summary>One frame of the player loop.</summary>
 		public static void Frame()
 		{
-			FrameCount++;
 			Time.Advance();
 			List<Action> actions = nextFrame;
 			nextFrame = new List<Action>();
