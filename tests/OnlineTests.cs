@@ -141,7 +141,7 @@ public class OnlineTrollNetworkTests : OnlineTest
 		session.Run("frames 1");
 		PhotonViewID id = PhotonNetwork.AllocateViewID();
 		TrollNetwork.RPC(GameObject.Find("Troll PhotonView").GetComponent<PhotonView>(), "sendSetObjectViewID_Photon", PhotonTargets.All, id);
-		Assert.Same(id, cube.GetComponent<PhotonView>().viewID);
+		Assert.Same(id, GameObject.Find("Cube StateSync Photon 1").GetComponent<PhotonView>().viewID);
 		TrollNetwork.Destroy(cube.GetComponent<PhotonView>());
 		session.Run("frames 1");
 		Assert.Null(GameObject.Find("Cube StateSync Photon 1(Clone)"));
@@ -157,7 +157,7 @@ public class OnlineTrollNetworkTests : OnlineTest
 		Host.Session session = OnlineLobbyTests.Start("LobbyTroll2");
 		OnlineLobbyTests.Host(session, "Alpha");
 		session.Run("scene StateSyncPhoton");
-		PhotonView cube = GameObject.Find("Cube StateSync Photon 1(Clone)").GetComponent<PhotonView>();
+		PhotonView cube = GameObject.Find("Cube StateSync Photon 1").GetComponent<PhotonView>();
 		PhotonViewID before = cube.viewID;
 		session.Run("gui Take the control");
 		Assert.NotNull(cube.viewID);

@@ -96,20 +96,19 @@ namespace Host
 			Obj("UI Root (2D)/Camera/Anchor/Back").SetActive(false);
 		}
 
-		/// <summary>The network demo: the three views that Troll_NetworkView_init switches, shareObjectControl, and the synced cube prefab that it takes control of.</summary>
+		/// <summary>The network demo: the three views that Troll_NetworkView_init switches, shareObjectControl, the synced cube that it takes control of, and the cube's prefab for TrollNetwork.Instantiate.</summary>
 		public static void StateSyncPhoton()
 		{
 			MainCamera("Main Camera");
 			Add<Troll_Initializer>(Obj("Troll_Initializer"));
 			Add<Troll_NetworkView_init>(Obj("Troll_NetworkView_init"));
 			Add<NetworkView>(Obj("Troll NetworkView"));
-			Add<shareObjectControl>(Obj("Troll PhotonView"));
+			Add<shareObjectControl>(Obj("Troll PhotonView"), s => s.SSPhoton_object = "Cube StateSync Photon 1");
 			Add<NetworkView>(Obj("Troll PhotonView"));
 			Obj("Troll uLinkView");
+			Add<PhotonView>(Obj("Cube StateSync Photon 1"));
 			GameObject cube = Asset("Cube StateSync Photon 1", "Cube StateSync Photon 1");
 			if (cube.GetComponent<PhotonView>() == null) Add<PhotonView>(cube);
-			// The synced cube, made in the room as a player's TrollNetwork.Instantiate makes it (no script of the game spawns it).
-			if (PhotonNetwork.room != null) TrollNetwork.Instantiate(cube, Vector3.zero, Quaternion.identity, 0);
 		}
 	}
 }
