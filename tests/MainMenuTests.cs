@@ -60,7 +60,8 @@ public class MainMenuTests
 	[InlineData("MainMenu", Ui + "MainMenuPanel/Button_AvatarSlider|" + Ui + "MainMenuPanel/NewAvatar", "AvatarCustomization")]
 	[InlineData("MainMenu", Ui + "MainMenuPanel/SandBox", "SandBoxMode")]
 	[InlineData("MainMenu", Ui + "MainMenuPanel/Campaign|" + Ui + "CampaignPanel/Level1", "BattleModeNGUI")]
-	[InlineData("Login", "BackButtonMainMenu", "MainMenu")]
+	[InlineData("LobbyTroll2", Ui + "Back", "MainMenu")]
+	[InlineData("Connection", Ui + "Back", "MainMenu")]
 	[InlineData("Login", "BMBackToMainMenu", "MainMenu")]
 	[InlineData("Login", "BackButtonLANConnection", "Connection")]
 	public void AButtonOpensItsScene(string scene, string clicks, string level)

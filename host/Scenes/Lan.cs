@@ -44,6 +44,7 @@ namespace Host
 			Add<HostButton_Troll>(Obj(ui + "Host")).setValues(functions.serverName, functions.gameName, new string[] { "127.0.0.1" }, functions.serverPort, functions.serverTagline, "BattleModeLAN");
 			Add<GametoJoinScript>(Obj(ui + "Host")).theLabel = Label(ui + "Host/Label", functions.serverName);
 			Add<LoadLANConnectionScene>(Obj(ui + "LAN"));
+			Add<BackButtonMainMenu>(Obj(ui + "Back"));
 			Lobby_materials_Troll lobby = Add<Lobby_materials_Troll>(Obj("Lobby"));
 			lobby.background = (Texture)Resources.Load("Lobby/Background", typeof(Texture));
 			lobby.refreshButton = (Texture)Resources.Load("Lobby/Refresh", typeof(Texture));

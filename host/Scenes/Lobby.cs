@@ -52,6 +52,7 @@ namespace Host
 				r.initPoint = Obj(ui + "RefreshedList/InitPoint");
 			});
 			Add<JoinRandomRoom>(Obj(ui + "JoinRandom"));
+			Add<BackButtonMainMenu>(Obj(ui + "Back"));
 			// The lobby controller and its textured buttons, which send it their messages.
 			GameObject lobby = Obj("LobbyPrefab");
 			Add<Lobby_materials_Troll>(lobby);
