@@ -42,4 +42,8 @@ public class HostButton_Troll : MonoBehaviour {
 	
 	void OnJoinedRoom(){
 	}
+	
+	void OnConnectedToServer(){
+		Application.LoadLevel(SceneWhenConnects);
+	}
 }

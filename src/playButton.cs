@@ -7,6 +7,7 @@ public class playButton : MonoBehaviour
     /// </summary>
     void OnClick()
     {
+        TrollNetwork.changeNetworkOption(1);
         Application.LoadLevel("LobbyTroll2");
     }
    

@@ -5,15 +5,18 @@ using Xunit;
 
 public class LanTests
 {
-	const string Panel = "UI Root (2D)/Camera/Anchor/Panel/";
+	const string Ui = "UI Root (2D)/Camera/Anchor/";
+	const string Panel = Ui + "Panel/";
 
-	/// <summary>No server nor connection, Unity networking chosen, then the host on SCENE; what the game logs goes to LOG.</summary>
+	/// <summary>No server nor connection, then the host on the main menu, whose LAN button opens ConnectionLAN, whose Back opens the lobby "Connection"; what the game logs goes to LOG.</summary>
 	static Host.Session Start(string scene, StringWriter log, StringWriter output = null)
 	{
 		Network.Reset();
-		TrollNetwork.changeNetworkOption(0);
 		Console.SetOut(log);
-		return TestHost.Start(scene, output);
+		Host.Session session = TestHost.Start("MainMenu", output);
+		session.Run("click " + Ui + "PlayGamePanel/OnlinePanel/LAN");
+		if (scene == "Connection") session.Run("click " + Panel + "Back");
+		return session;
 	}
 
 	static T Logged<T>(Func<StringWriter, T> run)
@@ -135,13 +138,18 @@ public class LanTests
 		Assert.Contains("result AlreadyConnectedToAnotherServer", output.ToString());
 	}
 
-	/// <summary>The server that ConnectionFunctions_Troll registers, joined with the lobby's host button, then the LAN battle.</summary>
+	/// <summary>From the online lobby back to the main menu and on to the LAN lobby, which lists no host until ConnectionFunctions_Troll registers one; its button joins it and opens the LAN battle.</summary>
 	static Host.Session JoinedBattle(StringWriter log)
 	{
-		Host.Session session = Start("Connection", log);
-		session.Run("call ConnectionFunctions_Troll.createServer", "click UI Root (2D)/Camera/Anchor/Host");
+		Network.Reset();
+		Console.SetOut(log);
+		Host.Session session = TestHost.Start("MainMenu");
+		session.Run("click " + Ui + "PlayGamePanel/OnlinePanel/Lobby", "click " + Ui + "Back", "click " + Ui + "PlayGamePanel/OnlinePanel/LAN", "click " + Panel + "Back",
+			"click LobbyPrefab/Button Refresh ServerList");
+		Assert.Null(GameObject.Find("LobbyPrefab/Hosts/HostButton(Clone)"));
+		session.Run("call ConnectionFunctions_Troll.createServer", "click LobbyPrefab/Button Refresh ServerList", "click LobbyPrefab/Hosts/HostButton(Clone)");
 		Assert.True(Network.isClient);
-		session.Run("scene BattleModeLAN");
+		Assert.Equal("BattleModeLAN", Application.loadedLevelName);
 		return session;
 	}
 
@@ -179,9 +187,9 @@ public class LanTests
 		Logged(log =>
 		{
 			Start("Connection", log);
-			Assert.Equal("Lobby/Refresh", GameObject.Find("Lobby/Button Refresh ServerList").GetComponent<GUITexture>().texture.name);
-			Assert.Equal("Lobby/Background", GameObject.Find("Lobby/Background").GetComponent<GUITexture>().texture.name);
-			Assert.Null(GameObject.Find("Lobby/Button Start Server/Label"));
+			Assert.Equal("Lobby/Refresh", GameObject.Find("LobbyPrefab/Button Refresh ServerList").GetComponent<GUITexture>().texture.name);
+			Assert.Equal("Lobby/Background", GameObject.Find("LobbyPrefab/Background").GetComponent<GUITexture>().texture.name);
+			Assert.Null(GameObject.Find("LobbyPrefab/Button Start Server/Label"));
 			return 0;
 		});
 	}

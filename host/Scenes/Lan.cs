@@ -31,7 +31,7 @@ namespace Host
 			client.port = InputLabel(ui + "Port", "25000");
 		}
 
-		/// <summary>The lobby: the master-server functions, the chosen host's data, a button for the host that ConnectionFunctions_Troll registers (its values as the lobby gives them), the lobby's textured buttons, the way to the LAN screen, and the synced cube.</summary>
+		/// <summary>The LAN lobby: the master-server functions, the chosen host's data, the lobby controller (its hosts list gets a join button for each host on the master server, which opens BattleModeLAN) with its textured buttons, the ways to the LAN screen and back to the main menu, and the synced cube.</summary>
 		public static void Connection()
 		{
 			const string ui = "UI Root (2D)/Camera/Anchor/";
@@ -41,21 +41,29 @@ namespace Host
 			functions.MS_natFacilitatorIP = "127.0.0.1";
 			// ConnectionData keeps itself across loads, so a lobby opened again finds the one it made.
 			if (GameObject.Find("ConnectionDataObject") == null) Add<ConnectionData>(Obj("ConnectionDataObject"));
-			Add<HostButton_Troll>(Obj(ui + "Host")).setValues(functions.serverName, functions.gameName, new string[] { "127.0.0.1" }, functions.serverPort, functions.serverTagline, "BattleModeLAN");
-			Add<GametoJoinScript>(Obj(ui + "Host")).theLabel = Label(ui + "Host/Label", functions.serverName);
 			Add<LoadLANConnectionScene>(Obj(ui + "LAN"));
 			Add<BackButtonMainMenu>(Obj(ui + "Back"));
-			Lobby_materials_Troll lobby = Add<Lobby_materials_Troll>(Obj("Lobby"));
+			Lobby_materials_Troll lobby = Add<Lobby_materials_Troll>(Obj("LobbyPrefab"));
 			lobby.background = (Texture)Resources.Load("Lobby/Background", typeof(Texture));
 			lobby.refreshButton = (Texture)Resources.Load("Lobby/Refresh", typeof(Texture));
 			lobby.resetButton = (Texture)Resources.Load("Lobby/Reset", typeof(Texture));
 			lobby.startServerButton = (Texture)Resources.Load("Lobby/StartServer", typeof(Texture));
-			Add<GUITexture>(Obj("Lobby/Background"));
+			Add<Lobby_Troll>(lobby.gameObject, l =>
+			{
+				l.hostButton = HostButtonAsset();
+				l.hostsList = Obj("LobbyPrefab/Hosts").transform;
+				l.gameSceneName = "BattleModeLAN";
+			});
+			Add<UITable>(Obj("LobbyPrefab/Hosts"), t => t.columns = 1);
+			Add<ServerListScript>(Obj("LobbyPrefab/Hosts"));
+			Add<GUITexture>(Obj("LobbyPrefab/Background"));
 			foreach (string button in new string[] { "Button Refresh ServerList", "Button Reset", "Button Start Server" })
 			{
-				Add<GUITexture>(Obj("Lobby/" + button));
-				Label("Lobby/" + button + "/Label", button);
+				Add<GUITexture>(Obj("LobbyPrefab/" + button));
+				Label("LobbyPrefab/" + button + "/Label", button);
 			}
+			Add<OnlineJoinButton>(Obj("LobbyPrefab/Button Refresh ServerList"));
+			Add<OnlineRefreshButton>(Obj("LobbyPrefab/Button Reset"));
 			// The synced cube that TrollNetwork.Instantiate makes, and the receiver of its RPC.
 			GameObject cube = Asset("Networking/CubeStateSync", "Cube StateSync 1");
 			if (cube.GetComponent<NetworkView>() == null) Add<NetworkView>(cube);

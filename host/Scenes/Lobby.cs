@@ -13,6 +13,18 @@ namespace Host
 			return button;
 		}
 
+		/// <summary>The lobby controller's join button prefab: HostButton_Troll, and GametoJoinScript showing the host's name.</summary>
+		static GameObject HostButtonAsset()
+		{
+			GameObject joinButton = LobbyButtonAsset("HostButton");
+			if (joinButton.GetComponent<HostButton_Troll>() == null)
+			{
+				Add<HostButton_Troll>(joinButton);
+				Add<GametoJoinScript>(joinButton, g => g.theLabel = joinButton.transform.Find("Label").GetComponent<UILabel>());
+			}
+			return joinButton;
+		}
+
 		public static void LobbyTroll2()
 		{
 			const string ui = "UI Root (2D)/Camera/Anchor/";
@@ -24,12 +36,7 @@ namespace Host
 			GameObject roomButton = LobbyButtonAsset("ServerButton");
 			ServerButtonsMenu menu = roomButton.GetComponent<ServerButtonsMenu>() ?? Add<ServerButtonsMenu>(roomButton);
 			menu.title = roomButton.transform.Find("Label").GetComponent<UILabel>();
-			GameObject joinButton = LobbyButtonAsset("HostButton");
-			if (joinButton.GetComponent<HostButton_Troll>() == null)
-			{
-				Add<HostButton_Troll>(joinButton);
-				Add<GametoJoinScript>(joinButton, g => g.theLabel = joinButton.transform.Find("Label").GetComponent<UILabel>());
-			}
+			GameObject joinButton = HostButtonAsset();
 			UIInput roomName = Input(ui + "RoomName");
 			roomName.label = Label(ui + "RoomName/Label", "");
 			roomName.text = "Random name";

@@ -487,10 +487,10 @@ namespace UnityEngine
 			registered = null;
 		}
 
-		/// <summary>The list is ready at once for PollHostList.</summary>
+		/// <summary>The list is ready at once for PollHostList; an empty game type lists every type.</summary>
 		public static void RequestHostList(string gameTypeName)
 		{
-			if (registered == null || !Network.ServerRunning || registered.gameType != gameTypeName)
+			if (registered == null || !Network.ServerRunning || gameTypeName != "" && registered.gameType != gameTypeName)
 			{
 				received = new HostData[0];
 				return;
