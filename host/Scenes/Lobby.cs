@@ -13,6 +13,18 @@ namespace Host
 			return button;
 		}
 
+		/// <summary>The lobby controller's join button prefab: HostButton_Troll, and GametoJoinScript showing the host's name.</summary>
+		static GameObject HostButtonAsset()
+		{
+			GameObject joinButton = LobbyButtonAsset("HostButton");
+			if (joinButton.GetComponent<HostButton_Troll>() == null)
+			{
+				Add<HostButton_Troll>(joinButton);
+				Add<GametoJoinScript>(joinButton, g => g.theLabel = joinButton.transform.Find("Label").GetComponent<UILabel>());
+			}
+			return joinButton;
+		}
+
 		public static void LobbyTroll2()
 		{
 			const string ui = "UI Root (2D)/Camera/Anchor/";
@@ -24,12 +36,7 @@ namespace Host
 			GameObject roomButton = LobbyButtonAsset("ServerButton");
 			ServerButtonsMenu menu = roomButton.GetComponent<ServerButtonsMenu>() ?? Add<ServerButtonsMenu>(roomButton);
 			menu.title = roomButton.transform.Find("Label").GetComponent<UILabel>();
-			GameObject joinButton = LobbyButtonAsset("HostButton");
-			if (joinButton.GetComponent<HostButton_Troll>() == null)
-			{
-				Add<HostButton_Troll>(joinButton);
-				Add<GametoJoinScript>(joinButton, g => g.theLabel = joinButton.transform.Find("Label").GetComponent<UILabel>());
-			}
+			GameObject joinButton = HostButtonAsset();
 			UIInput roomName = Input(ui + "RoomName");
 			roomName.label = Label(ui + "RoomName/Label", "");
 			roomName.text = "Random name";
@@ -52,6 +59,7 @@ namespace Host
 				r.initPoint = Obj(ui + "RefreshedList/InitPoint");
 			});
 			Add<JoinRandomRoom>(Obj(ui + "JoinRandom"));
+			Add<BackButtonMainMenu>(Obj(ui + "Back"));
 			// The lobby controller and its textured buttons, which send it their messages.
 			GameObject lobby = Obj("LobbyPrefab");
 			Add<Lobby_materials_Troll>(lobby);
@@ -96,20 +104,19 @@ namespace Host
 			Obj("UI Root (2D)/Camera/Anchor/Back").SetActive(false);
 		}
 
-		/// <summary>The network demo: the three views that Troll_NetworkView_init switches, shareObjectControl, and the synced cube prefab that it takes control of.</summary>
+		/// <summary>The network demo: the three views that Troll_NetworkView_init switches, shareObjectControl, the synced cube that it takes control of, and the cube's prefab for TrollNetwork.Instantiate.</summary>
 		public static void StateSyncPhoton()
 		{
 			MainCamera("Main Camera");
 			Add<Troll_Initializer>(Obj("Troll_Initializer"));
 			Add<Troll_NetworkView_init>(Obj("Troll_NetworkView_init"));
 			Add<NetworkView>(Obj("Troll NetworkView"));
-			Add<shareObjectControl>(Obj("Troll PhotonView"));
+			Add<shareObjectControl>(Obj("Troll PhotonView"), s => s.SSPhoton_object = "Cube StateSync Photon 1");
 			Add<NetworkView>(Obj("Troll PhotonView"));
 			Obj("Troll uLinkView");
+			Add<PhotonView>(Obj("Cube StateSync Photon 1"));
 			GameObject cube = Asset("Cube StateSync Photon 1", "Cube StateSync Photon 1");
 			if (cube.GetComponent<PhotonView>() == null) Add<PhotonView>(cube);
-			// The synced cube, made in the room as a player's TrollNetwork.Instantiate makes it (no script of the game spawns it).
-			if (PhotonNetwork.room != null) TrollNetwork.Instantiate(cube, Vector3.zero, Quaternion.identity, 0);
 		}
 	}
 }
