@@ -32,6 +32,7 @@ public class MainMenuTests
 		session.Run("click " + Ui + "MainMenuPanel/Play", "wait 1.1");
 		Assert.Equal(new Vector3(2000, 2000, 0), GameObject.Find(Ui + "MainMenuPanel").transform.localPosition);
 		Assert.Equal(Vector3.zero, GameObject.Find(Ui + "PlayGamePanel").transform.localPosition);
+		Assert.Equal(Vector3.zero, GameObject.Find(Ui + "PlayGamePanel/OfflinePanel").transform.position);
 		Assert.Equal("PlayGamePanel", GameObject.Find(Ui + "TopPanel/Title").GetComponent<UILabel>().text);
 		Assert.Equal(new[] { "MainMenuPanelSlideOff", "MainMenuPanelSlideOn" }, Anim("MainMenuPanel/MainMenu").played);
 		Assert.Equal(new[] { "PlaySlideOff", "PlaySlideOn" }, Anim("MainMenuPanel/Play").played);
@@ -54,14 +55,13 @@ public class MainMenuTests
 	}
 
 	[Theory]
-	[InlineData("MainMenu", Ui + "MainMenuPanel/Play|" + Ui + "PlayGamePanel/PlayOffline|" + Ui + "PlayGamePanel/OfflinePanel/BattleMode", "BattleMode")]
 	[InlineData("MainMenu", Ui + "PlayGamePanel/OnlinePanel/Lobby", "LobbyTroll2")]
 	[InlineData("MainMenu", Ui + "PlayGamePanel/OnlinePanel/LAN", "ConnectionLAN")]
 	[InlineData("MainMenu", Ui + "MainMenuPanel/Button_AvatarSlider|" + Ui + "MainMenuPanel/NewAvatar", "AvatarCustomization")]
 	[InlineData("MainMenu", Ui + "MainMenuPanel/SandBox", "SandBoxMode")]
 	[InlineData("MainMenu", Ui + "MainMenuPanel/Campaign|" + Ui + "CampaignPanel/Level1", "BattleModeNGUI")]
 	[InlineData("Login", "BackButtonMainMenu", "MainMenu")]
-	[InlineData("Login", "BMBackToMainMenu", "MainMenu")]
+	[InlineData("BattleMenus", Ui + "PausePanel/MainMenu", "MainMenu")]
 	[InlineData("Login", "BackButtonLANConnection", "Connection")]
 	public void AButtonOpensItsScene(string scene, string clicks, string level)
 	{

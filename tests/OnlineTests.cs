@@ -47,6 +47,16 @@ public class OnlineLobbyTests : OnlineTest
 		Assert.Equal("BattleMode", Application.loadedLevelName);
 	}
 
+	[Fact]
+	public void InARoomTheMainMenusBattleButtonStartsTheOnlineBattle()
+	{
+		Host.Session session = Start("LobbyTroll2");
+		Host(session, "Alpha");
+		string printed = Web.Printed(() => session.Run("scene MainMenu", "click " + Ui + "MainMenuPanel/Play", "wait 1.1", "click " + Ui + "PlayGamePanel/PlayOnline", "click " + Ui + "PlayGamePanel/OnlinePanel/BattleMode", "frames 10"));
+		Assert.Equal("BattleMode", Application.loadedLevelName);
+		Assert.DoesNotContain("Exception", printed);
+	}
+
 	[Theory]
 	[InlineData("Random name", "TinyKingdoms_1")]
 	[InlineData("", "TinyKingdoms_1")]

@@ -87,6 +87,8 @@ namespace Host
 			gui.pausePictures = new PausePictureScript[2];
 			for (int i = 0; i < 2; i++)
 				gui.pausePictures[i] = Add<PausePictureScript>(Child(ui, "PausePanel/Team" + (i + 1)), p => p.isTeam1 = i == 0);
+			// The pause panel's way back to the main menu.
+			Add<BMBackToMainMenu>(MenuButton(ui, "PausePanel/MainMenu"));
 		}
 	}
 }

@@ -44,10 +44,9 @@ namespace Host
 			GameObject gui = Obj("MainMenuGUI");
 			gui.tag = "MainMenuGUI";
 			MainMenuGUI menu = Add<MainMenuGUI>(gui);
-			// The main panel slides off and the play-game panel (2000 off, as movePanelHolderAway leaves it) slides in through TopPanel.
+			// The main panel slides off and the play-game panel (2000 off, as movePanelHolderAway leaves it, once its children are made) slides in through TopPanel.
 			menu.mainPanel = SlidingPanel(ui + "MainMenuPanel", "MainMenu", "Campaign", "Versus", "Play", "Button_AvatarSlider", "SandBox");
 			GameObject playGame = SlidingPanel(ui + "PlayGamePanel", "PlayGame", "PlayOffline", "PlayOnline", "Back");
-			playGame.transform.localPosition = new Vector3(2000, 2000, 0);
 			menu.campaignPanel = Obj(ui + "CampaignPanel");
 			menu.versusPanel = Obj(ui + "VersusPanel");
 			menu.shopPanel = Obj(ui + "ShopPanel");
@@ -86,9 +85,11 @@ namespace Host
 					p.theOtherButton = Obj(ui + "PlayGamePanel/Play" + (mode == "Offline" ? "Online" : "Offline"));
 					p.thePlayGamePanel = playGame;
 				});
-			Add<PlayBattleMode>(Obj(ui + "PlayGamePanel/OfflinePanel/BattleMode"));
+			// The online battle, for a player who is in a Photon room (made in the lobby).
+			Add<PlayBattleMode>(Obj(ui + "PlayGamePanel/OnlinePanel/BattleMode"));
 			Add<playButton>(Obj(ui + "PlayGamePanel/OnlinePanel/Lobby"));
 			Add<LoadLANConnectionScene>(Obj(ui + "PlayGamePanel/OnlinePanel/LAN"));
+			playGame.transform.localPosition = new Vector3(2000, 2000, 0);
 			Add<loadSandBoxMode>(Obj(ui + "MainMenuPanel/SandBox"));
 			Add<MainMenuExit>(Obj(ui + "MainMenuPanel/Exit"));
 			// The avatar slider slides out the avatar buttons; the saved avatar stands beside the menu.
