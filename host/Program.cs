@@ -274,7 +274,7 @@ namespace Host
 			return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
 		}
 
-		/// <summary>Each active object's path with its label, input, sprite, slider value, material or GUI texture, then the IMGUI text of the last frame.</summary>
+		/// <summary>Each active object's path with its label, input, sprite, slider value, position, rotation, material or GUI texture, then the IMGUI text of the last frame.</summary>
 		public void Show()
 		{
 			output.WriteLine("scene " + Application.loadedLevelName);
@@ -301,6 +301,7 @@ namespace Host
 				UISlider slider = go.GetComponent<UISlider>();
 				if (slider != null) values.Add("slider " + slider.sliderValue.ToString(CultureInfo.InvariantCulture));
 				if (go.transform.localPosition != Vector3.zero) values.Add("at " + go.transform.position);
+				if (go.transform.localEulerAngles != Vector3.zero) values.Add("rotation " + go.transform.eulerAngles);
 				Renderer renderer = go.GetComponent<Renderer>();
 				if (renderer != null && renderer.material != null) values.Add("material " + renderer.material.name);
 				GUITexture guiTexture = go.GetComponent<GUITexture>();

@@ -31,16 +31,16 @@ public class SamplesTests
 	}
 
 	[Fact]
-	public void TheLODGridIsLaidOutAndMovesWithWASD()
+	public void TheLODGridIsLaidOutAndWASDMoveTheCameraOverIt()
 	{
 		Host.Session session = TestHost.Start("LODGrid");
 		Assert.Equal(9, System.Array.FindAll(Object.FindObjectsOfType(typeof(GameObject)), o => o.name == "Model(Clone)").Length);
 		Assert.NotNull(System.Array.Find(Object.FindObjectsOfType(typeof(GameObject)), o => o.name == "Model(Clone)" && ((GameObject)o).transform.position == new Vector3(-4f, 0f, -4f)));
-		Transform grid = GameObject.Find("Grid").transform;
+		Transform camera = Camera.main.transform;
 		session.Run("key A", "key A", "key W");
-		Assert.Equal(new Vector3(10f, 0f, -5f), grid.position);
+		Assert.Equal(new Vector3(8f, 5f, 3f), camera.position);
 		session.Run("key D", "key S");
-		Assert.Equal(new Vector3(5f, 0f, 0f), grid.position);
+		Assert.Equal(new Vector3(3f, 5f, 8f), camera.position);
 	}
 
 	[Theory]
@@ -76,6 +76,7 @@ public class SamplesTests
 		Assert.InRange(back, 0f, 0.01f);
 		session.Run("show");
 		Assert.Contains("gui button: http://itween.pixelplacement.com", output.ToString());
+		Assert.Contains("/Rotate Cube  rotation " + rotate.eulerAngles, output.ToString());
 	}
 
 	[Fact]

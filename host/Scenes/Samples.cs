@@ -28,12 +28,14 @@ namespace Host
 			Add<UIDragCamera_TinyKingdoms>(Obj("UI Root (2D)/Camera/Anchor/Panel/Map"));
 		}
 
-		/// <summary>testLOD with a 3 by 3 grid, 2 apart.</summary>
+		/// <summary>testLOD with a 3 by 3 grid, 2 apart, on the camera that looks at the grid.</summary>
 		public static void LODGrid()
 		{
-			MainCamera("Main Camera");
+			Camera camera = MainCamera("Main Camera");
+			camera.transform.position = new Vector3(-2f, 5f, 8f);
+			camera.transform.LookAt(new Vector3(-2f, 0f, -2f));
 			GameObject model = Asset("LOD/Model", "Model");
-			Add<testLOD>(Obj("Grid"), t =>
+			Add<testLOD>(camera.gameObject, t =>
 			{
 				t.model = model;
 				t.num = 3;
