@@ -46,9 +46,39 @@ namespace Host
 			for (int i = 0; i < n && !EngineLoop.QuitRequested; i++) EngineLoop.Frame();
 		}
 
+		/// <summary>A name or caption that ends in #N (N from 1) stands for the N-th of that name; the name and N.</summary>
+		static string Nth(string name, out int n)
+		{
+			int hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), NumberStyles.None, CultureInfo.InvariantCulture, out n) && n > 0) return name.Substring(0, hash);
+			n = 1;
+			return name;
+		}
+
+		/// <summary>GameObject.Find, where a name NAME#N is the N-th active object of that name under the same parent (or among all, for the first name).</summary>
+		static GameObject Find(string path)
+		{
+			if (path.IndexOf('#') < 0) return GameObject.Find(path);
+			Transform at = null;
+			string[] parts = path.TrimStart('/').Split('/');
+			for (int i = 0; i < parts.Length; i++)
+			{
+				int n;
+				string name = Nth(parts[i], out n);
+				List<GameObject> under = new List<GameObject>();
+				if (i == 0) under.AddRange(EngineLoop.Objects());
+				else for (int c = 0; c < at.childCount; c++) under.Add(at.GetChild(c).gameObject);
+				at = null;
+				foreach (GameObject go in under)
+					if (go != null && go.name == name && go.activeInHierarchy && (i > 0 || !path.StartsWith("/") || go.transform.parent == null) && --n == 0) { at = go.transform; break; }
+				if (at == null) return null;
+			}
+			return at.gameObject;
+		}
+
 		static GameObject Need(string path)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = Find(path);
 			if (go == null) throw new ArgumentException("no active object at " + path);
 			return go;
 		}
@@ -82,7 +112,9 @@ namespace Host
 						Need(args[0]).GetComponent<UISlider>().sliderValue = float.Parse(args[1], CultureInfo.InvariantCulture);
 						break;
 					case "gui":
-						GUI.PressButton(rest);
+						int nth;
+						string caption = Nth(rest, out nth);
+						GUI.PressButton(caption, nth);
 						break;
 					case "field":
 						GUI.TypeInField(int.Parse(args[0]), args.Length > 1 ? args[1] : "");
@@ -264,7 +296,7 @@ namespace Host
 		static string[] SplitPath(string rest)
 		{
 			for (int i = rest.Length; i > 0; i = rest.LastIndexOf(' ', i - 1))
-				if ((i == rest.Length || rest[i] == ' ') && GameObject.Find(rest.Substring(0, i)) != null)
+				if ((i == rest.Length || rest[i] == ' ') && Find(rest.Substring(0, i)) != null)
 					return new string[] { rest.Substring(0, i), i < rest.Length ? rest.Substring(i + 1) : "" };
 			return rest.Split(new char[] { ' ' }, 2);
 		}

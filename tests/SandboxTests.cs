@@ -79,14 +79,14 @@ public class SandboxTests
 	[Fact]
 	public void DoneStoresTheBoardInItsSlotAndShowsItAgain()
 	{
-		SavedBoard();
-		Assert.Equal(10, PlayerPrefs.GetInt("columns0"));
-		Assert.Equal(10, PlayerPrefs.GetInt("rows0"));
-		int[] terrain = PlayerPrefsX.GetIntArray("terrain0");
+		PaintedBoard().Run("click " + Panel + "Save", "click " + Panel + "LoadingBoards/SaveButton(Clone)#3");
+		Assert.Equal(10, PlayerPrefs.GetInt("columns2"));
+		Assert.Equal(10, PlayerPrefs.GetInt("rows2"));
+		int[] terrain = PlayerPrefsX.GetIntArray("terrain2");
 		Assert.Equal(100, terrain.Length);
 		Assert.Equal(17, terrain[2 * 10 + 3]);
 		Assert.Equal(16, terrain[99]);
-		Assert.Equal(new[] { "Frozen Lake", "New", "New", "New", "New" }, PlayerPrefsX.GetStringArray("name"));
+		Assert.Equal(new[] { "New", "New", "Frozen Lake", "New", "New" }, PlayerPrefsX.GetStringArray("name"));
 		Assert.Equal(100, GameObject.Find("/Board").transform.Cast<Transform>().Count(t => t.gameObject.activeInHierarchy));
 	}
 

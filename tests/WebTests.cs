@@ -151,8 +151,9 @@ public class WebBetaItemTests
 		Assert.True(Web.Drew("label: Amount: 13"));
 		session.Run("gui Remove");
 		Assert.True(Web.Drew("label: Amount: 12"));
-		session.Run("gui X");
-		Assert.False(Web.Drew("box: SMALLSPEED"));
+		session.Run("field 1 5", "field 2 4", "gui Add Item", "gui X#2");
+		Assert.True(Web.Drew("box: SMALLSPEED"));
+		Assert.False(Web.Drew("box: LARGEHEALTH"));
 	}
 }
 

@@ -27,13 +27,18 @@ namespace UnityEngine
 		static List<string> drawing = new List<string>();
 		static List<string> lastFrame = new List<string>();
 		static string pendingButton;
+		static int pendingSkip;
 		static Dictionary<int, string> pendingFields = new Dictionary<int, string>();
 		static int fieldIndex;
 		/// <summary>GUILayout groups begun and not yet ended in this frame's OnGUI calls.</summary>
 		internal static int groups;
 
-		/// <summary>The host: the button with this caption returns true in the next OnGUI pass.</summary>
-		public static void PressButton(string caption) { pendingButton = caption; }
+		/// <summary>The host: the n-th button (from 1, in drawing order) with this caption returns true in the next OnGUI pass.</summary>
+		public static void PressButton(string caption, int n)
+		{
+			pendingButton = caption;
+			pendingSkip = n - 1;
+		}
 
 		/// <summary>The host: the n-th text field (from 0, in drawing order) gets this text in the next OnGUI pass.</summary>
 		public static void TypeInField(int n, string text) { pendingFields[n] = text; }
@@ -65,7 +70,7 @@ namespace UnityEngine
 		{
 			Record("button", text);
 			// The host's command lines are trimmed, so a caption such as "X " is pressed as "X".
-			if (pendingButton == null || pendingButton != text.Trim()) return false;
+			if (pendingButton == null || pendingButton != text.Trim() || pendingSkip-- > 0) return false;
 			pendingButton = null;
 			return true;
 		}
