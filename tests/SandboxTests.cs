@@ -158,14 +158,14 @@ public class SandboxTests
 	[InlineData(1024, 0f)]
 	public void AspectFixMovesTheButtonsOnlyOn960Or480WideScreens(int width, float moved)
 	{
-		Screen.width = width;
+		Environment.SetEnvironmentVariable("GAME_SCREEN", width + "x640");
 		try
 		{
 			TestHost.Start("SandBoxMode");
 		}
 		finally
 		{
-			Screen.width = 1024;
+			Environment.SetEnvironmentVariable("GAME_SCREEN", null);
 		}
 		Assert.Equal(moved, GameObject.Find(Panel + "Load").transform.position.x, 3);
 		Assert.Equal(-moved * 1.6f, GameObject.Find("Back Wheel").transform.position.x, 3);

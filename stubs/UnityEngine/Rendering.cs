@@ -85,7 +85,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A camera that projects from its transform and field of view on the 1024x768 screen.</summary>
+	/// <summary>A camera that projects from its transform and field of view on the Screen.</summary>
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;

@@ -196,10 +196,18 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
+	/// <summary>The screen size of the setting GAME_SCREEN (WIDTHxHEIGHT, default 1024x768).</summary>
 	public static class Screen
 	{
-		public static int width = 1024;
-		public static int height = 768;
+		public static int width { get { return Size(0, 1024); } }
+		public static int height { get { return Size(1, 768); } }
+
+		static int Size(int part, int otherwise)
+		{
+			string[] size = (Environment.GetEnvironmentVariable("GAME_SCREEN") ?? "").Split('x');
+			int v;
+			return size.Length == 2 && int.TryParse(size[part], out v) && v > 0 ? v : otherwise;
+		}
 	}
 
 	/// <summary>Input: mouse, keys, touches and axes come only from the host's commands.</summary>
