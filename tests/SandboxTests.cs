@@ -47,17 +47,18 @@ public class SandboxTests
 	}
 
 	[Theory]
-	[InlineData(0, "Icicle IceBeam Blizzard")]
-	[InlineData(919, "Bonfire Flamethrower ScorchedEarth")]
-	[InlineData(752, "GrassFields Overgrowth Swamp")]
-	[InlineData(569, "Puddles River Lake")]
-	[InlineData(402, "Stalagmites RaiseEarth Earthquake")]
-	[InlineData(206, "Whirlwind Gust Hurricane")]
-	[InlineData(1086, "Vortex LifeLeechPlants FogOfWar")]
-	public void TheWheelTurnedByADragShowsOneFamilyWhoseButtonsPaintTheirElement(int dx, string family)
+	[InlineData("0 0", "Icicle IceBeam Blizzard")]
+	[InlineData("919 0", "Bonfire Flamethrower ScorchedEarth")]
+	[InlineData("752 0", "GrassFields Overgrowth Swamp")]
+	[InlineData("569 0", "Puddles River Lake")]
+	[InlineData("402 0", "Stalagmites RaiseEarth Earthquake")]
+	[InlineData("0 -60.3", "Stalagmites RaiseEarth Earthquake")]
+	[InlineData("206 0", "Whirlwind Gust Hurricane")]
+	[InlineData("1086 0", "Vortex LifeLeechPlants FogOfWar")]
+	public void TheWheelTurnedByADragShowsOneFamilyWhoseButtonsPaintTheirElement(string drag, string family)
 	{
 		Host.Session session = TestHost.Start("SandBoxMode");
-		session.Run("click " + Panel + "SmallBoard", "wait 1", "drag " + dx + " 0", "wait 1");
+		session.Run("click " + Panel + "SmallBoard", "wait 1", "drag " + drag, "wait 1");
 		string[] buttons = family.Split(' ');
 		Assert.Equal(3, GameObject.Find(Panel).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf && t.GetComponent<MonoBehaviour>() != null && t.GetComponent<MonoBehaviour>().GetType().Name.EndsWith("Button")));
 		foreach (string button in buttons)

@@ -232,7 +232,34 @@ namespace UnityEngine
 		/// <summary>The host: touches for the next frame.</summary>
 		public static void SetTouches(params Touch[] touches) { touchList = new List<Touch>(touches); }
 
-		internal static void BeginFrame() {}
+		static GameObject pressed;
+
+		/// <summary>As on a touch screen, the first touch is also the mouse: the collider it begins on (through the first camera that sees one) gets OnMouseDown, then OnMouseDrag while it moves by the frame's "Mouse X" and "Mouse Y", and OnMouseUp once it ends.</summary>
+		internal static void BeginFrame()
+		{
+			if (touchList.Count > 0 && touchList[0].phase == TouchPhase.Began)
+			{
+				pressed = null;
+				foreach (Object o in Object.FindObjectsOfType(typeof(Camera)))
+				{
+					RaycastHit hit;
+					if (pressed == null && ((Camera)o).enabled && Physics.Raycast(((Camera)o).ScreenPointToRay(touchList[0].position), out hit)) pressed = hit.collider.gameObject;
+				}
+				if (pressed != null) pressed.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+			}
+			else if (touchList.Count > 0 && touchList[0].phase == TouchPhase.Moved)
+			{
+				axes["Mouse X"] = touchList[0].deltaPosition.x;
+				axes["Mouse Y"] = touchList[0].deltaPosition.y;
+				if (pressed != null) pressed.SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver);
+			}
+			else if (touchList.Count == 0 && pressed != null)
+			{
+				GameObject released = pressed;
+				pressed = null;
+				released.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+			}
+		}
 
 		internal static void EndFrame()
 		{
