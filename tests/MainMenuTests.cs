@@ -32,6 +32,7 @@ public class MainMenuTests
 		session.Run("click " + Ui + "MainMenuPanel/Play", "wait 1.1");
 		Assert.Equal(new Vector3(2000, 2000, 0), GameObject.Find(Ui + "MainMenuPanel").transform.localPosition);
 		Assert.Equal(Vector3.zero, GameObject.Find(Ui + "PlayGamePanel").transform.localPosition);
+		Assert.Equal(Vector3.zero, GameObject.Find(Ui + "PlayGamePanel/OfflinePanel").transform.position);
 		Assert.Equal("PlayGamePanel", GameObject.Find(Ui + "TopPanel/Title").GetComponent<UILabel>().text);
 		Assert.Equal(new[] { "MainMenuPanelSlideOff", "MainMenuPanelSlideOn" }, Anim("MainMenuPanel/MainMenu").played);
 		Assert.Equal(new[] { "PlaySlideOff", "PlaySlideOn" }, Anim("MainMenuPanel/Play").played);
@@ -54,7 +55,6 @@ public class MainMenuTests
 	}
 
 	[Theory]
-	[InlineData("MainMenu", Ui + "MainMenuPanel/Play|" + Ui + "PlayGamePanel/PlayOffline|" + Ui + "PlayGamePanel/OfflinePanel/BattleMode", "BattleMode")]
 	[InlineData("MainMenu", Ui + "PlayGamePanel/OnlinePanel/Lobby", "LobbyTroll2")]
 	[InlineData("MainMenu", Ui + "PlayGamePanel/OnlinePanel/LAN", "ConnectionLAN")]
 	[InlineData("MainMenu", Ui + "MainMenuPanel/Button_AvatarSlider|" + Ui + "MainMenuPanel/NewAvatar", "AvatarCustomization")]
@@ -62,12 +62,11 @@ public class MainMenuTests
 	[InlineData("MainMenu", Ui + "MainMenuPanel/Campaign|" + Ui + "CampaignPanel/Level1", "BattleModeNGUI")]
 	[InlineData("LobbyTroll2", Ui + "Back", "MainMenu")]
 	[InlineData("Connection", Ui + "Back", "MainMenu")]
-	[InlineData("Login", "BMBackToMainMenu", "MainMenu")]
-	[InlineData("Login", "BackButtonLANConnection", "Connection")]
+	[InlineData("BattleMenus", Ui + "PausePanel/MainMenu", "MainMenu")]
+	[InlineData("ConnectionLAN", Ui + "Panel/Back", "Connection")]
 	public void AButtonOpensItsScene(string scene, string clicks, string level)
 	{
 		Host.Session session = TestHost.Start(scene);
-		if (!clicks.Contains("/")) new GameObject(clicks).AddComponent(typeof(MainMenuGUI).Assembly.GetType(clicks));
 		foreach (string path in clicks.Split('|')) session.Run("click " + path);
 		Assert.Equal(level, Application.loadedLevelName);
 	}

@@ -47,17 +47,18 @@ public class SandboxTests
 	}
 
 	[Theory]
-	[InlineData(0, "Icicle IceBeam Blizzard")]
-	[InlineData(919, "Bonfire Flamethrower ScorchedEarth")]
-	[InlineData(752, "GrassFields Overgrowth Swamp")]
-	[InlineData(569, "Puddles River Lake")]
-	[InlineData(402, "Stalagmites RaiseEarth Earthquake")]
-	[InlineData(206, "Whirlwind Gust Hurricane")]
-	[InlineData(1086, "Vortex LifeLeechPlants FogOfWar")]
-	public void TheWheelTurnedByADragShowsOneFamilyWhoseButtonsPaintTheirElement(int dx, string family)
+	[InlineData("0 0", "Icicle IceBeam Blizzard")]
+	[InlineData("919 0", "Bonfire Flamethrower ScorchedEarth")]
+	[InlineData("752 0", "GrassFields Overgrowth Swamp")]
+	[InlineData("569 0", "Puddles River Lake")]
+	[InlineData("402 0", "Stalagmites RaiseEarth Earthquake")]
+	[InlineData("0 -60.3", "Stalagmites RaiseEarth Earthquake")]
+	[InlineData("206 0", "Whirlwind Gust Hurricane")]
+	[InlineData("1086 0", "Vortex LifeLeechPlants FogOfWar")]
+	public void TheWheelTurnedByADragShowsOneFamilyWhoseButtonsPaintTheirElement(string drag, string family)
 	{
 		Host.Session session = TestHost.Start("SandBoxMode");
-		session.Run("click " + Panel + "SmallBoard", "wait 1", "drag " + dx + " 0", "wait 1");
+		session.Run("click " + Panel + "SmallBoard", "wait 1", "drag " + drag, "wait 1");
 		string[] buttons = family.Split(' ');
 		Assert.Equal(3, GameObject.Find(Panel).transform.Cast<Transform>().Count(t => t.gameObject.activeSelf && t.GetComponent<MonoBehaviour>() != null && t.GetComponent<MonoBehaviour>().GetType().Name.EndsWith("Button")));
 		foreach (string button in buttons)
@@ -79,14 +80,14 @@ public class SandboxTests
 	[Fact]
 	public void DoneStoresTheBoardInItsSlotAndShowsItAgain()
 	{
-		SavedBoard();
-		Assert.Equal(10, PlayerPrefs.GetInt("columns0"));
-		Assert.Equal(10, PlayerPrefs.GetInt("rows0"));
-		int[] terrain = PlayerPrefsX.GetIntArray("terrain0");
+		PaintedBoard().Run("click " + Panel + "Save", "click " + Panel + "LoadingBoards/SaveButton(Clone)#3");
+		Assert.Equal(10, PlayerPrefs.GetInt("columns2"));
+		Assert.Equal(10, PlayerPrefs.GetInt("rows2"));
+		int[] terrain = PlayerPrefsX.GetIntArray("terrain2");
 		Assert.Equal(100, terrain.Length);
 		Assert.Equal(17, terrain[2 * 10 + 3]);
 		Assert.Equal(16, terrain[99]);
-		Assert.Equal(new[] { "Frozen Lake", "New", "New", "New", "New" }, PlayerPrefsX.GetStringArray("name"));
+		Assert.Equal(new[] { "New", "New", "Frozen Lake", "New", "New" }, PlayerPrefsX.GetStringArray("name"));
 		Assert.Equal(100, GameObject.Find("/Board").transform.Cast<Transform>().Count(t => t.gameObject.activeInHierarchy));
 	}
 
@@ -158,14 +159,14 @@ public class SandboxTests
 	[InlineData(1024, 0f)]
 	public void AspectFixMovesTheButtonsOnlyOn960Or480WideScreens(int width, float moved)
 	{
-		Screen.width = width;
+		Environment.SetEnvironmentVariable("GAME_SCREEN", width + "x640");
 		try
 		{
 			TestHost.Start("SandBoxMode");
 		}
 		finally
 		{
-			Screen.width = 1024;
+			Environment.SetEnvironmentVariable("GAME_SCREEN", null);
 		}
 		Assert.Equal(moved, GameObject.Find(Panel + "Load").transform.position.x, 3);
 		Assert.Equal(-moved * 1.6f, GameObject.Find("Back Wheel").transform.position.x, 3);
