@@ -248,17 +248,30 @@ public partial class GamePlayer : MonoBehaviour {
 		return false;
 	}
 
-	/// The free tiles that the selected monster can reach: as many tiles away as its speed.
+	/// The free tiles that the selected monster can reach: a path of as many steps as its speed through free
+	/// tiles and its own monsters, the tiles that BoardCharacterMovementController walks.
 	public List<GameTerrainHandler.PlacementTile> GetMovementTiles() {
 		List<GameTerrainHandler.PlacementTile> tiles = new List<GameTerrainHandler.PlacementTile>();
 		if (SelectedMonster == null) {
 			return tiles;
 		}
 		int reach = SelectedMonster.Info.speed + SelectedMonster.Info.speedEffect;
-		for (int y = 0; y < GameTerrainHandler.Instance.GetMapHeight; y++) {
-			for (int x = 0; x < GameTerrainHandler.Instance.GetMapWidth; x++) {
-				if (Mathf.Abs(x - SelectedMonster.columPosition) + Mathf.Abs(y - SelectedMonster.rowPosition) <= reach && MonsterAt(x, y) == null) {
-					tiles.Add(new GameTerrainHandler.PlacementTile{teamID = PlayerTeam, xPosition = x, yPosition = y});
+		// steps is 1 + the steps taken to a tile, 0 where no path has led yet.
+		int[,] steps = new int[GameTerrainHandler.Instance.GetMapWidth, GameTerrainHandler.Instance.GetMapHeight];
+		List<GameTerrainHandler.PlacementTile> open = new List<GameTerrainHandler.PlacementTile>();
+		open.Add(new GameTerrainHandler.PlacementTile{teamID = PlayerTeam, xPosition = SelectedMonster.columPosition, yPosition = SelectedMonster.rowPosition});
+		steps[SelectedMonster.columPosition, SelectedMonster.rowPosition] = 1;
+		for (int i = 0; i < open.Count; i++) {
+			int fromX = open[i].xPosition, fromY = open[i].yPosition;
+			int[] xs = { fromX + 1, fromX - 1, fromX, fromX }, ys = { fromY, fromY, fromY + 1, fromY - 1 };
+			for (int d = 0; d < 4; d++) {
+				int x = xs[d], y = ys[d];
+				if (steps[fromX, fromY] <= reach && x >= 0 && y >= 0 && x < steps.GetLength(0) && y < steps.GetLength(1) && steps[x, y] == 0 && (MonsterAt(x, y) == null || IsTileOccupided(x, y))) {
+					steps[x, y] = steps[fromX, fromY] + 1;
+					open.Add(new GameTerrainHandler.PlacementTile{teamID = PlayerTeam, xPosition = x, yPosition = y});
+					if (MonsterAt(x, y) == null) {
+						tiles.Add(open[open.Count - 1]);
+					}
 				}
 			}
 		}

@@ -167,6 +167,17 @@ public class BoardGameTests
 	}
 
 	[Fact]
+	public void AMoveReachesOnlyTilesThatAPathWithinTheSpeedLeadsTo()
+	{
+		Host.Session session = Placed();
+		session.Run("wait 7");
+		Assert.Equal(Bob, GameFlowManager.Instance.CurrentGamePlayer);
+		session.Run(Tile(5, 7), Tile(5, 5), "wait 5", "gui Accept Move", "gui End Turn", "wait 3", Tile(5, 2), Tile(5, 6), "wait 5", "show");
+		Assert.Equal(new Vector2(5, 2), Where(Alice, "Ember"));
+		Assert.DoesNotContain("button: Accept Move", GUI.LastFrame);
+	}
+
+	[Fact]
 	public void PauseHoldsTheFlowUntilEscapeAgain()
 	{
 		Host.Session session = Placed();
