@@ -57,18 +57,31 @@ public class GameBattleGUI : MonoBehaviour {
 
 	#region BEASTS AND ATTACKS
 
-	/// A beast button of the list (named after its monster's ID) selects that monster.
+	/// A beast button of the list (named after its monster's ID) selects that monster, as a tap on its tile does.
 	void BeastSelected(GameObject beast) {
-		GameFlowManager.Instance.CurrentGamePlayer.SelectedMonster = MonsterWithID(int.Parse(beast.name));
+		GameFlowManager.Instance.CurrentGamePlayer.SelectMonster(MonsterWithID(int.Parse(beast.name)));
+	}
+
+	/// The commands that BasicBattleGUI offers: the selected monster has moved, the player is commanding.
+	bool CanCommand() {
+		GamePlayer player = GameFlowManager.Instance.CurrentGamePlayer;
+		return player != null && player.PlayersState == GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS && player.SelectedMonster != null && player.SelectedMonster.hasMoved;
 	}
 
 	void AttackButtonClicked(string typeOfAttack) {
+		if (!CanCommand()) {
+			return;
+		}
 		switch (typeOfAttack) {
 		case "Elemental":
-			GameFlowManager.Instance.CurrentGamePlayer.SelectedAttackElemental();
+			if (!GameFlowManager.Instance.CurrentGamePlayer.SelectedMonster.Info.isAvatar) {
+				GameFlowManager.Instance.CurrentGamePlayer.SelectedAttackElemental();
+			}
 			break;
 		case "Conjunction":
-			GameFlowManager.Instance.CurrentGamePlayer.SelectedConjuntion();
+			if (GameFlowManager.Instance.CurrentGamePlayer.ConjunctionAvailable()) {
+				GameFlowManager.Instance.CurrentGamePlayer.SelectedConjuntion();
+			}
 			break;
 		default:
 			GameFlowManager.Instance.CurrentGamePlayer.SelectedAttack();
@@ -120,6 +133,9 @@ public class GameBattleGUI : MonoBehaviour {
 
 	/// Onscreen button: the selected monster uses an item; the pictures get the held items' IDs.
 	void ItemsClicked() {
+		if (!CanCommand()) {
+			return;
+		}
 		GameFlowManager.Instance.CurrentGamePlayer.SelectedItems();
 		for (int i = 0; i < itemPictures.Length; i++) {
 			itemPictures[i].receiveID(i < GameFlowManager.Instance.CurrentGamePlayer.ItemsCurrentlyHeld.Count ? GameFlowManager.Instance.CurrentGamePlayer.ItemsCurrentlyHeld[i]._id : 0);
@@ -148,7 +164,7 @@ public class GameBattleGUI : MonoBehaviour {
 	}
 
 	public void MonsterPictureClicked(int theID) {
-		GameFlowManager.Instance.CurrentGamePlayer.SelectedMonster = MonsterWithID(theID);
+		GameFlowManager.Instance.CurrentGamePlayer.SelectMonster(MonsterWithID(theID));
 	}
 
 	#endregion

@@ -153,14 +153,7 @@ public partial class GamePlayer : MonoBehaviour {
 			}
 			break;
 		case PlayerState.TAKING_TURN_COMMANDING_MONSTERS:
-			MonsterOnBoard own = MonsterAt(x, y);
-			if (own != null && MonstersCurrentlyOnBoard.Contains(own) && !own.hasActed) {
-				SelectedMonster = own;
-				GameTerrainHandler.Instance.ResetAllColors();
-				if (!own.hasMoved) {
-					ColorTiles(GetMovementTiles().ToArray(), "Blue");
-				}
-			} else if (SelectedMonster != null && !SelectedMonster.hasMoved && GetMovementTiles().Exists(tile => tile.xPosition == x && tile.yPosition == y)) {
+			if (!SelectMonster(MonsterAt(x, y)) && SelectedMonster != null && !SelectedMonster.hasMoved && GetMovementTiles().Exists(tile => tile.xPosition == x && tile.yPosition == y)) {
 				SelectedMonster.startColum = SelectedMonster.columPosition;
 				SelectedMonster.startRow = SelectedMonster.rowPosition;
 				SelectedMonster.gameobject.GetComponent<BoardCharacterMovementController>().FindPathTo(x, y);
@@ -182,6 +175,20 @@ public partial class GamePlayer : MonoBehaviour {
 			}
 			break;
 		}
+	}
+
+	/// Selects an own monster that has not acted, while commanding (a tap on its tile, or the NGUI beast list
+	/// and monster pictures); false for any other monster.
+	public bool SelectMonster(MonsterOnBoard own) {
+		if (_playerState != PlayerState.TAKING_TURN_COMMANDING_MONSTERS || own == null || !MonstersCurrentlyOnBoard.Contains(own) || own.hasActed) {
+			return false;
+		}
+		SelectedMonster = own;
+		GameTerrainHandler.Instance.ResetAllColors();
+		if (!own.hasMoved) {
+			ColorTiles(GetMovementTiles().ToArray(), "Blue");
+		}
+		return true;
 	}
 
 	void ColorTiles(GameTerrainHandler.PlacementTile[] tiles, string colour) {

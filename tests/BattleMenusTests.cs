@@ -81,6 +81,37 @@ public class BattleMenusTests
 	}
 
 	[Fact]
+	public void TheAttackAndItemButtonsActOnlyOnAMovedMonsterOfThePlayerCommanding()
+	{
+		Host.Session session = Placed();
+		session.Run("wait 7");
+		GamePlayer bob = GameFlowManager.Instance.CurrentGamePlayer;
+		Assert.Equal("Bob", bob.PlayerName);
+		foreach (string button in new[] { "Physical", "Elemental", "Conjunction" })
+		{
+			session.Run("click " + Ui + "TopPanel/" + button);
+			Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, bob.PlayersState);
+		}
+		session.Run("click " + Ui + "BeastPanel/Tab", "click " + Ui + "BeastPanel/BeastList/5", "click " + Ui + "TopPanel/Physical", "click " + Ui + "TopPanel/Items");
+		Assert.Equal("Pebble", bob.SelectedMonster.Info.monsterName);
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, bob.PlayersState);
+	}
+
+	[Fact]
+	public void AMonsterThatActedCannotBePickedAgainAndAConjunctionNeedsAnAlly()
+	{
+		Host.Session session = Moved();
+		GamePlayer alice = Player("Player1");
+		session.Run("click " + Ui + "TopPanel/Conjunction");
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, alice.PlayersState);
+		session.Run("click " + Ui + "TopPanel/Elemental", Tile(5, 7), "click " + Ui + "TopPanel/Confirm");
+		Assert.Equal(32, OnBoard("Player2", "Pebble").Info.healthCurrent);
+		session.Run("click " + Ui + "BeastPanel/Tab", "click " + Ui + "BeastPanel/BeastList/2", "click " + Ui + "MonsterPictures/Monster1", "click " + Ui + "TopPanel/Physical", Tile(5, 7), "click " + Ui + "TopPanel/Confirm");
+		Assert.Null(alice.SelectedMonster);
+		Assert.Equal(32, OnBoard("Player2", "Pebble").Info.healthCurrent);
+	}
+
+	[Fact]
 	public void AnItemPickedInThePanelIsUsedOnTheSelectedMonster()
 	{
 		Host.Session session = Moved();
@@ -92,8 +123,8 @@ public class BattleMenusTests
 		session.Run("click " + Ui + "ItemsPanel/Cancel");
 		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, alice.PlayersState);
 		session.Run("click " + Ui + "TopPanel/Items", "click " + Ui + "MonsterPictures/Monster0", "click " + Ui + "ItemsPanel/Item1", "click " + Ui + "ItemsPanel/Use");
-		Assert.Equal(5, OnBoard("Player1", "Alice").Info.attackEffect);
-		Assert.Equal(0, OnBoard("Player1", "Ember").Info.attackEffect);
+		Assert.Equal(0, OnBoard("Player1", "Alice").Info.attackEffect);
+		Assert.Equal(5, OnBoard("Player1", "Ember").Info.attackEffect);
 		Assert.Single(alice.ItemsCurrentlyHeld);
 		Assert.Null(GameObject.Find(Ui + "ItemsPanel/Use"));
 		Assert.Equal(new[] { "ItemsPanelSlideOn", "ItemsPanelSlideOff", "ItemsPanelSlideOn", "ItemsPanelSlideOff" }, slide.played.ToArray());
