@@ -7,6 +7,8 @@ using UnityEngine;
 public class BMLoadBeasts : MonoBehaviour 
 {
 		public GameObject beastButton;
+		/// The player whose beasts are listed, null until the list is first loaded.
+		GamePlayer listed;
 		
 		// Use this for initialization
 		void Start ()
@@ -17,6 +19,7 @@ public class BMLoadBeasts : MonoBehaviour
 		void LoadBeasts ()
 		{
 				// The old buttons leave the table at once, as Destroy waits for the end of the frame.
+				listed = GameFlowManager.Instance.CurrentGamePlayer;
 				foreach (Transform old in transform)
 				{
 						old.gameObject.SetActive(false);
@@ -34,6 +37,11 @@ public class BMLoadBeasts : MonoBehaviour
 		// Update is called once per frame
 		void Update ()
 		{
-		
+				// When the turn passes, the list shows the beasts of the player whose turn it is.
+				if (listed != null && GameFlowManager.Instance.CurrentGamePlayer != null && listed != GameFlowManager.Instance.CurrentGamePlayer)
+				{
+						LoadBeasts();
+						GetComponent<UITable>().Reposition();
+				}
 		}
 }

@@ -41,9 +41,9 @@ public class GameBattleGUI : MonoBehaviour {
 		if (player == null) {
 			return;
 		}
-		// Each monster picture stands for the current player's monster at its place on the list.
-		for (int i = 0; i < monsterPictures.Length && i < player.MonstersCurrentlyOnBoard.Count; i++) {
-			monsterPictures[i].receiveID(player.MonstersCurrentlyOnBoard[i].Info.monsterID);
+		// Each monster picture stands for the current player's monster at its place on the list, 0 past its end.
+		for (int i = 0; i < monsterPictures.Length; i++) {
+			monsterPictures[i].receiveID(i < player.MonstersCurrentlyOnBoard.Count ? player.MonstersCurrentlyOnBoard[i].Info.monsterID : 0);
 		}
 	}
 

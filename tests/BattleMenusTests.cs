@@ -112,6 +112,22 @@ public class BattleMenusTests
 	}
 
 	[Fact]
+	public void TheBeastListAndTheMonsterPicturesFollowTheTurn()
+	{
+		Host.Session session = TestHost.Start("BattleMenus");
+		session.Run("wait 8", "gui Accept Placement", "gui Select", Tile(5, 2), "gui Accept Placement", "gui Finish Turn");
+		session.Run("gui Accept Placement", "gui Select", Tile(5, 7), "gui Accept Placement", "gui Select", "gui Accept Placement", "gui Finish Turn");
+		session.Run("wait 7", "click " + Ui + "BeastPanel/Tab");
+		Assert.Equal(3, GameObject.Find(Ui + "BeastPanel/BeastList").transform.childCount);
+		session.Run("gui End Turn", "wait 3");
+		Assert.Equal("Alice", GameFlowManager.Instance.CurrentGamePlayer.PlayerName);
+		Transform list = GameObject.Find(Ui + "BeastPanel/BeastList").transform;
+		Assert.Equal(2, list.childCount);
+		Assert.Equal(-90f, list.Find("2").localPosition.y);
+		Assert.Equal(new[] { 1, 2, 0 }, System.Array.ConvertAll(GameBattleGUI.Instance.monsterPictures, p => p.myID));
+	}
+
+	[Fact]
 	public void AnItemPickedInThePanelIsUsedOnTheSelectedMonster()
 	{
 		Host.Session session = Moved();
