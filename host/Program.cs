@@ -53,6 +53,14 @@ namespace Host
 			return go;
 		}
 
+		/// <summary>The object at PATH for a click or a tap, which (as in NGUI) does not reach an object whose collider is off.</summary>
+		static GameObject Reach(string path)
+		{
+			GameObject go = Need(path);
+			if (go.collider != null && !go.collider.enabled) throw new ArgumentException("the collider of " + path + " is off");
+			return go;
+		}
+
 		/// <summary>Carries out one command line; false once the program is to end.</summary>
 		public bool Execute(string line)
 		{
@@ -67,7 +75,7 @@ namespace Host
 				switch (words[0])
 				{
 					case "click":
-						UICamera.selectedObject = Need(rest);
+						UICamera.selectedObject = Reach(rest);
 						Need(rest).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 						break;
 					case "hover":
@@ -88,7 +96,7 @@ namespace Host
 						GUI.TypeInField(int.Parse(args[0]), args.Length > 1 ? args[1] : "");
 						break;
 					case "tap":
-						Input.Click(Camera.main.WorldToScreenPoint(Need(rest).transform.position));
+						Input.Click(Camera.main.WorldToScreenPoint(Reach(rest).transform.position));
 						break;
 					case "drag":
 						string[] drag = rest.Split(new char[] { ' ' }, 3);

@@ -114,14 +114,14 @@ public class GameBattleGUI : MonoBehaviour {
 		}
 	}
 
-	/// The clicked tab shows its holder; the other tabs go dark and their holders are hidden.
+	/// The clicked tab shows its holder and goes dark (its button off); the other tabs light up, their holders hidden.
 	void tabClicked(string tabName) {
 		for (int i = 0; i < tabs.Length; i++) {
 			if (tabs[i].name == tabName) {
-				tabs[i].SendMessage("goBright");
+				tabs[i].SendMessage("goDark");
 				tabHolders[i].SendMessage("moveOn");
 			} else {
-				tabs[i].SendMessage("goDark");
+				tabs[i].SendMessage("goBright");
 				tabHolders[i].SendMessage("moveOff");
 			}
 		}

@@ -58,18 +58,23 @@ public class BattleMenusTests
 	}
 
 	[Fact]
-	public void TheTabsSwitchGreyingTheOtherAndTheBeastListSlidesAndIsLaidOutAgain()
+	public void TheTabsSwitchBackAndForthGreyingTheOneShownAndTheBeastListSlidesAndIsLaidOutAgain()
 	{
-		Host.Session session = TestHost.Start("BattleMenus");
+		StringWriter output = new StringWriter();
+		Host.Session session = TestHost.Start("BattleMenus", output);
 		session.Run("wait 8", "gui Accept Placement", "click " + Ui + "TopPanel/Tabs/Defend");
-		Assert.False(GameObject.Find(Ui + "TopPanel/Tabs/Attack").GetComponent<UIButton>().isEnabled);
-		Assert.True(GameObject.Find(Ui + "TopPanel/Tabs/Defend").GetComponent<UIButton>().isEnabled);
+		Assert.True(GameObject.Find(Ui + "TopPanel/Tabs/Attack").GetComponent<UIButton>().isEnabled);
+		Assert.False(GameObject.Find(Ui + "TopPanel/Tabs/Defend").GetComponent<UIButton>().isEnabled);
 		Assert.Null(GameObject.Find(Ui + "TopPanel/Physical"));
 		Assert.NotNull(GameObject.Find(Ui + "TopPanel/Items"));
+		session.Run("click " + Ui + "TopPanel/Tabs/Defend");
+		Assert.Contains("error: the collider of " + Ui + "TopPanel/Tabs/Defend is off", output.ToString());
 		session.Run("click " + Ui + "TopPanel/Tabs/Attack");
-		Assert.True(GameObject.Find(Ui + "TopPanel/Tabs/Attack").GetComponent<UIButton>().isEnabled);
+		Assert.False(GameObject.Find(Ui + "TopPanel/Tabs/Attack").GetComponent<UIButton>().isEnabled);
 		Assert.NotNull(GameObject.Find(Ui + "TopPanel/Physical"));
 		Assert.Null(GameObject.Find(Ui + "TopPanel/Items"));
+		session.Run("click " + Ui + "TopPanel/Tabs/Defend");
+		Assert.NotNull(GameObject.Find(Ui + "TopPanel/Items"));
 
 		Animation slide = GameObject.Find(Ui + "BeastPanel").animation;
 		session.Run("click " + Ui + "BeastPanel/Tab", "click " + Ui + "BeastPanel/Tab", "gui Select", "click " + Ui + "BeastPanel/Tab");

@@ -1,4 +1,4 @@
-// Scene setup "BattleMenus": the board game (its setup) with the NGUI battle menus over it: GameBattleGUI on "TopPanel" with the attack buttons, confirm, cancel and the attack/defend tabs, the sliding beast list, the sliding item panel, the monster and the pause pictures.
+// Scene setup "BattleMenus": the board game (its setup) with the NGUI battle menus over it: GameBattleGUI on "TopPanel" with the attack buttons, confirm, cancel and the attack/defend tabs (NGUI buttons with their colliders), the sliding beast list, the sliding item panel, the monster and the pause pictures.
 using UnityEngine;
 
 namespace Host
@@ -40,8 +40,10 @@ namespace Host
 			for (int i = 0; i < 2; i++)
 			{
 				GameObject tab = MenuButton(top, "Tabs/" + tabs[i]);
+				Add<BoxCollider>(tab);
 				Add<UIButton>(tab);
 				gui.tabs[i] = Add<AttackDefendButtonScript>(tab, b => b.thePanel = top);
+				Add<BMMainPanelTabScript>(tab, b => b.mainPanel = top);
 				gui.tabHolders[i] = Add<AttackDefendHolderScript>(Child(top, tabs[i] + "Holder"), h => h.children = held[i]);
 			}
 
