@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// Runs the board game through its states: the debug setup finds the players, the level is built,
 /// each player places its king and monsters, the order of play is decided and the players take
-/// their turns in that order. The flow waits while the game is paused (Escape toggles it).
+/// their turns in that order. The flow waits while the game is paused (PauseGame).
 /// </summary>
 public class GameFlowManager : PauseableCoroutineBase {
 
@@ -53,12 +53,6 @@ public class GameFlowManager : PauseableCoroutineBase {
 
 	void Start () {
 		StartCoroutine(GameFlow());
-	}
-
-	void Update () {
-		if (Input.GetKeyDown(KeyCode.Escape)) {
-			_paused = !_paused;
-		}
 	}
 
 	public bool IsPaused() {

@@ -178,17 +178,6 @@ public class BoardGameTests
 	}
 
 	[Fact]
-	public void PauseHoldsTheFlowUntilEscapeAgain()
-	{
-		Host.Session session = Placed();
-		session.Run("key Escape", "wait 10");
-		Assert.True(GameFlowManager.Instance.IsPaused());
-		Assert.Equal(GameFlowManager.GameState.DECIDEWHOGOESFIRST, GameFlowManager.Instance.CurrentGameState);
-		session.Run("key Escape", "wait 7");
-		Assert.Equal(GameFlowManager.GameState.PLAYERTURNS, GameFlowManager.Instance.CurrentGameState);
-	}
-
-	[Fact]
 	public void AnAutomatedPlayerPlacesEverythingAndEndsItsTurns()
 	{
 		Host.Session session = Board();
