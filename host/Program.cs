@@ -69,7 +69,7 @@ namespace Host
 			string[] words = line.Split(new char[] { ' ' }, 2);
 			string rest = words.Length > 1 ? words[1] : "";
 			string[] args = rest.Split(new char[] { ' ' }, 2);
-			if (words[0] == "type" || words[0] == "slide") args = SplitPath(rest);
+			if (words[0] == "type" || words[0] == "slide" || words[0] == "set") args = SplitPath(rest);
 			try
 			{
 				switch (words[0])
@@ -88,6 +88,15 @@ namespace Host
 						break;
 					case "slide":
 						Need(args[0]).GetComponent<UISlider>().sliderValue = float.Parse(args[1], CultureInfo.InvariantCulture);
+						break;
+					case "set":
+						// As the inspector does: set PATH CLASS.FIELD VALUE gives a public field of the object's component a value.
+						string[] member = (args[1] + " ").Split(new char[] { ' ' }, 2);
+						Component component = Need(args[0]).GetComponent(member[0].Substring(0, Math.Max(member[0].LastIndexOf('.'), 0)));
+						System.Reflection.FieldInfo field = component == null ? null : component.GetType().GetField(member[0].Substring(member[0].LastIndexOf('.') + 1));
+						object value = field == null ? null : Argument(field.FieldType, member[1].Trim());
+						if (value == null) throw new ArgumentException("no public field " + member[0] + " at " + args[0] + " takes \"" + member[1].Trim() + "\"");
+						field.SetValue(component, value);
 						break;
 					case "gui":
 						GUI.PressButton(rest);

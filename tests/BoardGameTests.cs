@@ -181,8 +181,7 @@ public class BoardGameTests
 	public void AnAutomatedPlayerPlacesEverythingAndEndsItsTurns()
 	{
 		Host.Session session = Board();
-		Bob.Automated = true;
-		session.Run("gui Accept Placement", "gui Finish Turn", "wait 7", "gui End Turn");
+		session.Run("set Player2 GamePlayer.Automated true", "gui Accept Placement", "gui Finish Turn", "wait 7", "gui End Turn");
 		Assert.Equal(3, Bob.MonstersCurrentlyOnBoard.Count);
 		Assert.Equal(Alice, GameFlowManager.Instance.CurrentGamePlayer);
 	}
