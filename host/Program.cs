@@ -83,6 +83,14 @@ namespace Host
 			return go;
 		}
 
+		/// <summary>The object at PATH for a click or a tap, which (as in NGUI) does not reach an object whose collider is off.</summary>
+		static GameObject Reach(string path)
+		{
+			GameObject go = Need(path);
+			if (go.collider != null && !go.collider.enabled) throw new ArgumentException("the collider of " + path + " is off");
+			return go;
+		}
+
 		/// <summary>Carries out one command line; false once the program is to end.</summary>
 		public bool Execute(string line)
 		{
@@ -91,13 +99,13 @@ namespace Host
 			string[] words = line.Split(new char[] { ' ' }, 2);
 			string rest = words.Length > 1 ? words[1] : "";
 			string[] args = rest.Split(new char[] { ' ' }, 2);
-			if (words[0] == "type" || words[0] == "slide") args = SplitPath(rest);
+			if (words[0] == "type" || words[0] == "slide" || words[0] == "set") args = SplitPath(rest);
 			try
 			{
 				switch (words[0])
 				{
 					case "click":
-						UICamera.selectedObject = Need(rest);
+						UICamera.selectedObject = Reach(rest);
 						Need(rest).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 						break;
 					case "hover":
@@ -111,6 +119,15 @@ namespace Host
 					case "slide":
 						Need(args[0]).GetComponent<UISlider>().sliderValue = float.Parse(args[1], CultureInfo.InvariantCulture);
 						break;
+					case "set":
+						// As the inspector does: set PATH CLASS.FIELD VALUE gives a public field of the object's component a value.
+						string[] member = (args[1] + " ").Split(new char[] { ' ' }, 2);
+						Component component = Need(args[0]).GetComponent(member[0].Substring(0, Math.Max(member[0].LastIndexOf('.'), 0)));
+						System.Reflection.FieldInfo field = component == null ? null : component.GetType().GetField(member[0].Substring(member[0].LastIndexOf('.') + 1));
+						object value = field == null ? null : Argument(field.FieldType, member[1].Trim());
+						if (value == null) throw new ArgumentException("no public field " + member[0] + " at " + args[0] + " takes \"" + member[1].Trim() + "\"");
+						field.SetValue(component, value);
+						break;
 					case "gui":
 						int nth;
 						string caption = Nth(rest, out nth);
@@ -120,7 +137,7 @@ namespace Host
 						GUI.TypeInField(int.Parse(args[0]), args.Length > 1 ? args[1] : "");
 						break;
 					case "tap":
-						Input.Click(Camera.main.WorldToScreenPoint(Need(rest).transform.position));
+						Input.Click(Camera.main.WorldToScreenPoint(Reach(rest).transform.position));
 						break;
 					case "drag":
 						string[] drag = rest.Split(new char[] { ' ' }, 3);

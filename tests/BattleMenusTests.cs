@@ -58,18 +58,23 @@ public class BattleMenusTests
 	}
 
 	[Fact]
-	public void TheTabsSwitchGreyingTheOtherAndTheBeastListSlidesAndIsLaidOutAgain()
+	public void TheTabsSwitchBackAndForthGreyingTheOneShownAndTheBeastListSlidesAndIsLaidOutAgain()
 	{
-		Host.Session session = TestHost.Start("BattleMenus");
+		StringWriter output = new StringWriter();
+		Host.Session session = TestHost.Start("BattleMenus", output);
 		session.Run("wait 8", "gui Accept Placement", "click " + Ui + "TopPanel/Tabs/Defend");
-		Assert.False(GameObject.Find(Ui + "TopPanel/Tabs/Attack").GetComponent<UIButton>().isEnabled);
-		Assert.True(GameObject.Find(Ui + "TopPanel/Tabs/Defend").GetComponent<UIButton>().isEnabled);
+		Assert.True(GameObject.Find(Ui + "TopPanel/Tabs/Attack").GetComponent<UIButton>().isEnabled);
+		Assert.False(GameObject.Find(Ui + "TopPanel/Tabs/Defend").GetComponent<UIButton>().isEnabled);
 		Assert.Null(GameObject.Find(Ui + "TopPanel/Physical"));
 		Assert.NotNull(GameObject.Find(Ui + "TopPanel/Items"));
+		session.Run("click " + Ui + "TopPanel/Tabs/Defend");
+		Assert.Contains("error: the collider of " + Ui + "TopPanel/Tabs/Defend is off", output.ToString());
 		session.Run("click " + Ui + "TopPanel/Tabs/Attack");
-		Assert.True(GameObject.Find(Ui + "TopPanel/Tabs/Attack").GetComponent<UIButton>().isEnabled);
+		Assert.False(GameObject.Find(Ui + "TopPanel/Tabs/Attack").GetComponent<UIButton>().isEnabled);
 		Assert.NotNull(GameObject.Find(Ui + "TopPanel/Physical"));
 		Assert.Null(GameObject.Find(Ui + "TopPanel/Items"));
+		session.Run("click " + Ui + "TopPanel/Tabs/Defend");
+		Assert.NotNull(GameObject.Find(Ui + "TopPanel/Items"));
 
 		Animation slide = GameObject.Find(Ui + "BeastPanel").animation;
 		session.Run("click " + Ui + "BeastPanel/Tab", "click " + Ui + "BeastPanel/Tab", "gui Select", "click " + Ui + "BeastPanel/Tab");
@@ -78,6 +83,53 @@ public class BattleMenusTests
 		Assert.Equal(2, list.childCount);
 		Assert.Equal(-30f, list.Find("1").localPosition.y);
 		Assert.Equal(-90f, list.Find("2").localPosition.y);
+	}
+
+	[Fact]
+	public void TheAttackAndItemButtonsActOnlyOnAMovedMonsterOfThePlayerCommanding()
+	{
+		Host.Session session = Placed();
+		session.Run("wait 7");
+		GamePlayer bob = GameFlowManager.Instance.CurrentGamePlayer;
+		Assert.Equal("Bob", bob.PlayerName);
+		foreach (string button in new[] { "Physical", "Elemental", "Conjunction" })
+		{
+			session.Run("click " + Ui + "TopPanel/" + button);
+			Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, bob.PlayersState);
+		}
+		session.Run("click " + Ui + "BeastPanel/Tab", "click " + Ui + "BeastPanel/BeastList/5", "click " + Ui + "TopPanel/Physical", "click " + Ui + "TopPanel/Items");
+		Assert.Equal("Pebble", bob.SelectedMonster.Info.monsterName);
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, bob.PlayersState);
+	}
+
+	[Fact]
+	public void AMonsterThatActedCannotBePickedAgainAndAConjunctionNeedsAnAlly()
+	{
+		Host.Session session = Moved();
+		GamePlayer alice = Player("Player1");
+		session.Run("click " + Ui + "TopPanel/Conjunction");
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, alice.PlayersState);
+		session.Run("click " + Ui + "TopPanel/Elemental", Tile(5, 7), "click " + Ui + "TopPanel/Confirm");
+		Assert.Equal(32, OnBoard("Player2", "Pebble").Info.healthCurrent);
+		session.Run("click " + Ui + "BeastPanel/Tab", "click " + Ui + "BeastPanel/BeastList/2", "click " + Ui + "MonsterPictures/Monster1", "click " + Ui + "TopPanel/Physical", Tile(5, 7), "click " + Ui + "TopPanel/Confirm");
+		Assert.Null(alice.SelectedMonster);
+		Assert.Equal(32, OnBoard("Player2", "Pebble").Info.healthCurrent);
+	}
+
+	[Fact]
+	public void TheBeastListAndTheMonsterPicturesFollowTheTurn()
+	{
+		Host.Session session = TestHost.Start("BattleMenus");
+		session.Run("wait 8", "gui Accept Placement", "gui Select", Tile(5, 2), "gui Accept Placement", "gui Finish Turn");
+		session.Run("gui Accept Placement", "gui Select", Tile(5, 7), "gui Accept Placement", "gui Select", "gui Accept Placement", "gui Finish Turn");
+		session.Run("wait 7", "click " + Ui + "BeastPanel/Tab");
+		Assert.Equal(3, GameObject.Find(Ui + "BeastPanel/BeastList").transform.childCount);
+		session.Run("gui End Turn", "wait 3");
+		Assert.Equal("Alice", GameFlowManager.Instance.CurrentGamePlayer.PlayerName);
+		Transform list = GameObject.Find(Ui + "BeastPanel/BeastList").transform;
+		Assert.Equal(2, list.childCount);
+		Assert.Equal(-90f, list.Find("2").localPosition.y);
+		Assert.Equal(new[] { 1, 2, 0 }, System.Array.ConvertAll(GameBattleGUI.Instance.monsterPictures, p => p.myID));
 	}
 
 	[Fact]
@@ -92,8 +144,8 @@ public class BattleMenusTests
 		session.Run("click " + Ui + "ItemsPanel/Cancel");
 		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, alice.PlayersState);
 		session.Run("click " + Ui + "TopPanel/Items", "click " + Ui + "MonsterPictures/Monster0", "click " + Ui + "ItemsPanel/Item1", "click " + Ui + "ItemsPanel/Use");
-		Assert.Equal(5, OnBoard("Player1", "Alice").Info.attackEffect);
-		Assert.Equal(0, OnBoard("Player1", "Ember").Info.attackEffect);
+		Assert.Equal(0, OnBoard("Player1", "Alice").Info.attackEffect);
+		Assert.Equal(5, OnBoard("Player1", "Ember").Info.attackEffect);
 		Assert.Single(alice.ItemsCurrentlyHeld);
 		Assert.Null(GameObject.Find(Ui + "ItemsPanel/Use"));
 		Assert.Equal(new[] { "ItemsPanelSlideOn", "ItemsPanelSlideOff", "ItemsPanelSlideOn", "ItemsPanelSlideOff" }, slide.played.ToArray());

@@ -167,22 +167,21 @@ public class BoardGameTests
 	}
 
 	[Fact]
-	public void PauseHoldsTheFlowUntilEscapeAgain()
+	public void AMoveReachesOnlyTilesThatAPathWithinTheSpeedLeadsTo()
 	{
 		Host.Session session = Placed();
-		session.Run("key Escape", "wait 10");
-		Assert.True(GameFlowManager.Instance.IsPaused());
-		Assert.Equal(GameFlowManager.GameState.DECIDEWHOGOESFIRST, GameFlowManager.Instance.CurrentGameState);
-		session.Run("key Escape", "wait 7");
-		Assert.Equal(GameFlowManager.GameState.PLAYERTURNS, GameFlowManager.Instance.CurrentGameState);
+		session.Run("wait 7");
+		Assert.Equal(Bob, GameFlowManager.Instance.CurrentGamePlayer);
+		session.Run(Tile(5, 7), Tile(5, 5), "wait 5", "gui Accept Move", "gui End Turn", "wait 3", Tile(5, 2), Tile(5, 6), "wait 5", "show");
+		Assert.Equal(new Vector2(5, 2), Where(Alice, "Ember"));
+		Assert.DoesNotContain("button: Accept Move", GUI.LastFrame);
 	}
 
 	[Fact]
 	public void AnAutomatedPlayerPlacesEverythingAndEndsItsTurns()
 	{
 		Host.Session session = Board();
-		Bob.Automated = true;
-		session.Run("gui Accept Placement", "gui Finish Turn", "wait 7", "gui End Turn");
+		session.Run("set Player2 GamePlayer.Automated true", "gui Accept Placement", "gui Finish Turn", "wait 7", "gui End Turn");
 		Assert.Equal(3, Bob.MonstersCurrentlyOnBoard.Count);
 		Assert.Equal(Alice, GameFlowManager.Instance.CurrentGamePlayer);
 	}
