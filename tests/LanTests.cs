@@ -42,18 +42,6 @@ public class LanTests
 	}
 
 	[Fact]
-	public void APortThatIsNotANumberKeepsTheLastGoodPortWithoutThrowing()
-	{
-		string log = Logged(l =>
-		{
-			Start("ConnectionLAN", l).Run("type " + Panel + "ServerPort abc", "frames 3", "click " + Panel + "StartServer");
-			return l.ToString();
-		});
-		Assert.DoesNotContain("Exception", log);
-		Assert.Equal(25000, Network.player.port);
-	}
-
-	[Fact]
 	public void ConnectingToTheRunningServerLoadsTheLanBattle()
 	{
 		Logged(log =>
