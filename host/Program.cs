@@ -296,6 +296,7 @@ namespace Host
 				UISprite sprite = go.GetComponent<UISprite>();
 				if (sprite != null) values.Add("sprite " + sprite.spriteName);
 				if (sprite != null && sprite.color.ToString() != Color.white.ToString()) values.Add("color " + sprite.color);
+				if (go.GetComponent<BoxOverlayScript>() != null && go.GetComponent<BoxOverlayScript>().colour != "Blank") values.Add("overlay " + go.GetComponent<BoxOverlayScript>().colour);
 				Animation anim = go.GetComponent<Animation>();
 				if (anim != null && anim.current != null) values.Add("anim " + anim.current);
 				UISlider slider = go.GetComponent<UISlider>();

@@ -10,9 +10,9 @@ public class BattleTests
 	static BattleManager Board { get { return GameObject.Find("Board").GetComponent<BattleManager>(); } }
 
 	/// <summary>Team 1 places cards A and B on (0,4) and (1,5) and its avatar on (2,5); team 2 places cards C and D on (7,5) and (8,5) and its avatar on (9,5).</summary>
-	static Host.Session Placed(int a = 0, int b = 1, int c = 2, int d = 3)
+	static Host.Session Placed(int a = 0, int b = 1, int c = 2, int d = 3, System.IO.StringWriter output = null)
 	{
-		Host.Session session = TestHost.Start("BattleModeNGUI");
+		Host.Session session = TestHost.Start("BattleModeNGUI", output);
 		session.Run(Cards + a, "tap Board/box0-4", Cards + b, "tap Board/box1-5", Avatar, "tap Board/box2-5", Done,
 			Cards + c, "tap Board/box7-5", Cards + d, "tap Board/box8-5", Avatar, "tap Board/box9-5", Done);
 		return session;
@@ -68,6 +68,18 @@ public class BattleTests
 		Assert.Equal(4, bm.teamRow[0]);
 		Assert.Equal(new Vector3(0, 10, 40), bm.weebeasts[0].transform.position);
 		Assert.True(bm.turnbeast[0]);
+	}
+
+	[Fact]
+	public void ShowPrintsTheReachAndTheAttackRangeOfTheTiles()
+	{
+		System.IO.StringWriter output = new System.IO.StringWriter();
+		Host.Session session = Placed(output: output);
+		session.Run(Menu + "0", "show", Actions + "Attack", "show");
+		string[] shows = output.ToString().Split("scene BattleModeNGUI");
+		Assert.Contains("/Board/box1-3  overlay Blue", shows[shows.Length - 2]);
+		Assert.Contains("/Board/box1-3  overlay Red", shows[shows.Length - 1]);
+		Assert.DoesNotContain("/Board/box3-4  overlay", shows[shows.Length - 1]);
 	}
 
 	[Fact]
