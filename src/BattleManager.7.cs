@@ -649,9 +649,9 @@ public partial class BattleManager : MonoBehaviour {
 		if(player){
 			teamRow[selected_Beast_Number] = latestRow;
 			teamColumn[selected_Beast_Number] = latestColumn;
-			// One tile is 10 world units, and units sit at height 10. Column maps to x and row to
-			// z.
-			weebeasts[selected_Beast_Number].transform.position = new Vector3(latestColumn*10, 10f, latestRow * 10);
+			// The model stands 10 above its box, and AStarCharacter aims there too, not at the
+			// cancelled tile.
+			weebeasts[selected_Beast_Number].transform.position = weebeasts[selected_Beast_Number].GetComponent<AStarCharacter>().toNodePosition = boxes[latestColumn][latestRow].transform.position + new Vector3(0f,10f,0f);
 			// Reopens this unit's move for the current turn.
 			turnbeast[selected_Beast_Number] = true;
 
@@ -670,7 +670,7 @@ public partial class BattleManager : MonoBehaviour {
 		else{
 			enemyRow[selected_Beast_Number] = latestRow;
 			enemyColumn[selected_Beast_Number] = latestColumn;
-			enemies[selected_Beast_Number].transform.position = new Vector3(latestColumn*10, 10f, latestRow * 10);
+			enemies[selected_Beast_Number].transform.position = enemies[selected_Beast_Number].GetComponent<AStarCharacter>().toNodePosition = boxes[latestColumn][latestRow].transform.position + new Vector3(0f,10f,0f);
 			turnbeast_Team2[selected_Beast_Number] = true;
 			
 			PhotonView pV = PhotonView.Get(this);

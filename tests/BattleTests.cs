@@ -53,21 +53,21 @@ public class BattleTests
 	public void ASelectedCreatureWalksToABoxOfItsReachAndCancelPutsItBack()
 	{
 		Host.Session session = Placed();
-		session.Run(Menu + "0");
+		session.Run(Menu + "1");
 		Assert.Equal("Blue", Colour(1, 3));
 		Assert.Equal("Blank", Colour(3, 4));
 		session.Run("tap Board/box1-3", "wait 4");
 		BattleManager bm = Board;
-		Assert.Equal(1, bm.teamColumn[0]);
-		Assert.Equal(3, bm.teamRow[0]);
-		Assert.Equal(10, bm.weebeasts[0].transform.position.x, 1);
-		Assert.Equal(30, bm.weebeasts[0].transform.position.z, 1);
-		Assert.False(bm.turnbeast[0]);
-		session.Run(Actions + "Cancel");
-		Assert.Equal(0, bm.teamColumn[0]);
-		Assert.Equal(4, bm.teamRow[0]);
-		Assert.Equal(new Vector3(0, 10, 40), bm.weebeasts[0].transform.position);
-		Assert.True(bm.turnbeast[0]);
+		Assert.Equal(1, bm.teamColumn[1]);
+		Assert.Equal(3, bm.teamRow[1]);
+		Assert.Equal(10, bm.weebeasts[1].transform.position.x, 1);
+		Assert.Equal(30, bm.weebeasts[1].transform.position.z, 1);
+		Assert.False(bm.turnbeast[1]);
+		session.Run(Actions + "Cancel", "wait 2");
+		Assert.Equal(1, bm.teamColumn[1]);
+		Assert.Equal(5, bm.teamRow[1]);
+		Assert.Equal(new Vector3(10, 14, 50), bm.weebeasts[1].transform.position);	// 10 above its box, which stands at 4
+		Assert.True(bm.turnbeast[1]);
 	}
 
 	[Fact]
