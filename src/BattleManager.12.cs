@@ -513,14 +513,14 @@ public partial class BattleManager : MonoBehaviour {
 		if (isTeam1) {
 			for(int i = 0 ; i < numWB ; i++){
 				if(teamColumn[i] != -2 && teamRow[i] != -2){
-					weebeasts[i].transform.position = boxes[teamColumn[i]][teamRow[i]].transform.position + new Vector3(0f,10f,0f);
+					weebeasts[i].transform.position = weebeasts[i].GetComponent<AStarCharacter>().toNodePosition = boxes[teamColumn[i]][teamRow[i]].transform.position + new Vector3(0f,10f,0f);
 				}
 			}
 		} else {
 			for( int i = 0 ; i < numEn ; i++){
 				if(!isTeam1){
 					if(enemyColumn[i] != -2 && enemyRow[i] != -2){
-						enemies[i].transform.position=boxes[enemyColumn[i]][enemyRow[i]].transform.position + new Vector3(0f,10f,0f);
+						enemies[i].transform.position=enemies[i].GetComponent<AStarCharacter>().toNodePosition = boxes[enemyColumn[i]][enemyRow[i]].transform.position + new Vector3(0f,10f,0f);
 					}
 				}
 			}

@@ -52,8 +52,7 @@ public class stepAside : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Translate works in local space, while the checks use world x and z, so this is consistent
-	/// only when the character is unrotated.
+	/// Steps along world x or z, the axes that the checks use, whichever way the character faces.
 	/// </summary>
 	void move()
 	{
@@ -61,9 +60,9 @@ public class stepAside : MonoBehaviour {
 		{
 		case stepDirection.forward:
 			if(going)
-				transform.Translate(Time.deltaTime*speed, 0,0);
+				transform.Translate(Time.deltaTime*speed, 0,0, Space.World);
 			else
-				transform.Translate(Time.deltaTime*speed*-1, 0,0);
+				transform.Translate(Time.deltaTime*speed*-1, 0,0, Space.World);
 			
 			// The outward leg turns at +distance; going past the start on the way back ends the
 			// step.
@@ -82,9 +81,9 @@ public class stepAside : MonoBehaviour {
 			break;
 		case stepDirection.back:
 			if(going)
-				transform.Translate(Time.deltaTime*speed*-1, 0,0);
+				transform.Translate(Time.deltaTime*speed*-1, 0,0, Space.World);
 			else
-				transform.Translate(Time.deltaTime*speed, 0,0);
+				transform.Translate(Time.deltaTime*speed, 0,0, Space.World);
 			
 			if(transform.position.x <= initPosition.x - distance)
 				going = false;
@@ -98,9 +97,9 @@ public class stepAside : MonoBehaviour {
 			break;
 		case stepDirection.left:
 			if(going)
-				transform.Translate(0, 0, Time.deltaTime*speed);
+				transform.Translate(0, 0, Time.deltaTime*speed, Space.World);
 			else
-				transform.Translate(0, 0, Time.deltaTime*speed*-1);
+				transform.Translate(0, 0, Time.deltaTime*speed*-1, Space.World);
 			
 			if(transform.position.z >= initPosition.z + distance)
 				going = false;
@@ -114,9 +113,9 @@ public class stepAside : MonoBehaviour {
 			break;
 		case stepDirection.right:
 			if(going)
-				transform.Translate(0, 0, Time.deltaTime*speed*-1);
+				transform.Translate(0, 0, Time.deltaTime*speed*-1, Space.World);
 			else
-				transform.Translate(0, 0, Time.deltaTime*speed);
+				transform.Translate(0, 0, Time.deltaTime*speed, Space.World);
 			
 			
 			if(transform.position.z <= initPosition.z - distance)

@@ -154,6 +154,25 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void CreaturesThatStepAsideForAPasserByComeBackToTheirTiles()
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + 4, "tap Board/box1-4", Cards + 3, "tap Board/box1-5", Avatar, "tap Board/box0-5", Done,
+			Cards + 2, "tap Board/box8-4", Cards + 1, "tap Board/box9-6", Avatar, "tap Board/box9-5", Done);
+		string[] teamOneWaits = { Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2" };
+		// team 2's grass ranger passes its avatar on (9,5); two turns on it passes its water vanguard on (6,4), whose tile has changed under it
+		session.Run(Characters + "0", "tap Board/box6-4", "wait 4", Actions + "Wait", Characters + "1", "tap Board/box9-3", "wait 4", Actions + "Wait", Characters + "2", Actions + "Wait");
+		session.Run(teamOneWaits);
+		session.Run(Characters + "0", Actions + "Wait", Characters + "1", "tap Board/box6-3", "wait 4", Actions + "Wait", Characters + "2", Actions + "Wait");
+		session.Run(teamOneWaits);
+		session.Run(Characters + "1", "tap Board/box6-5", "wait 4");
+		BattleManager bm = Board;
+		Assert.Equal(new[] { 6, 6, 9 }, bm.enemyColumn.Take(3));
+		for (int i = 0; i < 3; i++)
+			Assert.Equal(bm.boxes[bm.enemyColumn[i]][bm.enemyRow[i]].transform.position + new Vector3(0, 10, 0), bm.enemies[i].transform.position);
+	}
+
+	[Fact]
 	public void ATargetKilledByTheBlowDoesNotCounter()
 	{
 		Host.Session session = Aimed();

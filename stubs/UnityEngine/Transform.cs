@@ -130,6 +130,8 @@ namespace UnityEngine
 
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
+		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
+
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
