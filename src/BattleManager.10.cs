@@ -96,11 +96,11 @@ public partial class BattleManager : MonoBehaviour
 				// This runs after every branch, so the other client is told the damage even when
 				// the attacker fell and never struck. The value then is whatever
 				// damage_received_team2 last held for this target. The amount is sent negated.
-				photonView.RPC("damage", sendToOther, damage_received_team2[target]*-1, target);
+				photonView.RPC("damage", offline ? PhotonTargets.All : sendToOther, damage_received_team2[target]*-1, target, false);
 			}
 			else
 			{
-				photonView.RPC("damage", sendToMaster, damage_received_team2[target]*-1, target);
+				photonView.RPC("damage", sendToMaster, damage_received_team2[target]*-1, target, false);
 			}
 		}
 		// This else is for Team Two to attack first
@@ -148,7 +148,7 @@ public partial class BattleManager : MonoBehaviour
 					}
 				}
 				
-				photonView.RPC("damage", sendToOther, damage_received[target]*-1, target);
+				photonView.RPC("damage", offline ? PhotonTargets.All : sendToOther, damage_received[target]*-1, target, true);
 			}
 			else
 			{
@@ -187,7 +187,7 @@ public partial class BattleManager : MonoBehaviour
 					}
 				}
 				
-				photonView.RPC("damage", sendToMaster, damage_received[target]*-1, target);
+				photonView.RPC("damage", sendToMaster, damage_received[target]*-1, target, true);
 			}
 		}
 	}
@@ -402,7 +402,7 @@ public partial class BattleManager : MonoBehaviour
 			// The amount is recorded, shown through damage() as a negative number, and only then
 			// taken off health.
 			damage_received[selected_Beast_Number] = counter_damage;
-			damage(counter_damage*-1, selected_Beast_Number);
+			damage(counter_damage*-1, selected_Beast_Number, true);
 			stats[selected_Beast_Number][5] -= counter_damage;
 			
 			PhotonView photonView2 = PhotonView.Get(this);
@@ -505,7 +505,7 @@ public partial class BattleManager : MonoBehaviour
 			// Team two's attacker takes the counter, so the team2 damage and health tables are
 			// updated.
 			damage_received_team2[selected_Beast_Number] = counter_damage;
-			damage(counter_damage*-1, selected_Beast_Number);
+			damage(counter_damage*-1, selected_Beast_Number, false);
 			enemystats[selected_Beast_Number][5] -= counter_damage;
 			
 			PhotonView photonView2 = PhotonView.Get(this);
@@ -800,11 +800,11 @@ public partial class BattleManager : MonoBehaviour
 			{
 				// This is sent whatever branch ran, with the last value recorded for this target,
 				// negated.
-				photonView.RPC("damage", sendToOther, damage_received_team2[target]*-1, target);
+				photonView.RPC("damage", offline ? PhotonTargets.All : sendToOther, damage_received_team2[target]*-1, target, false);
 			}
 			else
 			{
-				photonView.RPC("damage", sendToMaster, damage_received_team2[target]*-1, target);
+				photonView.RPC("damage", sendToMaster, damage_received_team2[target]*-1, target, false);
 			}
 		}
 		// This else is for Team Two to attack first
@@ -881,11 +881,11 @@ public partial class BattleManager : MonoBehaviour
 			
 			if( PhotonNetwork.isMasterClient )
 			{
-				photonView.RPC("damage", sendToOther, damage_received[target]*-1, target);
+				photonView.RPC("damage", offline ? PhotonTargets.All : sendToOther, damage_received[target]*-1, target, true);
 			}
 			else
 			{
-				photonView.RPC("damage", sendToMaster, damage_received[target]*-1, target);
+				photonView.RPC("damage", sendToMaster, damage_received[target]*-1, target, true);
 			}
 		}
 	}

@@ -275,7 +275,7 @@ public partial class BattleManager : MonoBehaviour
                     // only the resulting health is sent across.
                     val *= Random.Range(0.6f, 1.0f);
                     damage_received[selected_Beast_Number] = val;
-                    damage(val * -1, selected_Beast_Number);
+                    damage(val * -1, selected_Beast_Number, true);
                     // Health is stat 5. The new value is pushed to the other peer: the master
                     // sends to the other client, and the other client sends to the master.
                     stats[selected_Beast_Number][5] -= val;
@@ -310,7 +310,7 @@ public partial class BattleManager : MonoBehaviour
                     val *= count;//Reduces damage if health is low in victim
                     val *= Random.Range(0.6f, 1.0f);
                     damage_received_team2[selected_Beast_Number] = val;
-                    damage(val * -1,selected_Beast_Number);
+                    damage(val * -1,selected_Beast_Number, false);
                     enemystats[selected_Beast_Number][5] -= val;
                     PhotonView photonV1 = PhotonView.Get(this);
                     if (PhotonNetwork.isMasterClient)
@@ -527,7 +527,7 @@ public partial class BattleManager : MonoBehaviour
                         }
                     // The negated damage is sent once after whichever branch ran, so the other
                     // peer shows the same damage number.
-                    photonV1.RPC("damage", sendToOther, damage_received_team2[target] * -1, target);
+                    photonV1.RPC("damage", offline ? PhotonTargets.All : sendToOther, damage_received_team2[target] * -1, target, false);
 					}
 				else
 					{
@@ -557,7 +557,7 @@ public partial class BattleManager : MonoBehaviour
 							photonV1.RPC("load_health_Team2", sendToMaster, target, enemystats[target][5]);
 							}
                         }
-                    photonV1.RPC("damage", sendToMaster, damage_received_team2[target] * -1, target);
+                    photonV1.RPC("damage", sendToMaster, damage_received_team2[target] * -1, target, false);
 					}
 	
 				}
@@ -594,7 +594,7 @@ public partial class BattleManager : MonoBehaviour
 									photonV1.RPC("load_health_Team1", sendToOther, target, stats[target][5]);
 									}
 								}
-							photonV1.RPC ("damage", sendToOther, damage_received[target] * -1, target);
+							photonV1.RPC ("damage", offline ? PhotonTargets.All : sendToOther, damage_received[target] * -1, target, true);
 							}
 						else{
 							if (selected_val >= (stats[target][4]))//id difference is 2 from script
@@ -623,7 +623,7 @@ public partial class BattleManager : MonoBehaviour
 									photonV1.RPC("load_health_Team1", sendToMaster, target, stats[target][5]);
 									}
 								}
-							photonV1.RPC ("damage", sendToMaster, damage_received[target] * -1, target);
+							photonV1.RPC ("damage", sendToMaster, damage_received[target] * -1, target, true);
 							}
 				//End of else !isTeam1
 				}

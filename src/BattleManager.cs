@@ -1202,14 +1202,15 @@ public partial class BattleManager : MonoBehaviour {
     }
 
     [RPC]
-    void damage(float dam, int t)
+    void damage(float dam, int t, bool isTeam1)
     {
-        if (!inRange(t, menuWB.Length))
+        if (!inRange(t, offline && !isTeam1 ? numEn : menuWB.Length))
         {
             return;
         }
         // The label holds the running total of damage this turn. An empty label counts as 0.
-        Transform UILabel = menuWB[t].transform.FindChild("UILabel");
+        // Offline both teams share this device, and team 2's cards follow team 1's in menuWB2.
+        Transform UILabel = (offline && !isTeam1 ? menuWB2[numWB + t] : menuWB[t]).transform.FindChild("UILabel");
 
 		float dmg;
 		
@@ -1229,7 +1230,7 @@ public partial class BattleManager : MonoBehaviour {
     void disableDamageLabels()
     {
         // The player side clears team 1's labels (menuWB); the other side clears team 2's labels
-        // (menuWB2).
+        // (menuWB2, after team 1's entries offline).
         if (player)
         {
             for (int i = 0; i < numWB; i++)
@@ -1241,7 +1242,7 @@ public partial class BattleManager : MonoBehaviour {
         {
             for (int i = 0; i < numEn; i++)
             {
-                menuWB2[i].transform.FindChild("UILabel").GetComponent<UILabel>().text = string.Empty;
+                menuWB2[offline ? numWB + i : i].transform.FindChild("UILabel").GetComponent<UILabel>().text = string.Empty;
             }
         }
     }

@@ -154,6 +154,23 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void EachDamageLabelGoesOnTheCardOfTheCreatureThatTookIt()
+	{
+		Host.Session session = Placed();
+		session.Run(Menu + "1", "tap Board/box3-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "2", Actions + "Wait",
+			Characters + "0", "tap Board/box5-5", "wait 4", "tap Board/box3-5");
+		BattleManager bm = Board;
+		float ranger = bm.stats[1][5], vanguard = bm.enemystats[0][5];
+		session.Run(Actions + "Physical", "wait 3");	// the grass ranger reaches farther: it counters first, then takes the blow
+		System.Func<GameObject, string> label = card => card.transform.Find("UILabel").GetComponent<UILabel>().text;
+		Assert.Equal(bm.stats[1][5] - ranger, float.Parse(label(bm.menuWB[1])), 2);
+		Assert.Equal(bm.enemystats[0][5] - vanguard, float.Parse(label(bm.menuWB2[3])), 2);
+		Assert.Equal("", label(bm.menuWB[0]));
+		session.Run(Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait");	// team 2's turn ends: its labels are cleared
+		Assert.Equal("", label(bm.menuWB2[3]));
+	}
+
+	[Fact]
 	public void CreaturesThatStepAsideForAPasserByComeBackToTheirTiles()
 	{
 		Host.Session session = TestHost.Start("BattleModeNGUI");
