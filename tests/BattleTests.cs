@@ -10,9 +10,9 @@ public class BattleTests
 	static BattleManager Board { get { return GameObject.Find("Board").GetComponent<BattleManager>(); } }
 
 	/// <summary>Team 1 places cards A and B on (0,4) and (1,5) and its avatar on (2,5); team 2 places cards C and D on (7,5) and (8,5) and its avatar on (9,5).</summary>
-	static Host.Session Placed(int a = 0, int b = 1, int c = 2, int d = 3)
+	static Host.Session Placed(int a = 0, int b = 1, int c = 2, int d = 3, System.IO.StringWriter output = null)
 	{
-		Host.Session session = TestHost.Start("BattleModeNGUI");
+		Host.Session session = TestHost.Start("BattleModeNGUI", output);
 		session.Run(Cards + a, "tap Board/box0-4", Cards + b, "tap Board/box1-5", Avatar, "tap Board/box2-5", Done,
 			Cards + c, "tap Board/box7-5", Cards + d, "tap Board/box8-5", Avatar, "tap Board/box9-5", Done);
 		return session;
@@ -53,21 +53,33 @@ public class BattleTests
 	public void ASelectedCreatureWalksToABoxOfItsReachAndCancelPutsItBack()
 	{
 		Host.Session session = Placed();
-		session.Run(Menu + "0");
+		session.Run(Menu + "1");
 		Assert.Equal("Blue", Colour(1, 3));
 		Assert.Equal("Blank", Colour(3, 4));
 		session.Run("tap Board/box1-3", "wait 4");
 		BattleManager bm = Board;
-		Assert.Equal(1, bm.teamColumn[0]);
-		Assert.Equal(3, bm.teamRow[0]);
-		Assert.Equal(10, bm.weebeasts[0].transform.position.x, 1);
-		Assert.Equal(30, bm.weebeasts[0].transform.position.z, 1);
-		Assert.False(bm.turnbeast[0]);
-		session.Run(Actions + "Cancel");
-		Assert.Equal(0, bm.teamColumn[0]);
-		Assert.Equal(4, bm.teamRow[0]);
-		Assert.Equal(new Vector3(0, 10, 40), bm.weebeasts[0].transform.position);
-		Assert.True(bm.turnbeast[0]);
+		Assert.Equal(1, bm.teamColumn[1]);
+		Assert.Equal(3, bm.teamRow[1]);
+		Assert.Equal(10, bm.weebeasts[1].transform.position.x, 1);
+		Assert.Equal(30, bm.weebeasts[1].transform.position.z, 1);
+		Assert.False(bm.turnbeast[1]);
+		session.Run(Actions + "Cancel", "wait 2");
+		Assert.Equal(1, bm.teamColumn[1]);
+		Assert.Equal(5, bm.teamRow[1]);
+		Assert.Equal(new Vector3(10, 14, 50), bm.weebeasts[1].transform.position);	// 10 above its box, which stands at 4
+		Assert.True(bm.turnbeast[1]);
+	}
+
+	[Fact]
+	public void ShowPrintsTheReachAndTheAttackRangeOfTheTiles()
+	{
+		System.IO.StringWriter output = new System.IO.StringWriter();
+		Host.Session session = Placed(output: output);
+		session.Run(Menu + "0", "show", Actions + "Attack", "show");
+		string[] shows = output.ToString().Split("scene BattleModeNGUI");
+		Assert.Contains("/Board/box1-3  overlay Blue", shows[shows.Length - 2]);
+		Assert.Contains("/Board/box1-3  overlay Red", shows[shows.Length - 1]);
+		Assert.DoesNotContain("/Board/box3-4  overlay", shows[shows.Length - 1]);
 	}
 
 	[Fact]
@@ -139,6 +151,42 @@ public class BattleTests
 		Assert.InRange(40 - bm.stats[2][5], 36.48f * 0.6f - 0.01f, 36.48f + 0.01f);
 		Assert.Equal(34, bm.enemystats[1][5]);
 		Assert.False(bm.turnbeast_Team2[1]);
+	}
+
+	[Fact]
+	public void EachDamageLabelGoesOnTheCardOfTheCreatureThatTookIt()
+	{
+		Host.Session session = Placed();
+		session.Run(Menu + "1", "tap Board/box3-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "2", Actions + "Wait",
+			Characters + "0", "tap Board/box5-5", "wait 4", "tap Board/box3-5");
+		BattleManager bm = Board;
+		float ranger = bm.stats[1][5], vanguard = bm.enemystats[0][5];
+		session.Run(Actions + "Physical", "wait 3");	// the grass ranger reaches farther: it counters first, then takes the blow
+		System.Func<GameObject, string> label = card => card.transform.Find("UILabel").GetComponent<UILabel>().text;
+		Assert.Equal(bm.stats[1][5] - ranger, float.Parse(label(bm.menuWB[1])), 2);
+		Assert.Equal(bm.enemystats[0][5] - vanguard, float.Parse(label(bm.menuWB2[3])), 2);
+		Assert.Equal("", label(bm.menuWB[0]));
+		session.Run(Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait");	// team 2's turn ends: its labels are cleared
+		Assert.Equal("", label(bm.menuWB2[3]));
+	}
+
+	[Fact]
+	public void CreaturesThatStepAsideForAPasserByComeBackToTheirTiles()
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + 4, "tap Board/box1-4", Cards + 3, "tap Board/box1-5", Avatar, "tap Board/box0-5", Done,
+			Cards + 2, "tap Board/box8-4", Cards + 1, "tap Board/box9-6", Avatar, "tap Board/box9-5", Done);
+		string[] teamOneWaits = { Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2" };
+		// team 2's grass ranger passes its avatar on (9,5); two turns on it passes its water vanguard on (6,4), whose tile has changed under it
+		session.Run(Characters + "0", "tap Board/box6-4", "wait 4", Actions + "Wait", Characters + "1", "tap Board/box9-3", "wait 4", Actions + "Wait", Characters + "2", Actions + "Wait");
+		session.Run(teamOneWaits);
+		session.Run(Characters + "0", Actions + "Wait", Characters + "1", "tap Board/box6-3", "wait 4", Actions + "Wait", Characters + "2", Actions + "Wait");
+		session.Run(teamOneWaits);
+		session.Run(Characters + "1", "tap Board/box6-5", "wait 4");
+		BattleManager bm = Board;
+		Assert.Equal(new[] { 6, 6, 9 }, bm.enemyColumn.Take(3));
+		for (int i = 0; i < 3; i++)
+			Assert.Equal(bm.boxes[bm.enemyColumn[i]][bm.enemyRow[i]].transform.position + new Vector3(0, 10, 0), bm.enemies[i].transform.position);
 	}
 
 	[Fact]
