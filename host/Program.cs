@@ -318,11 +318,6 @@ namespace Host
 			return rest.Split(new char[] { ' ' }, 2);
 		}
 
-		static string PathOf(Transform t)
-		{
-			return t.parent == null ? "/" + t.name : PathOf(t.parent) + "/" + t.name;
-		}
-
 		/// <summary>Each active object's path with its label, input, sprite, slider value, position, rotation, material or GUI texture, then the IMGUI text of the last frame.</summary>
 		public void Show()
 		{
@@ -356,7 +351,7 @@ namespace Host
 				if (renderer != null && renderer.material != null) values.Add("material " + renderer.material.name);
 				GUITexture guiTexture = go.GetComponent<GUITexture>();
 				if (guiTexture != null && guiTexture.texture != null) values.Add("texture " + guiTexture.texture.name);
-				output.WriteLine(PathOf(go.transform) + (values.Count > 0 ? "  " + string.Join("  ", values) : ""));
+				output.WriteLine("/" + Scenes.PathOf(go) + (values.Count > 0 ? "  " + string.Join("  ", values) : ""));
 			}
 			for (int i = 0; i < t.childCount; i++) ShowTree(t.GetChild(i));
 		}

@@ -12,7 +12,7 @@ namespace Host
 			return button;
 		}
 
-		static string PathOf(GameObject go)
+		internal static string PathOf(GameObject go)
 		{
 			return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
 		}

@@ -28,7 +28,7 @@ namespace Host
 			GameObject node = Child(prefab, model);
 			Add<Animation>(node);
 			if (model.StartsWith("Avatar"))
-				foreach (string part in new string[] { "hair-1", "hair-2", "top-1", "top-2", "pants-1", "pants-2", "shoes-1", "shoes-2", "face-1", "face-2", "eyes" })
+				foreach (string part in avatarParts)
 					Add<Renderer>(Child(node, part));
 			return prefab;
 		}

@@ -6,7 +6,6 @@ namespace Host
 	public static partial class Scenes
 	{
 		static readonly string[] boardTerrain = { "Fire/Terrain_Fire_Base", "Fire/Terrain_Fire_Base_Rocks", "Fire/Terrain_Fire_Bonfire", "Grass/Terrain_Grass_Swamp", "Grass/Terrain_Grass_Plains", "Grass/Terrain_Grass_Overgrowth", "Water/Terrain_Water_Base", "Earth/Terrain_Earth_Stalagmite", "Earth/Terrain_Earth_Rocks", "Earth/Terrain_Earth_Base", "Wind/Terrain_Wind_Whirlwind", "Wind/Terrain_Wind_Base", "Snow/Terrain_Snow_Icicle", "Snow/Terrain_Snow_Base", "Dark/Terrain_Dark_Vortex", "Dark/Terrain_Dark_Leech", "Dark/Terrain_Dark_Base" };
-		static readonly string[] boardElements = { "Fire", "Grass", "Water", "Earth", "Wind", "Snow", "Dark" };
 
 		static GamePlayer.MonsterInfo BoardMonster(int id, string name, string owner, GamePlayer.MonsterTypes type, int health, int attack, int defense, int attackElemental, int defenseElemental, int speed)
 		{
@@ -36,7 +35,7 @@ namespace Host
 				Add<BoxCollider>(tile, b => b.size = new Vector3(10f, 1f, 10f));
 				Add<BoxOverlayScript>(tile);
 			}
-			foreach (string element in boardElements)
+			foreach (string element in BattleElements)
 				foreach (string fx in new string[] { "_Attack", "_Change_Smoke" })
 					Asset("Effects/Characters/FX_" + element + fx, "FX_" + element + fx);
 			GameObject piece = Asset("BoardGame/Monster", "Monster");

@@ -31,7 +31,7 @@ namespace Host
 			GameObject prefab = Asset("MainMenu/" + name, name);
 			if (prefab.GetComponent<Animation>() != null) return prefab;
 			Add<Animation>(prefab);
-			foreach (string part in new string[] { "hair-1", "hair-2", "top-1", "top-2", "pants-1", "pants-2", "shoes-1", "shoes-2", "face-1", "face-2", "eyes" })
+			foreach (string part in avatarParts)
 				Add<Renderer>(Child(prefab, part));
 			return prefab;
 		}
