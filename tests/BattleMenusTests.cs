@@ -1,40 +1,19 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static BoardGameTests;
 
 public class BattleMenusTests
 {
 	const string Ui = "UI Root (2D)/Camera/Anchor/";
 
-	static GamePlayer Player(string name) { return GameObject.Find(name).GetComponent<GamePlayer>(); }
-
-	static string Tile(int column, int row) { return "tap TerrainHolder/Tile_R" + row + "_C" + column; }
-
-	static GamePlayer.MonsterOnBoard OnBoard(string player, string name)
-	{
-		return Player(player).MonstersCurrentlyOnBoard.Find(m => m.Info.monsterName == name);
-	}
-
 	static string Label(string path) { return GameObject.Find(Ui + path).GetComponent<UILabel>().text; }
 
-	/// Both players placed (Alice: king and Ember, Bob: king and Pebble).
-	static Host.Session Placed()
-	{
-		Host.Session session = TestHost.Start("BattleMenus");
-		session.Run("wait 8", "gui Accept Placement", "gui Select", Tile(5, 2), "gui Accept Placement", "gui Finish Turn");
-		session.Run("gui Accept Placement", "gui Select", Tile(5, 7), "gui Accept Placement", "gui Finish Turn");
-		return session;
-	}
+	/// Both players placed on the BattleMenus scene, as BoardGameTests places them.
+	static Host.Session Placed() { return BoardGameTests.Placed(Board("BattleMenus")); }
 
 	/// Alice's turn, Ember walked next to Pebble and selected.
-	static Host.Session Moved()
-	{
-		Host.Session session = Placed();
-		session.Run("wait 7");
-		if (GameFlowManager.Instance.CurrentGamePlayer.PlayerName == "Bob") session.Run("gui End Turn");
-		session.Run("wait 3", Tile(5, 2), Tile(5, 6), "wait 5", "gui Accept Move");
-		return session;
-	}
+	static Host.Session Moved() { return BoardGameTests.Moved(Placed()); }
 
 	[Theory]
 	[InlineData("Physical", GamePlayer.PlayerState.TAKING_TURN_ATTACKING_MONSTER, 33)]
@@ -42,19 +21,18 @@ public class BattleMenusTests
 	public void ABeastPickedFromTheListAttacksWithTheChosenTypeAndCancelGoesBack(string type, GamePlayer.PlayerState attacking, int health)
 	{
 		Host.Session session = Moved();
-		GamePlayer alice = Player("Player1");
 		session.Run("click " + Ui + "BeastPanel/Tab", "click " + Ui + "BeastPanel/BeastList/1");
-		Assert.Equal("Alice", alice.SelectedMonster.Info.monsterName);
+		Assert.Equal("Alice", Alice.SelectedMonster.Info.monsterName);
 		Assert.Equal(new[] { "Ember", "Alice", "FIRERANGER", "1" }, new[] { Label("BeastPanel/BeastList/2/Name"), Label("BeastPanel/BeastList/2/Owner"), Label("BeastPanel/BeastList/2/Type"), Label("BeastPanel/BeastList/2/Level") });
 		session.Run("click " + Ui + "BeastPanel/BeastList/2", "click " + Ui + "TopPanel/" + type, "click " + Ui + "TopPanel/Confirm");
-		Assert.Equal("Ember", alice.SelectedMonster.Info.monsterName);
-		Assert.Equal(attacking, alice.PlayersState);
+		Assert.Equal("Ember", Alice.SelectedMonster.Info.monsterName);
+		Assert.Equal(attacking, Alice.PlayersState);
 		session.Run(Tile(5, 7), "click " + Ui + "TopPanel/Cancel");
-		Assert.Equal(attacking, alice.PlayersState);
+		Assert.Equal(attacking, Alice.PlayersState);
 		session.Run("click " + Ui + "TopPanel/Cancel");
-		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, alice.PlayersState);
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, Alice.PlayersState);
 		session.Run("click " + Ui + "TopPanel/" + type, Tile(5, 7), "click " + Ui + "TopPanel/Confirm");
-		Assert.Equal(health, OnBoard("Player2", "Pebble").Info.healthCurrent);
+		Assert.Equal(health, OnBoard(Bob, "Pebble").Info.healthCurrent);
 	}
 
 	[Fact]
@@ -106,21 +84,20 @@ public class BattleMenusTests
 	public void AMonsterThatActedCannotBePickedAgainAndAConjunctionNeedsAnAlly()
 	{
 		Host.Session session = Moved();
-		GamePlayer alice = Player("Player1");
 		session.Run("click " + Ui + "TopPanel/Conjunction");
-		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, alice.PlayersState);
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, Alice.PlayersState);
 		session.Run("click " + Ui + "TopPanel/Elemental", Tile(5, 7), "click " + Ui + "TopPanel/Confirm");
-		Assert.Equal(32, OnBoard("Player2", "Pebble").Info.healthCurrent);
+		Assert.Equal(32, OnBoard(Bob, "Pebble").Info.healthCurrent);
 		session.Run("click " + Ui + "BeastPanel/Tab", "click " + Ui + "BeastPanel/BeastList/2", "click " + Ui + "MonsterPictures/Monster1", "click " + Ui + "TopPanel/Physical", Tile(5, 7), "click " + Ui + "TopPanel/Confirm");
-		Assert.Null(alice.SelectedMonster);
-		Assert.Equal(32, OnBoard("Player2", "Pebble").Info.healthCurrent);
+		Assert.Null(Alice.SelectedMonster);
+		Assert.Equal(32, OnBoard(Bob, "Pebble").Info.healthCurrent);
 	}
 
 	[Fact]
 	public void TheBeastListAndTheMonsterPicturesFollowTheTurn()
 	{
-		Host.Session session = TestHost.Start("BattleMenus");
-		session.Run("wait 8", "gui Accept Placement", "gui Select", Tile(5, 2), "gui Accept Placement", "gui Finish Turn");
+		Host.Session session = Board("BattleMenus");
+		session.Run("gui Accept Placement", "gui Select", Tile(5, 2), "gui Accept Placement", "gui Finish Turn");
 		session.Run("gui Accept Placement", "gui Select", Tile(5, 7), "gui Accept Placement", "gui Select", "gui Accept Placement", "gui Finish Turn");
 		session.Run("wait 7", "click " + Ui + "BeastPanel/Tab");
 		Assert.Equal(3, GameObject.Find(Ui + "BeastPanel/BeastList").transform.childCount);
@@ -136,17 +113,16 @@ public class BattleMenusTests
 	public void AnItemPickedInThePanelIsUsedOnTheSelectedMonster()
 	{
 		Host.Session session = Moved();
-		GamePlayer alice = Player("Player1");
 		Animation slide = GameObject.Find(Ui + "ItemsPanel").animation;
 		session.Run("click " + Ui + "TopPanel/Items", "click " + Ui + "ItemsPanel/Item3");
-		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_USING_ITEMS, alice.PlayersState);
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_USING_ITEMS, Alice.PlayersState);
 		Assert.Null(GameObject.Find(Ui + "ItemsPanel/Use"));
 		session.Run("click " + Ui + "ItemsPanel/Cancel");
-		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, alice.PlayersState);
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS, Alice.PlayersState);
 		session.Run("click " + Ui + "TopPanel/Items", "click " + Ui + "MonsterPictures/Monster0", "click " + Ui + "ItemsPanel/Item1", "click " + Ui + "ItemsPanel/Use");
-		Assert.Equal(0, OnBoard("Player1", "Alice").Info.attackEffect);
-		Assert.Equal(5, OnBoard("Player1", "Ember").Info.attackEffect);
-		Assert.Single(alice.ItemsCurrentlyHeld);
+		Assert.Equal(0, OnBoard(Alice, "Alice").Info.attackEffect);
+		Assert.Equal(5, OnBoard(Alice, "Ember").Info.attackEffect);
+		Assert.Single(Alice.ItemsCurrentlyHeld);
 		Assert.Null(GameObject.Find(Ui + "ItemsPanel/Use"));
 		Assert.Equal(new[] { "ItemsPanelSlideOn", "ItemsPanelSlideOff", "ItemsPanelSlideOn", "ItemsPanelSlideOff" }, slide.played.ToArray());
 	}
@@ -155,23 +131,13 @@ public class BattleMenusTests
 	public void ThePausePicturesPauseAndResumeTheGame()
 	{
 		Host.Session session = Placed();
-		StringWriter output = new StringWriter();
-		TextWriter console = System.Console.Out;
-		System.Console.SetOut(output);
-		try
-		{
-			session.Run("click " + Ui + "PausePanel/Team2", "wait 10");
-			Assert.True(GameFlowManager.Instance.IsPaused());
-			Assert.Equal(GameFlowManager.GameState.DECIDEWHOGOESFIRST, GameFlowManager.Instance.CurrentGameState);
-			session.Run("click " + Ui + "PausePanel/Team1", "wait 7");
-			Assert.False(GameFlowManager.Instance.IsPaused());
-			Assert.Equal(GameFlowManager.GameState.PLAYERTURNS, GameFlowManager.Instance.CurrentGameState);
-			Assert.Contains("Team 2 picture 1 paused the game", output.ToString());
-			Assert.Contains("Team 1 picture 0 resumed the game", output.ToString());
-		}
-		finally
-		{
-			System.Console.SetOut(console);
-		}
+		string printed = TestHost.Printed(() => session.Run("click " + Ui + "PausePanel/Team2", "wait 10"));
+		Assert.True(GameFlowManager.Instance.IsPaused());
+		Assert.Equal(GameFlowManager.GameState.DECIDEWHOGOESFIRST, GameFlowManager.Instance.CurrentGameState);
+		printed += TestHost.Printed(() => session.Run("click " + Ui + "PausePanel/Team1", "wait 7"));
+		Assert.False(GameFlowManager.Instance.IsPaused());
+		Assert.Equal(GameFlowManager.GameState.PLAYERTURNS, GameFlowManager.Instance.CurrentGameState);
+		Assert.Contains("Team 2 picture 1 paused the game", printed);
+		Assert.Contains("Team 1 picture 0 resumed the game", printed);
 	}
 }

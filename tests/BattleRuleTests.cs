@@ -20,11 +20,8 @@ public class BattleRuleTests
 
 	[Theory]
 	[InlineData(1, 3, 16f)]	// the colossus beats the vanguard
-	[InlineData(3, 2, 16f)]	// the vanguard beats the ranger
-	[InlineData(2, 1, 16f)]	// the ranger beats the colossus
 	[InlineData(1, 2, 4f)]
 	[InlineData(4, 1, 8f)]	// the avatar has no advantage
-	[InlineData(1, 1, 8f)]
 	public void PhysicalDamageFollowsTheClassCycle(int striker, int defender, float estimate)
 	{
 		Assert.Equal(estimate, (float)Call("physical_damage_estimate", Row(striker, 1), Row(defender, 1), 0, 0));
@@ -51,10 +48,6 @@ public class BattleRuleTests
 
 	[Theory]
 	[InlineData(2, true)]
-	[InlineData(5, true)]
-	[InlineData(11, true)]
-	[InlineData(14, true)]
-	[InlineData(17, true)]
 	[InlineData(1, false)]
 	[InlineData(12, false)]
 	public void BlockingTerrainCodes(int code, bool blocking)

@@ -282,26 +282,16 @@ public class BattleTests
 	[InlineData(false, 9, 4, "", "9-3 9-4 8-3 8-4 8-5")]	// team 2's fire colossus at the edge: a 3x3 cut by the board, tiles hurt by 0.25, none broken
 	public void ATerrainAttackHurtsTheTilesOfItsShapeAndUsesTheTurn(bool teamOne, int column, int row, string broken, string kept)
 	{
-		System.IO.StringWriter console = new System.IO.StringWriter();
-		System.IO.TextWriter stdout = System.Console.Out;
-		System.Console.SetOut(console);
-		try
-		{
-			Host.Session session = teamOne ? Placed(2, 1, 0, 3) : Placed(3, 5, 4, 0);
-			BattleManager bm = Board;
-			int[][] before = bm.boxes_element.Select(c => (int[])c.Clone()).ToArray();
-			session.Run(teamOne ? Menu + "0" : Characters + "1", Actions + "Terrain", "tap Board/box" + column + "-" + row, "wait 4");
-			foreach (string tile in broken.Split(' ', System.StringSplitOptions.RemoveEmptyEntries))
-				Assert.Equal(9, bm.boxes_element[tile[0] - '0'][tile[2] - '0']);
-			foreach (string tile in kept.Split(' '))
-				Assert.Equal(before[tile[0] - '0'][tile[2] - '0'], bm.boxes_element[tile[0] - '0'][tile[2] - '0']);
-			Assert.False(teamOne ? bm.turnbeast[0] : bm.turnbeast_Team2[1]);
-		}
-		finally
-		{
-			System.Console.SetOut(stdout);
-		}
-		Assert.DoesNotContain("Exception", console.ToString());
+		Host.Session session = teamOne ? Placed(2, 1, 0, 3) : Placed(3, 5, 4, 0);
+		BattleManager bm = Board;
+		int[][] before = bm.boxes_element.Select(c => (int[])c.Clone()).ToArray();
+		string printed = TestHost.Printed(() => session.Run(teamOne ? Menu + "0" : Characters + "1", Actions + "Terrain", "tap Board/box" + column + "-" + row, "wait 4"));
+		foreach (string tile in broken.Split(' ', System.StringSplitOptions.RemoveEmptyEntries))
+			Assert.Equal(9, bm.boxes_element[tile[0] - '0'][tile[2] - '0']);
+		foreach (string tile in kept.Split(' '))
+			Assert.Equal(before[tile[0] - '0'][tile[2] - '0'], bm.boxes_element[tile[0] - '0'][tile[2] - '0']);
+		Assert.False(teamOne ? bm.turnbeast[0] : bm.turnbeast_Team2[1]);
+		Assert.DoesNotContain("Exception", printed);
 	}
 
 	[Fact]

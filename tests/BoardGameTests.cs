@@ -3,15 +3,15 @@ using Xunit;
 
 public class BoardGameTests
 {
-	static GamePlayer Alice { get { return GameObject.Find("Player1").GetComponent<GamePlayer>(); } }
-	static GamePlayer Bob { get { return GameObject.Find("Player2").GetComponent<GamePlayer>(); } }
+	internal static GamePlayer Alice { get { return GameObject.Find("Player1").GetComponent<GamePlayer>(); } }
+	internal static GamePlayer Bob { get { return GameObject.Find("Player2").GetComponent<GamePlayer>(); } }
 
-	static string Tile(int column, int row)
+	internal static string Tile(int column, int row)
 	{
 		return "tap TerrainHolder/Tile_R" + row + "_C" + column;
 	}
 
-	static GamePlayer.MonsterOnBoard OnBoard(GamePlayer player, string name)
+	internal static GamePlayer.MonsterOnBoard OnBoard(GamePlayer player, string name)
 	{
 		return player.MonstersCurrentlyOnBoard.Find(m => m.Info.monsterName == name);
 	}
@@ -22,15 +22,16 @@ public class BoardGameTests
 		return new Vector2(m.columPosition, m.rowPosition);
 	}
 
-	static Host.Session Board()
+	/// The board-game SCENE (BoardGame, or BattleMenus with the NGUI menus over it) with the map built.
+	internal static Host.Session Board(string scene = "BoardGame")
 	{
-		Host.Session session = TestHost.Start("BoardGame");
+		Host.Session session = TestHost.Start(scene);
 		session.Run("wait 10");
 		return session;
 	}
 
 	/// Alice: king on the map's first tile, Ember moved to (5,2); Bob: king, Pebble moved to (5,7).
-	static Host.Session Placed(Host.Session session = null)
+	internal static Host.Session Placed(Host.Session session = null)
 	{
 		session = session ?? Board();
 		session.Run("gui Accept Placement", "gui Select", Tile(5, 2), "gui Accept Placement", "gui Finish Turn");
@@ -39,7 +40,7 @@ public class BoardGameTests
 	}
 
 	/// Alice's turn with Ember walked to (5,6), next to Pebble, and the move accepted.
-	static Host.Session Moved(Host.Session session = null, System.Action turns = null)
+	internal static Host.Session Moved(Host.Session session = null, System.Action turns = null)
 	{
 		session = session ?? Placed();
 		session.Run("wait 7");

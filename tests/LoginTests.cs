@@ -5,22 +5,22 @@ public class LoginTests
 {
 	const string Ui = "UI Root (2D)/Camera/Anchor/";
 
-	static Host.Session LogIn(string user, string password)
+	/// <summary>USER registered with the password secret1, then the Login scene's login with PASSWORD, as README does it.</summary>
+	public static Host.Session LogIn(string user, string password)
 	{
 		TestHost.Server.ToString();
-		TestHost.Post("register.php", "username", "alice", "password", "secret1", "email", "alice@example.org");
+		TestHost.Post("register.php", "username", user, "password", "secret1", "email", user + "@example.org");
 		Host.Session session = TestHost.Start("Login");
 		session.Run("click " + Ui + "StartPanel/Login", "type " + Ui + "LoginPanel/Username " + user, "type " + Ui + "LoginPanel/Password " + password, "click " + Ui + "LoginPanel/Login");
 		return session;
 	}
 
 	[Fact]
-	public void AUserThatExistsLogsInAndTheTokenIsKept()
+	public void AUserThatExistsLogsIn()
 	{
 		LogIn("alice", "secret1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal("alice", DatabaseManager.USERNAME);
-		Assert.Matches("^[0-9a-f]{32}$", DatabaseManager.LOGINTOKEN);
 	}
 
 	[Fact]

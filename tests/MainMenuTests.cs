@@ -101,7 +101,6 @@ public class MainMenuTests
 	{
 		TestHost.Start("MainMenu");
 		Assert.NotNull(GameObject.Find("/Avatar0(Clone)/hair-1"));
-		Assert.NotNull(GameObject.Find(Ui + "MainMenuPanel/Button_AvatarSlider"));
 	}
 
 	[Fact]

@@ -52,7 +52,7 @@ public class OnlineLobbyTests : OnlineTest
 	{
 		Host.Session session = Start("LobbyTroll2");
 		Host(session, "Alpha");
-		string printed = Web.Printed(() => session.Run("click " + Ui + "Back", "click " + Ui + "MainMenuPanel/Play", "wait 1.1", "click " + Ui + "PlayGamePanel/PlayOnline", "click " + Ui + "PlayGamePanel/OnlinePanel/BattleMode", "frames 10"));
+		string printed = TestHost.Printed(() => session.Run("click " + Ui + "Back", "click " + Ui + "MainMenuPanel/Play", "wait 1.1", "click " + Ui + "PlayGamePanel/PlayOnline", "click " + Ui + "PlayGamePanel/OnlinePanel/BattleMode", "frames 10"));
 		Assert.Equal("BattleMode", Application.loadedLevelName);
 		Assert.DoesNotContain("Exception", printed);
 	}

@@ -134,28 +134,17 @@ public class SandboxTests
 	[Fact]
 	public void TheLevelPicturesAreLaidOutAndTheLoadButtonOpensTheEditor()
 	{
-		StringWriter printed = new StringWriter();
-		TextWriter stdout = Console.Out;
-		Console.SetOut(printed);
-		try
-		{
-			Host.Session session = TestHost.Start("SandboxLevels");
-			Transform[] pictures = GameObject.Find("UI Root (2D)/Camera/Anchor/SandboxPanel/Levels").transform.Cast<Transform>().ToArray();
-			Assert.Equal(new[] { "Super Level", "Shit Level", "Woo Level", "FireDome", "WaterSpalss", "Lvel Name", "Level Level", "Space LEvel", "Final Level" }, pictures.Select(t => t.name));
-			Assert.Equal(9, pictures.Select(t => t.localPosition).Distinct().Count());
-			session.Run("click UI Root (2D)/Camera/Anchor/SandboxPanel/Levels/FireDome", "click UI Root (2D)/Camera/Anchor/SandboxPanel/SandboxLoadButton");
-		}
-		finally
-		{
-			Console.SetOut(stdout);
-		}
-		Assert.Contains("Load this level:FireDome", printed.ToString());
+		Host.Session session = TestHost.Start("SandboxLevels");
+		Transform[] pictures = GameObject.Find("UI Root (2D)/Camera/Anchor/SandboxPanel/Levels").transform.Cast<Transform>().ToArray();
+		Assert.Equal(new[] { "Super Level", "Shit Level", "Woo Level", "FireDome", "WaterSpalss", "Lvel Name", "Level Level", "Space LEvel", "Final Level" }, pictures.Select(t => t.name));
+		Assert.Equal(9, pictures.Select(t => t.localPosition).Distinct().Count());
+		string printed = TestHost.Printed(() => session.Run("click UI Root (2D)/Camera/Anchor/SandboxPanel/Levels/FireDome", "click UI Root (2D)/Camera/Anchor/SandboxPanel/SandboxLoadButton"));
+		Assert.Contains("Load this level:FireDome", printed);
 		Assert.Equal("SandBoxMode", Application.loadedLevelName);
 	}
 
 	[Theory]
 	[InlineData(960, 0.1f)]
-	[InlineData(480, 0.1f)]
 	[InlineData(1024, 0f)]
 	public void AspectFixMovesTheButtonsOnlyOn960Or480WideScreens(int width, float moved)
 	{

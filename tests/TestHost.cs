@@ -13,6 +13,12 @@ using Xunit;
 public static class TestHost
 {
 	static string server;
+	static readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+
+	static TestHost()
+	{
+		AppDomain.CurrentDomain.ProcessExit += (sender, e) => File.Delete(prefs);
+	}
 
 	/// <summary>The address of the game server stand-in, started once on a free port of 127.0.0.1; GAME_SERVER points at it.</summary>
 	public static string Server
@@ -52,10 +58,11 @@ public static class TestHost
 		}
 	}
 
-	/// <summary>A host session on SCENE, with the player prefs in a fresh file; runs the command lines and returns what they printed.</summary>
+	/// <summary>A host session on SCENE, with the player prefs in a fresh file (one a test run, deleted when it ends); runs the command lines and returns what they printed.</summary>
 	public static Host.Session Start(string scene, StringWriter output = null)
 	{
-		Environment.SetEnvironmentVariable("GAME_PREFS", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt"));
+		File.Delete(prefs);
+		Environment.SetEnvironmentVariable("GAME_PREFS", prefs);
 		UnityEngine.PlayerPrefs.Reload();
 		return new Host.Session(scene, output ?? new StringWriter());
 	}
@@ -63,5 +70,15 @@ public static class TestHost
 	public static void Run(this Host.Session session, params string[] lines)
 	{
 		foreach (string line in lines) session.Execute(line);
+	}
+
+	/// <summary>What the game printed (Debug.Log, print) while RUN ran.</summary>
+	public static string Printed(System.Action run)
+	{
+		TextWriter old = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try { run(); } finally { Console.SetOut(old); }
+		return printed.ToString();
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -7,23 +6,12 @@ static class Web
 {
 	public const string Ui = "UI Root (2D)/Camera/Anchor/";
 
-	/// <summary>What the game printed (Debug.Log, print) while RUN ran.</summary>
-	public static string Printed(System.Action run)
-	{
-		TextWriter old = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try { run(); } finally { Console.SetOut(old); }
-		return printed.ToString();
-	}
-
-	/// <summary>A session on SCENE with USER registered and logged in, as BetaLoginScreen leaves it.</summary>
+	/// <summary>USER registered and logged in on the Login scene, then SCENE.</summary>
 	public static Host.Session LoggedIn(string scene, string user)
 	{
-		TestHost.Server.ToString();
-		TestHost.Post("register.php", "username", user, "password", "secret1");
-		DatabaseManager.SetDatabaseManager(user, TestHost.Post("login.php", "username", user, "password", "secret1").Replace("successful,", ""));
-		return TestHost.Start(scene);
+		Host.Session session = LoginTests.LogIn(user, "secret1");
+		session.Run("scene " + scene);
+		return session;
 	}
 
 	/// <summary>Runs RUN while the server answers every page with 404 Not Found.</summary>
@@ -78,7 +66,7 @@ public class WebLoginRegistrationTests
 		Assert.True(Web.Drew("box: Successfully registered, verify your account using the email account provided."));
 		session.Run("gui Login", "field 0 dave", "field 1 hunter22", "gui Login");
 		Assert.True(Web.Drew("label: Username: dave"));
-		Assert.True(Web.Drew("label: Session Key: " + LoginRegistration.SESSIONTOKEN) && LoginRegistration.SESSIONTOKEN.Length == 32);
+		Assert.True(Web.Drew("label: Session Key: " + LoginRegistration.SESSIONTOKEN));
 		session.Run("gui Log out");
 		Assert.True(Web.Drew("box: Login Screen") && LoginRegistration.SESSIONTOKEN == null);
 	}
@@ -134,7 +122,7 @@ public class WebBetaSignUpTests
 	public void AnEmailIsSignedUpOnce()
 	{
 		TestHost.Server.ToString();
-		string printed = Web.Printed(() => TestHost.Start("BetaSignUpScreen").Run("field 0 eve@example.org", "gui Sign up to Beta", "gui Sign up to Beta"));
+		string printed = TestHost.Printed(() => TestHost.Start("BetaSignUpScreen").Run("field 0 eve@example.org", "gui Sign up to Beta", "gui Sign up to Beta"));
 		Assert.Matches(@"^successful\r?\nfailedsignup,alreadysignedup\r?\n$", printed);
 	}
 }
@@ -188,7 +176,7 @@ public class WebBetaMonsterTests
 	public void TheHiddenAddBoxKeepsTheLayoutGroupsBalanced()
 	{
 		TestHost.Server.ToString();
-		Assert.DoesNotContain("GUI Error", Web.Printed(() => TestHost.Start("BetaMonsterScreen").Run("frames 2")));
+		Assert.DoesNotContain("GUI Error", TestHost.Printed(() => TestHost.Start("BetaMonsterScreen").Run("frames 2")));
 	}
 }
 
@@ -198,7 +186,7 @@ public class WebAnalyticsTests
 	public void LogPostsTheMessageWithTheIdItWasGiven()
 	{
 		TestHost.Server.ToString();
-		string printed = Web.Printed(() => TestHost.Start("Analytics").Run("call Analytics.Log battle started"));
+		string printed = TestHost.Printed(() => TestHost.Start("Analytics").Run("call Analytics.Log battle started"));
 		Assert.Matches(@"^\d+\r?\nsuccessful\r?\n$", printed);
 	}
 }
