@@ -190,6 +190,23 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void TheReachGoesAroundAnOccupiedTileAndATileOutOfReachIsNoMove()
+	{
+		// team 2 starts; in two turns its water vanguard crosses to (3,5), between team 1's ranger on (1,5) and avatar on (2,5) and the tile (4,5)
+		Host.Session session = Placed(0, 1, 2, 4);
+		string[] teamTwoWaits = { Actions + "Wait", Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2" };
+		session.Run(Characters + "0", "tap Board/box5-5", "wait 4");
+		session.Run(teamTwoWaits);
+		session.Run(Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2", Characters + "0", "tap Board/box3-5", "wait 4");
+		session.Run(teamTwoWaits);
+		session.Run(Menu + "2");
+		Assert.Equal("Blue", Colour(4, 5));	// the avatar reaches 2 tiles: 4 steps around the vanguard
+		session.Run(Menu + "1", "tap Board/box4-5", "wait 4");	// the ranger reaches 3 tiles: 5 steps around
+		Assert.Equal("Blank", Colour(4, 5));
+		Assert.Equal(1, Board.teamColumn[1]);
+	}
+
+	[Fact]
 	public void ATargetKilledByTheBlowDoesNotCounter()
 	{
 		Host.Session session = Aimed();
@@ -282,26 +299,16 @@ public class BattleTests
 	[InlineData(false, 9, 4, "", "9-3 9-4 8-3 8-4 8-5")]	// team 2's fire colossus at the edge: a 3x3 cut by the board, tiles hurt by 0.25, none broken
 	public void ATerrainAttackHurtsTheTilesOfItsShapeAndUsesTheTurn(bool teamOne, int column, int row, string broken, string kept)
 	{
-		System.IO.StringWriter console = new System.IO.StringWriter();
-		System.IO.TextWriter stdout = System.Console.Out;
-		System.Console.SetOut(console);
-		try
-		{
-			Host.Session session = teamOne ? Placed(2, 1, 0, 3) : Placed(3, 5, 4, 0);
-			BattleManager bm = Board;
-			int[][] before = bm.boxes_element.Select(c => (int[])c.Clone()).ToArray();
-			session.Run(teamOne ? Menu + "0" : Characters + "1", Actions + "Terrain", "tap Board/box" + column + "-" + row, "wait 4");
-			foreach (string tile in broken.Split(' ', System.StringSplitOptions.RemoveEmptyEntries))
-				Assert.Equal(9, bm.boxes_element[tile[0] - '0'][tile[2] - '0']);
-			foreach (string tile in kept.Split(' '))
-				Assert.Equal(before[tile[0] - '0'][tile[2] - '0'], bm.boxes_element[tile[0] - '0'][tile[2] - '0']);
-			Assert.False(teamOne ? bm.turnbeast[0] : bm.turnbeast_Team2[1]);
-		}
-		finally
-		{
-			System.Console.SetOut(stdout);
-		}
-		Assert.DoesNotContain("Exception", console.ToString());
+		Host.Session session = teamOne ? Placed(2, 1, 0, 3) : Placed(3, 5, 4, 0);
+		BattleManager bm = Board;
+		int[][] before = bm.boxes_element.Select(c => (int[])c.Clone()).ToArray();
+		string printed = TestHost.Printed(() => session.Run(teamOne ? Menu + "0" : Characters + "1", Actions + "Terrain", "tap Board/box" + column + "-" + row, "wait 4"));
+		foreach (string tile in broken.Split(' ', System.StringSplitOptions.RemoveEmptyEntries))
+			Assert.Equal(9, bm.boxes_element[tile[0] - '0'][tile[2] - '0']);
+		foreach (string tile in kept.Split(' '))
+			Assert.Equal(before[tile[0] - '0'][tile[2] - '0'], bm.boxes_element[tile[0] - '0'][tile[2] - '0']);
+		Assert.False(teamOne ? bm.turnbeast[0] : bm.turnbeast_Team2[1]);
+		Assert.DoesNotContain("Exception", printed);
 	}
 
 	[Fact]
