@@ -132,9 +132,9 @@ public class AStarCharacter : MonoBehaviour {
 
                     }
                 }
-                // After rounding, y is snapped to the target height so any overshoot from the last
-                // frame's fall is removed.
-                this.transform.position = new Vector3(this.transform.position.x, jumpTo.y, this.transform.position.z);
+                // The jump lands on the tile it jumps to, also on an axis the arc holds (a row or
+                // column difference of 0), where the walk may have given up its waypoint short of it.
+                this.transform.position = jumpTo;
                 jumping = false;
             }
 

@@ -189,21 +189,37 @@ public class BattleTests
 			Assert.Equal(bm.boxes[bm.enemyColumn[i]][bm.enemyRow[i]].transform.position + new Vector3(0, 10, 0), bm.enemies[i].transform.position);
 	}
 
-	[Fact]
-	public void TheReachGoesAroundAnOccupiedTileAndATileOutOfReachIsNoMove()
+	/// <summary>Team 2 starts; in two turns its water vanguard crosses to (3,5), between team 1's ranger on (1,5) and avatar on (2,5) and the tile (4,5).</summary>
+	static Host.Session VanguardOnThreeFive()
 	{
-		// team 2 starts; in two turns its water vanguard crosses to (3,5), between team 1's ranger on (1,5) and avatar on (2,5) and the tile (4,5)
 		Host.Session session = Placed(0, 1, 2, 4);
 		string[] teamTwoWaits = { Actions + "Wait", Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2" };
 		session.Run(Characters + "0", "tap Board/box5-5", "wait 4");
 		session.Run(teamTwoWaits);
 		session.Run(Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2", Characters + "0", "tap Board/box3-5", "wait 4");
 		session.Run(teamTwoWaits);
+		return session;
+	}
+
+	[Fact]
+	public void TheReachGoesAroundAnOccupiedTileAndATileOutOfReachIsNoMove()
+	{
+		Host.Session session = VanguardOnThreeFive();
 		session.Run(Menu + "2");
 		Assert.Equal("Blue", Colour(4, 5));	// the avatar reaches 2 tiles: 4 steps around the vanguard
 		session.Run(Menu + "1", "tap Board/box4-5", "wait 4");	// the ranger reaches 3 tiles: 5 steps around
 		Assert.Equal("Blank", Colour(4, 5));
 		Assert.Equal(1, Board.teamColumn[1]);
+	}
+
+	[Fact]
+	public void AMoveThatWalksOnTheMountainAndThenJumpsEndsOnItsTile()
+	{
+		Host.Session session = VanguardOnThreeFive();
+		session.Run(Menu + "2", "tap Board/box4-5", "wait 6");	// the avatar walks to (2,6) on the mountain, jumps across to the water on (3,6) and goes on
+		BattleManager bm = Board;
+		Assert.Equal(new[] { 4, 5 }, new[] { bm.teamColumn[2], bm.teamRow[2] });
+		Assert.Equal(bm.boxes[4][5].transform.position + new Vector3(0, 10, 0), bm.weebeasts[2].transform.position);
 	}
 
 	[Fact]
