@@ -1210,7 +1210,7 @@ public partial class BattleManager : MonoBehaviour {
         }
         // The label holds the running total of damage this turn. An empty label counts as 0.
         // Offline both teams share this device, and team 2's cards follow team 1's in menuWB2.
-        Transform UILabel = (offline && !isTeam1 ? menuWB2[numWB + t] : menuWB[t]).transform.FindChild("UILabel");
+        Transform UILabel = (offline && !isTeam1 ? menuWB2[menuWB.Length + t] : menuWB[t]).transform.FindChild("UILabel");
 
 		float dmg;
 		
@@ -1242,7 +1242,7 @@ public partial class BattleManager : MonoBehaviour {
         {
             for (int i = 0; i < numEn; i++)
             {
-                menuWB2[offline ? numWB + i : i].transform.FindChild("UILabel").GetComponent<UILabel>().text = string.Empty;
+                menuWB2[offline ? menuWB.Length + i : i].transform.FindChild("UILabel").GetComponent<UILabel>().text = string.Empty;
             }
         }
     }

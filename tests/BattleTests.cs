@@ -171,6 +171,31 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AfterATeamOneDeathTeamTwosDamageLabelsStayOnItsCards()
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + 0, "tap Board/box2-5", Cards + 1, "tap Board/box1-5", Avatar, "tap Board/box0-5", Done,
+			Cards + 2, "tap Board/box7-5", Cards + 3, "tap Board/box8-5", Avatar, "tap Board/box9-5", Done);
+		string[] teamTwoWaits = { Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2" };
+		// team 1's ranger goes to (3,5), where team 2's water vanguard strikes it twice and it dies
+		session.Run(Menu + "1", "tap Board/box3-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		session.Run(Characters + "0", "tap Board/box5-5", "wait 4", "tap Board/box3-5", Actions + "Physical", "wait 3");
+		session.Run(teamTwoWaits);
+		session.Run(Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		session.Run(Characters + "0", Actions + "Attack", "tap Board/box3-5", Actions + "Physical", "wait 3");
+		session.Run(teamTwoWaits);
+		session.Run(Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", "wait 2", Characters + "0", "tap Board/box3-5", "wait 4", Actions + "Wait");
+		session.Run(teamTwoWaits);
+		BattleManager bm = Board;
+		float vanguard = bm.enemystats[0][5];
+		session.Run(Menu + "0", Actions + "Attack", "tap Board/box3-5", Actions + "Physical", "wait 3");	// team 1's colossus strikes the vanguard
+		System.Func<GameObject, string> label = card => card.transform.Find("UILabel").GetComponent<UILabel>().text;
+		Assert.Equal(2, bm.numWB);
+		Assert.Equal(bm.enemystats[0][5] - vanguard, float.Parse(label(bm.menuWB2[3])), 2);
+		Assert.Equal("", label(bm.menuWB2[2]));
+	}
+
+	[Fact]
 	public void CreaturesThatStepAsideForAPasserByComeBackToTheirTiles()
 	{
 		Host.Session session = TestHost.Start("BattleModeNGUI");
