@@ -68,6 +68,12 @@ public class GameBattleGUI : MonoBehaviour {
 		return player != null && player.PlayersState == GamePlayer.PlayerState.TAKING_TURN_COMMANDING_MONSTERS && player.SelectedMonster != null && player.SelectedMonster.hasMoved;
 	}
 
+	/// The item choice that BasicBattleGUI offers: the player is choosing an item for the selected monster.
+	bool ChoosingItem() {
+		GamePlayer player = GameFlowManager.Instance.CurrentGamePlayer;
+		return player != null && player.PlayersState == GamePlayer.PlayerState.TAKING_TURN_USING_ITEMS;
+	}
+
 	void AttackButtonClicked(string typeOfAttack) {
 		if (!CanCommand()) {
 			return;
@@ -91,13 +97,16 @@ public class GameBattleGUI : MonoBehaviour {
 
 	/// Confirms the attack on the enemy picked on the board.
 	void ConfirmAction() {
-		if (GameFlowManager.Instance.CurrentGamePlayer.PlayersState == GamePlayer.PlayerState.TAKING_TURN_COMPARING_MONSTERS) {
+		if (GameFlowManager.Instance.CurrentGamePlayer != null && GameFlowManager.Instance.CurrentGamePlayer.PlayersState == GamePlayer.PlayerState.TAKING_TURN_COMPARING_MONSTERS) {
 			GameFlowManager.Instance.CurrentGamePlayer.ConfirmAttack();
 		}
 	}
 
 	/// Goes back one step: from the compare screen to picking the enemy, from there to the commands.
 	void Cancel() {
+		if (GameFlowManager.Instance.CurrentGamePlayer == null) {
+			return;
+		}
 		switch (GameFlowManager.Instance.CurrentGamePlayer.PlayersState) {
 		case GamePlayer.PlayerState.TAKING_TURN_COMPARING_MONSTERS:
 			GameFlowManager.Instance.CurrentGamePlayer.CancelAttackCompare();
@@ -145,6 +154,9 @@ public class GameBattleGUI : MonoBehaviour {
 
 	/// Onscreen button: back to the commands without using an item.
 	void ItemsCancelClicked() {
+		if (!ChoosingItem()) {
+			return;
+		}
 		GameFlowManager.Instance.CurrentGamePlayer.SelectedItemSelectCancel();
 		itemUseButton.gameObject.SetActive(false);
 		itemPanel.SendMessage("ConfirmClicked");
@@ -159,6 +171,9 @@ public class GameBattleGUI : MonoBehaviour {
 	}
 
 	public void ItemUseButtonClicked(int theID) {
+		if (!ChoosingItem()) {
+			return;
+		}
 		GameFlowManager.Instance.CurrentGamePlayer.SelectedItemToUse(ItemWithID(theID));
 		itemPanel.SendMessage("ConfirmClicked");
 	}

@@ -128,6 +128,27 @@ public class BattleMenusTests
 	}
 
 	[Fact]
+	public void ConfirmCancelAndTheItemsCancelDoNothingWhileTheTurnOrderIsShown()
+	{
+		Host.Session session = Placed();
+		Assert.Null(GameFlowManager.Instance.CurrentGamePlayer);
+		string printed = TestHost.Printed(() => session.Run("click " + Ui + "ItemsPanel/Cancel", "click " + Ui + "TopPanel/Confirm", "click " + Ui + "TopPanel/Cancel"));
+		Assert.DoesNotContain("Exception", printed);
+	}
+
+	[Fact]
+	public void TheItemPanelsUseAndCancelActOnlyWhileAnItemIsChosen()
+	{
+		Host.Session session = Moved();
+		session.Run("click " + Ui + "TopPanel/Items", "click " + Ui + "ItemsPanel/Item2", "gui Cancel Item Use", Tile(4, 1), "click " + Ui + "ItemsPanel/Use");
+		Assert.Equal(30, OnBoard(Alice, "Alice").Info.healthMax);
+		string printed = TestHost.Printed(() => session.Run(Tile(5, 6), "click " + Ui + "TopPanel/Items", "click " + Ui + "ItemsPanel/Item2", "gui Small Attack", "click " + Ui + "ItemsPanel/Use"));
+		Assert.DoesNotContain("Exception", printed);
+		session.Run("gui End Turn", "wait 3", Tile(5, 8), Tile(4, 8), "click " + Ui + "ItemsPanel/Cancel");
+		Assert.Equal(GamePlayer.PlayerState.TAKING_TURN_MOVING_MONSTER, Bob.PlayersState);
+	}
+
+	[Fact]
 	public void ThePausePicturesPauseAndResumeTheGame()
 	{
 		Host.Session session = Placed();
