@@ -215,4 +215,12 @@ public class OnlineBattleTests : OnlineTest
 		Assert.Null(GameObject.Find("UI Popups/ErrorPopUp"));
 		Assert.Equal("LevelLoaded", GameObject.Find("GUI Console").GetComponent<GUIText>().text);
 	}
+
+	[Fact]
+	public void AtTheBattlesEndGameOversBackOpensTheMainMenu()
+	{
+		Host.Session session = Battle();
+		session.Run("scene GameOver", "rpc GameOver ready", "frames 5", "click " + OnlineLobbyTests.Ui + "Back");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
 }

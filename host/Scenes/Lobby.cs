@@ -101,6 +101,7 @@ namespace Host
 			Add<PhotonView>(over);
 			Add<GameOver>(over, g => g.button = Obj("UI Root (2D)/Camera/Anchor/Back"));
 			Add<UILabel>(Obj("UI Root (2D)/Camera/Anchor/Back"), l => l.text = "Back");
+			Add<BackButtonMainMenu>(Obj("UI Root (2D)/Camera/Anchor/Back"));
 			Obj("UI Root (2D)/Camera/Anchor/Back").SetActive(false);
 		}
 
