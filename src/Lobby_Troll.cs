@@ -3,9 +3,10 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The lobby controller on "LobbyPrefab": receives the Online* and test host buttons' messages,
-/// hosts through StartServerButton, lists the hosts as join buttons (GametoJoinScript with
-/// HostButton_Troll), has ServerListScript lay them out, and tells Lobby_materials_Troll of each
-/// state change.
+/// hosts through startServerButton (its StartServerButton on Photon, its
+/// ConnectionFunctions_Troll.createServer on Unity networking), lists the hosts as join buttons
+/// (GametoJoinScript with HostButton_Troll), has ServerListScript lay them out, and tells
+/// Lobby_materials_Troll of each state change.
 /// </summary>
 public class Lobby_Troll : MonoBehaviour {
 
@@ -23,7 +24,7 @@ public class Lobby_Troll : MonoBehaviour {
 	
 	void HostGameButton(){
 		materials.IsHosting();
-		startServerButton.SendMessage("OnClick");
+		startServerButton.SendMessage(TrollNetwork.netOption == (int)TrollNetwork.option.Photon ? "OnClick" : "createServer");
 	}
 	
 	void JoinGameButton(){

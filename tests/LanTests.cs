@@ -97,7 +97,7 @@ public class LanTests
 		Assert.Contains("result AlreadyConnectedToAnotherServer", output.ToString());
 	}
 
-	/// <summary>From the online lobby back to the main menu and on to the LAN lobby, which lists no host until ConnectionFunctions_Troll registers one; its button joins it and opens the LAN battle.</summary>
+	/// <summary>From the online lobby back to the main menu and on to the LAN lobby, which lists no host until its Start Server button registers one; its button joins it and opens the LAN battle.</summary>
 	static Host.Session JoinedBattle()
 	{
 		Network.Reset();
@@ -105,7 +105,7 @@ public class LanTests
 		session.Run("click " + Ui + "PlayGamePanel/OnlinePanel/Lobby", "click " + Ui + "Back", "click " + Ui + "PlayGamePanel/OnlinePanel/LAN", "click " + Panel + "Back",
 			"click LobbyPrefab/Button Refresh ServerList");
 		Assert.Null(GameObject.Find("LobbyPrefab/Hosts/HostButton(Clone)"));
-		session.Run("call ConnectionFunctions_Troll.createServer", "click LobbyPrefab/Button Refresh ServerList", "click LobbyPrefab/Hosts/HostButton(Clone)");
+		session.Run("click LobbyPrefab/Button Start Server", "click LobbyPrefab/Button Refresh ServerList", "click LobbyPrefab/Hosts/HostButton(Clone)");
 		Assert.True(Network.isClient);
 		Assert.Equal("BattleModeLAN", Application.loadedLevelName);
 		return session;

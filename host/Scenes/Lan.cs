@@ -31,7 +31,7 @@ namespace Host
 			client.port = InputLabel(ui + "Port", "25000");
 		}
 
-		/// <summary>The LAN lobby: the master-server functions, the chosen host's data, the lobby controller (its hosts list gets a join button for each host on the master server, which opens BattleModeLAN) with its textured buttons, the ways to the LAN screen and back to the main menu, and the synced cube.</summary>
+		/// <summary>The LAN lobby: the master-server functions, the chosen host's data, the lobby controller (its hosts list gets a join button for each host on the master server, which opens BattleModeLAN) with its textured buttons (Start Server hosts through the master-server functions), the ways to the LAN screen and back to the main menu, and the synced cube.</summary>
 		public static void Connection()
 		{
 			const string ui = "UI Root (2D)/Camera/Anchor/";
@@ -50,6 +50,7 @@ namespace Host
 			lobby.startServerButton = (Texture)Resources.Load("Lobby/StartServer", typeof(Texture));
 			Add<Lobby_Troll>(lobby.gameObject, l =>
 			{
+				l.startServerButton = functions.gameObject;
 				l.hostButton = HostButtonAsset();
 				l.hostsList = Obj("LobbyPrefab/Hosts").transform;
 				l.gameSceneName = "BattleModeLAN";
@@ -64,6 +65,7 @@ namespace Host
 			}
 			Add<OnlineJoinButton>(Obj("LobbyPrefab/Button Refresh ServerList"));
 			Add<OnlineRefreshButton>(Obj("LobbyPrefab/Button Reset"));
+			Add<OnlineHostButton>(Obj("LobbyPrefab/Button Start Server"));
 			// The synced cube that TrollNetwork.Instantiate makes, and the receiver of its RPC.
 			GameObject cube = Asset("Networking/CubeStateSync", "Cube StateSync 1");
 			if (cube.GetComponent<NetworkView>() == null) Add<NetworkView>(cube);
