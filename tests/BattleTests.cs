@@ -18,6 +18,11 @@ public class BattleTests
 		return session;
 	}
 
+	static string DamageLabel(GameObject card)
+	{
+		return card.transform.Find("UILabel").GetComponent<UILabel>().text;
+	}
+
 	static string Colour(int column, int row)
 	{
 		return GameObject.Find("Board/box" + column + "-" + row).GetComponent<BoxOverlayScript>().colour;
@@ -162,12 +167,11 @@ public class BattleTests
 		BattleManager bm = Board;
 		float ranger = bm.stats[1][5], vanguard = bm.enemystats[0][5];
 		session.Run(Actions + "Physical", "wait 3");	// the grass ranger reaches farther: it counters first, then takes the blow
-		System.Func<GameObject, string> label = card => card.transform.Find("UILabel").GetComponent<UILabel>().text;
-		Assert.Equal(bm.stats[1][5] - ranger, float.Parse(label(bm.menuWB[1])), 2);
-		Assert.Equal(bm.enemystats[0][5] - vanguard, float.Parse(label(bm.menuWB2[3])), 2);
-		Assert.Equal("", label(bm.menuWB[0]));
+		Assert.Equal(bm.stats[1][5] - ranger, float.Parse(DamageLabel(bm.menuWB[1])), 2);
+		Assert.Equal(bm.enemystats[0][5] - vanguard, float.Parse(DamageLabel(bm.menuWB2[3])), 2);
+		Assert.Equal("", DamageLabel(bm.menuWB[0]));
 		session.Run(Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait");	// team 2's turn ends: its labels are cleared
-		Assert.Equal("", label(bm.menuWB2[3]));
+		Assert.Equal("", DamageLabel(bm.menuWB2[3]));
 	}
 
 	[Fact]
@@ -189,10 +193,9 @@ public class BattleTests
 		BattleManager bm = Board;
 		float vanguard = bm.enemystats[0][5];
 		session.Run(Menu + "0", Actions + "Attack", "tap Board/box3-5", Actions + "Physical", "wait 3");	// team 1's colossus strikes the vanguard
-		System.Func<GameObject, string> label = card => card.transform.Find("UILabel").GetComponent<UILabel>().text;
 		Assert.Equal(2, bm.numWB);
-		Assert.Equal(bm.enemystats[0][5] - vanguard, float.Parse(label(bm.menuWB2[3])), 2);
-		Assert.Equal("", label(bm.menuWB2[2]));
+		Assert.Equal(bm.enemystats[0][5] - vanguard, float.Parse(DamageLabel(bm.menuWB2[3])), 2);
+		Assert.Equal("", DamageLabel(bm.menuWB2[2]));
 	}
 
 	[Fact]
