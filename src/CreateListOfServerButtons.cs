@@ -32,9 +32,8 @@ public class CreateListOfServerButtons : MonoBehaviour
 				int i = 0;
 				foreach (RoomInfo ri in roomInfo)
 				{
-					// The offset is added to the running position, so x grows by 0, 20, 60, 120
-					// for i from 0 to 3.
-					pos += new Vector3(i * 20, 0, 0);	
+					// Each button is 20 further from the start point than the one before.
+					pos = initPoint.transform.position + new Vector3(i * 20, 0, 0);	
 				
 					goInstantiate[i] = (GameObject) Instantiate(prefButton, pos, Quaternion.identity);
 						

@@ -37,12 +37,10 @@ public class refreshServerList : MonoBehaviour {
 	void refreshServers() {
 		print("refreshServers"+PhotonNetwork.GetRoomList().Length);
 		int i = 0;
-		newPos = initPoint.transform.position;
 		RoomInfo[] data = PhotonNetwork.GetRoomList();
 		foreach (RoomInfo element in data) {
-			    	// Offsets accumulate within one refresh: rooms land at +0, +20 and +60 from
-			    	// the start point.
-			    	newPos += new Vector3 (i*20, 0, 0);
+			    	// Each refresh lays the rooms out from the start point, 20 apart.
+			    	newPos = initPoint.transform.position + new Vector3 (i*20, 0, 0);
 			    	buttons[i] = Instantiate(prefButton, newPos, Quaternion.identity) as GameObject;
 			    	
 			    	buttons[i].transform.parent = listBox.transform;

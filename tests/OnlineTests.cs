@@ -75,11 +75,13 @@ public class OnlineLobbyTests : OnlineTest
 		Host.Session session = Start("LobbyTroll2");
 		Host(session, "Alpha");
 		Host(session, "Beta");
+		Host(session, "Gamma");
 		session.Run("scene LobbyTroll2", "click " + Ui + "Refresh", "click " + Ui + "Refresh");
-		Assert.Equal(new[] { "Alpha", "Beta" }, Titles("ServerList"));
-		Assert.Equal(new[] { "Alpha", "Beta" }, Titles("RefreshedList"));
-		// A second refresh starts again from the start point.
-		Assert.Equal(new[] { 0f, 20f }, GameObject.Find(Ui + "RefreshedList").GetComponentsInChildren<ServerButtonsMenu>().Select(b => b.transform.position.x).ToArray());
+		Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Titles("ServerList"));
+		Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Titles("RefreshedList"));
+		// Both lists space their buttons 20 apart from the start point, and a second refresh starts again from it.
+		foreach (string list in new[] { "ServerList", "RefreshedList" })
+			Assert.Equal(new[] { 0f, 20f, 40f }, GameObject.Find(Ui + list).GetComponentsInChildren<ServerButtonsMenu>().Select(b => b.transform.position.x).ToArray());
 		session.Run("click " + Ui + "ServerList/ServerButton(Clone)");
 		Assert.Equal("Alpha", PhotonNetwork.room.name);
 		Assert.False(PhotonNetwork.isMasterClient);
