@@ -82,19 +82,24 @@ public class shareObjectControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The master client sends to all others, while a plain client sends only to the server.
+	/// Master client and plain client alike send to all others. Before the synced object exists
+	/// nothing is claimed.
 	/// </summary>
 	public void setObjectViewID(NetworkViewID id){
+		if(obj == null)
+			return;
 		obj.networkView.viewID = id;
 		if(TrollNetwork.isMasterClient){
 			TrollNetwork.RPC(this.networkView,"sendSetObjectViewID",RPCMode.Others,new object[]{id});
 		}
 		else if(TrollNetwork.isClient){
-			TrollNetwork.RPC(this.networkView,"sendSetObjectViewID", RPCMode.Server, new object[]{id});
+			TrollNetwork.RPC(this.networkView,"sendSetObjectViewID", RPCMode.Others, new object[]{id});
 		}
 	}
 	
 	public void setObjectViewID(PhotonViewID id){
+		if(obj == null)
+			return;
 		obj.GetComponent<PhotonView>().viewID = id;
 		if(TrollNetwork.isMasterClient){
 			Debug.Log("is masterclient before rpc");
@@ -102,7 +107,7 @@ public class shareObjectControl : MonoBehaviour {
 		}
 		else if(TrollNetwork.isClient){
 			Debug.Log("is client before rpc");
-			TrollNetwork.RPC(gameObject.GetComponentInChildren<PhotonView>(),"sendSetObjectViewID_Photon",PhotonTargets.MasterClient,new object[]{id});
+			TrollNetwork.RPC(gameObject.GetComponentInChildren<PhotonView>(),"sendSetObjectViewID_Photon",PhotonTargets.Others,new object[]{id});
 		}
 	}
 	
