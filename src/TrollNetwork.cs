@@ -746,13 +746,13 @@ PhotonNetwork.JoinRoom(connectTo);
 //It gets an external IP address, asks the facilitator to test connection, tests your NAT capabilities.
 	public static ConnectionTesterStatus TestConnection(bool forceTest = false)
 	{	
-		// Without the Default backend the result stays Undetermined; forceTest is not used.
+		// Without the Default backend the result stays Undetermined.
 		ConnectionTesterStatus errorMessage = ConnectionTesterStatus.Undetermined;
 		
 		switch(netOption)
 		{
 			case (int)TrollNetwork.option.Default:
-				errorMessage = Network.TestConnection();
+				errorMessage = Network.TestConnection(forceTest);
 			break;
 			
 			case (int)TrollNetwork.option.Photon:
@@ -775,7 +775,7 @@ PhotonNetwork.JoinRoom(connectTo);
 		switch(netOption)
 		{
 			case (int)TrollNetwork.option.Default:
-				errorMessage = Network.TestConnectionNAT();
+				errorMessage = Network.TestConnectionNAT(forceTest);
 			break;
 			
 			case (int)TrollNetwork.option.Photon:

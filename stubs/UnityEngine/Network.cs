@@ -206,12 +206,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>No connection tester is reached: a loopback address without NAT punchthrough.</summary>
-		public static ConnectionTesterStatus TestConnection()
+		public static ConnectionTesterStatus TestConnection(bool forceTest = false)
 		{
 			return ConnectionTesterStatus.PrivateIPNoNATPunchthrough;
 		}
 
-		public static ConnectionTesterStatus TestConnectionNAT()
+		public static ConnectionTesterStatus TestConnectionNAT(bool forceTest = false)
 		{
 			return ConnectionTesterStatus.PrivateIPNoNATPunchthrough;
 		}
