@@ -289,6 +289,7 @@ if(string.IsNullOrEmpty(PhotonNetwork.playerName)) {
 			break;
 			
 			case (int)TrollNetwork.option.Photon:
+				roomList = new RoomInfo[0];
 			break;
 			
 			case (int)TrollNetwork.option.uLink:
