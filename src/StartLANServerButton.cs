@@ -21,9 +21,10 @@ public class StartLANServerButton : MonoBehaviour {
 	void Update() {
 		if (Network.peerType == NetworkPeerType.Disconnected) {
 			// The port label is reparsed only while disconnected, so edits after the server starts
-			// are ignored.
-			if (listenPort != int.Parse(port.text)) {
-				listenPort = int.Parse(port.text);
+			// are ignored; a port that does not parse leaves the last good value in place.
+			int parsedPort;
+			if (int.TryParse(port.text, out parsedPort) && listenPort != parsedPort) {
+				listenPort = parsedPort;
 			}
 		} else {
 			// With exactly one connection the address is logged every frame; any other count shows
