@@ -35,10 +35,8 @@ public class LoadSavedAvatar : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Both fields find the same object, so the SetActive(false) below leaves that one button
-		// hidden.
-		newAvatarButton = GameObject.Find ("UI Root (2D)/Camera/Anchor/MainMenuPanel/Button_AvatarSlider");
-		editAvatarButton = GameObject.Find ("UI Root (2D)/Camera/Anchor/MainMenuPanel/Button_AvatarSlider");
+		newAvatarButton = GameObject.Find ("UI Root (2D)/Camera/Anchor/MainMenuPanel/NewAvatar");
+		editAvatarButton = GameObject.Find ("UI Root (2D)/Camera/Anchor/MainMenuPanel/EditAvatar");
 		newAvatarButton.SetActive (true);
 		editAvatarButton.SetActive (false);
 		// These defaults are overwritten at once by Allocations, which reads the saved arrays.

@@ -57,7 +57,7 @@ public class MainMenuTests
 	[Theory]
 	[InlineData("MainMenu", Ui + "PlayGamePanel/OnlinePanel/Lobby", "LobbyTroll2")]
 	[InlineData("MainMenu", Ui + "PlayGamePanel/OnlinePanel/LAN", "ConnectionLAN")]
-	[InlineData("MainMenu", Ui + "MainMenuPanel/Button_AvatarSlider|" + Ui + "MainMenuPanel/NewAvatar", "AvatarCustomization")]
+	[InlineData("MainMenu", Ui + "MainMenuPanel/Button_AvatarSlider|" + Ui + "MainMenuPanel/EditAvatar", "AvatarCustomization")]
 	[InlineData("MainMenu", Ui + "MainMenuPanel/SandBox", "SandBoxMode")]
 	[InlineData("MainMenu", Ui + "MainMenuPanel/Campaign|" + Ui + "CampaignPanel/Level1", "BattleModeNGUI")]
 	[InlineData("LobbyTroll2", Ui + "Back", "MainMenu")]
@@ -92,8 +92,8 @@ public class MainMenuTests
 	public void TheAvatarSliderPlaysTheAvatarButtonsAnimations()
 	{
 		TestHost.Start("MainMenu").Run("click " + Ui + "MainMenuPanel/Button_AvatarSlider");
-		foreach (string button in new[] { "NewAvatar", "EditAvatar", "CloseAvatar" })
-			Assert.Equal(new[] { button }, Anim("MainMenuPanel/" + button).played);
+		foreach (GameObject button in GameObject.Find(Ui + "MainMenuPanel/Button_AvatarSlider").GetComponent<UIEditAvatar>().theOtherButtons)
+			Assert.Equal(new[] { button.name }, button.animation.played);
 	}
 
 	[Fact]
@@ -117,5 +117,15 @@ public class MainMenuTests
 		session.Run("scene MainMenu");
 		Assert.Equal(new TexturesMaterials().returningMaterial(0, 5, 4).name, GameObject.Find("/Avatar0(Clone)/eyes").renderer.material.name);
 		Assert.Equal(new TexturesMaterials().returningMaterial(0, 2, 9).name, GameObject.Find("/Avatar0(Clone)/pants-2").renderer.material.name);
+	}
+
+	[Fact]
+	public void BesideTheShownAvatarTheMenuOffersEditAvatarAndHidesNewAvatar()
+	{
+		TestHost.Start("MainMenu");
+		Assert.NotNull(GameObject.Find("/Avatar0(Clone)"));
+		Assert.Null(GameObject.Find(Ui + "MainMenuPanel/NewAvatar"));
+		Assert.NotNull(GameObject.Find(Ui + "MainMenuPanel/EditAvatar"));
+		Assert.NotNull(GameObject.Find(Ui + "MainMenuPanel/Button_AvatarSlider"));
 	}
 }
