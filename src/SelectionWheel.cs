@@ -73,8 +73,8 @@ public class SelectionWheel : MonoBehaviour {
             }
         }
 
-        // Lifting every finger allows a pick and disarms dragging.
-        if (Input.touchCount == 0)
+        // Lifting every finger of an armed touch allows a pick and disarms dragging.
+        if (selected == true && Input.touchCount == 0)
         {
             doneSelection = true;
             selected = false;
@@ -203,7 +203,7 @@ public class SelectionWheel : MonoBehaviour {
             }
 
         }
-        else if (transform.eulerAngles.x > 269 && transform.eulerAngles.x < 271 && transform.eulerAngles.z > -1 && transform.eulerAngles.z < 1 && doneSelection)
+        else if (transform.eulerAngles.x > 269 && transform.eulerAngles.x < 271 && (transform.eulerAngles.z > 359 || transform.eulerAngles.z < 1) && doneSelection)
         {
             //have to check for both happen to happen so this works and done mess up the other 
             doneSelection = false;
