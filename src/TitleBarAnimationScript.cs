@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class TitleBarAnimationScript : MonoBehaviour {
 	
@@ -13,15 +14,15 @@ public class TitleBarAnimationScript : MonoBehaviour {
 		panelOnScreen.SendMessage("movePanelAway");
 		panelOnScreen = GameObject.Find(panelName);
 		panelOnScreen.SendMessage("movePanelIn");
-		PlayAnimation(panelName);
+		StartCoroutine(PlayAnimation(panelName));
 	}
 	
 	/// <summary>
-	/// The second Play happens in the same frame, so the new text appears at once without waiting
-	/// for the slide-out.
+	/// The title slides out, and once that clip has played the new text slides in.
 	/// </summary>
-	void PlayAnimation(string changeTitleTo){
+	IEnumerator PlayAnimation(string changeTitleTo){
 		animation.Play("TitleBarSlideOut");
+		yield return new WaitForSeconds(animation["TitleBarSlideOut"].length);
 		titleBarLabel.text = changeTitleTo;
 		animation.Play("TitleBarSlideIn");
 	}

@@ -144,6 +144,7 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public string name;
+		public float length;
 		public float speed = 1f;
 		public int layer;
 		public float weight = 1f;
