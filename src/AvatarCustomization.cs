@@ -85,13 +85,13 @@ public class AvatarCustomization : MonoBehaviour {
 		else if(malecreated){player=0;}
 		// Hair is compared by material name, the other parts by reference; both re-assign only
 		// when they differ.
-		if(ElementsH[current_hair].renderer.material.name!=tM.returningMaterial(player,HAIR,current_hair*9+current_material_hair).name){ElementsH[current_hair].renderer.material=tM.returningMaterial(player,HAIR,current_hair*9+current_material_hair);}	
-		if(ElementsT[current_top].renderer.material!=tM.returningMaterial(player,TOP,current_top*9+current_material_top)){ElementsT[current_top].renderer.material=tM.returningMaterial(player,TOP,current_top*9+current_material_top);}
-		if(ElementsP[current_pants].renderer.material!=tM.returningMaterial(player,PANT,current_pants*9+current_material_pants)){ElementsP[current_pants].renderer.material=tM.returningMaterial(player,PANT,current_pants*9+current_material_pants);}
-		if(ElementsS[current_shoes].renderer.material!=tM.returningMaterial(player,SHOE,current_shoes*9+current_material_shoes)){ElementsS[current_shoes].renderer.material=tM.returningMaterial(player,SHOE,current_shoes*9+current_material_shoes);}
+		if(ElementsH[current_hair].renderer.sharedMaterial.name!=tM.returningMaterial(player,HAIR,current_hair*9+current_material_hair).name){ElementsH[current_hair].renderer.material=tM.returningMaterial(player,HAIR,current_hair*9+current_material_hair);}	
+		if(ElementsT[current_top].renderer.sharedMaterial!=tM.returningMaterial(player,TOP,current_top*9+current_material_top)){ElementsT[current_top].renderer.material=tM.returningMaterial(player,TOP,current_top*9+current_material_top);}
+		if(ElementsP[current_pants].renderer.sharedMaterial!=tM.returningMaterial(player,PANT,current_pants*9+current_material_pants)){ElementsP[current_pants].renderer.material=tM.returningMaterial(player,PANT,current_pants*9+current_material_pants);}
+		if(ElementsS[current_shoes].renderer.sharedMaterial!=tM.returningMaterial(player,SHOE,current_shoes*9+current_material_shoes)){ElementsS[current_shoes].renderer.material=tM.returningMaterial(player,SHOE,current_shoes*9+current_material_shoes);}
 		//Each element
-		if(ElementsF[current_face].renderer.material!=tM.returningMaterial(player,FACE,current_material_face)){ElementsF[current_face].renderer.material=tM.returningMaterial(player,FACE,current_material_face);}
-		if(ElementsE[current_eyes].renderer.material!=tM.returningMaterial(player,EYE,current_material_eyes)){ElementsE[current_eyes].renderer.material=tM.returningMaterial(player,EYE,current_material_eyes);}
+		if(ElementsF[current_face].renderer.sharedMaterial!=tM.returningMaterial(player,FACE,current_material_face)){ElementsF[current_face].renderer.material=tM.returningMaterial(player,FACE,current_material_face);}
+		if(ElementsE[current_eyes].renderer.sharedMaterial!=tM.returningMaterial(player,EYE,current_material_eyes)){ElementsE[current_eyes].renderer.material=tM.returningMaterial(player,EYE,current_material_eyes);}
 		}
 	
 	/// <summary>

@@ -37,6 +37,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material;
+		public Material sharedMaterial { get { return material; } }
 	}
 
 	public class Collider : Component
