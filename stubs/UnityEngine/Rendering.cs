@@ -37,6 +37,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material;
+		public Material sharedMaterial { get { return material; } }
 	}
 
 	public class Collider : Component
@@ -144,6 +145,7 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public string name;
+		public float length;
 		public float speed = 1f;
 		public int layer;
 		public float weight = 1f;
