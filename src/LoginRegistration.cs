@@ -598,8 +598,8 @@ public class LoginRegistration : MonoBehaviour
     }    
 
     /// <summary>
-    /// Plain GET with no form. An exact "Connected" reply, or a reply containing the resolve-host
-    /// text, changes the connection state. Any other reply, or a non-404 error, leaves it at
+    /// Plain GET with no form. An exact "Connected" reply, a reply containing the resolve-host
+    /// text, or any error, changes the connection state. Any other reply leaves it at
     /// Connecting, so the dots keep cycling.
     /// </summary>
     private IEnumerator CheckConnection()
@@ -611,6 +611,7 @@ public class LoginRegistration : MonoBehaviour
         if (www.error != null)
         {
             DM("WWW Error: " + www.error);
+            _currentConnection = ConnectionState.Disconnected;
             if (www.error.Equals("404 Not Found"))
             {
                 DM("Connection to page not found");

@@ -100,6 +100,18 @@ public class WebLoginRegistrationTests
 		Web.ServerDown(() => session.Run("field 0 dave", "field 1 hunter22", "gui Login"));
 		Assert.True(Web.Drew("box: Login failed for some reason, try again."));
 	}
+
+	[Fact]
+	public void ACheckWithoutNetworkShowsNotConnected()
+	{
+		TestHost.Server.ToString();
+		Host.Session session = null;
+		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+		try { session = TestHost.Start("LoginRegistration"); } finally { Environment.SetEnvironmentVariable("GAME_SERVER", TestHost.Server); }
+		Assert.True(Web.Drew("box: Not connected"));
+		session.Run("gui Connect?");
+		Assert.True(Web.Drew("box: Login Screen"));
+	}
 }
 
 public class WebDatabaseUserCreationTests
