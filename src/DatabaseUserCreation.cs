@@ -139,7 +139,7 @@ public class DatabaseUserCreation : MonoBehaviour {
         _debugMessages.Add("Registered, go and verify through email.");
       }
     }
-
+    www.Dispose();
   }
 
 }

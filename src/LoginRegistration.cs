@@ -595,6 +595,7 @@ public class LoginRegistration : MonoBehaviour
                 _registrationResult = RegistrationResult.Failed;
             }
         }
+        www.Dispose();
     }    
 
     /// <summary>
