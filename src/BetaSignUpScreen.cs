@@ -26,7 +26,7 @@ public class BetaSignUpScreen : MonoBehaviour {
         yield return www;
         if (www.error != null)
         {
-          print(www.text);
+          print(www.error);
         }
         else
         {
