@@ -42,9 +42,10 @@ public class BetaItemScreen : MonoBehaviour {
         itemAmount = GUILayout.TextField(itemAmount);
         if (GUILayout.Button("Add Item"))
         {
-            // Both fields must hold whole numbers; empty or other text makes Convert.ToInt32 throw
-            // inside OnGUI before the coroutine starts.
-            StartCoroutine(AddItem(System.Convert.ToInt32(itemType), System.Convert.ToInt32(itemAmount)));
+            // Both fields must hold whole numbers; empty or other text adds nothing.
+            int type, amount;
+            if (int.TryParse(itemType, out type) && int.TryParse(itemAmount, out amount))
+                StartCoroutine(AddItem(type, amount));
         }
         GUILayout.EndHorizontal();
 
