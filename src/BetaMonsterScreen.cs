@@ -719,6 +719,8 @@ public class BetaMonsterScreen : MonoBehaviour
 					info.maxLevel = System.Convert.ToInt32(temp_statName_split[1]);
 				else if (j == 26)
 					info.expcurrent = System.Convert.ToInt32(temp_statName_split[1]);
+				else if (j == 28)
+					info.dead = System.Convert.ToInt32(temp_statName_split[1]) != 0;
 			}
 			monsterList.Add(info);
 		}

@@ -190,6 +190,19 @@ public class WebBetaMonsterTests
 		TestHost.Server.ToString();
 		Assert.DoesNotContain("GUI Error", TestHost.Printed(() => TestHost.Start("BetaMonsterScreen").Run("frames 2")));
 	}
+
+	[Fact]
+	public void ADeadMonsterStaysDeadThroughEditAndUpdate()
+	{
+		Host.Session session = Web.LoggedIn("BetaMonsterScreen", "ivan");
+		session.Run("field 0 ivan", "gui Show/Hide");
+		string[] stats = { "fireranger", "30", "0", "5", "6", "7", "8", "9", "2", "10", "150", "1" };
+		for (int i = 0; i < stats.Length; i++) session.Run("field " + (i + 1) + " " + stats[i]);
+		session.Run("gui Add New Monster", "gui Edit");
+		Assert.True(Web.Drew("field 12: True"));
+		session.Run("gui Update Stats", "gui Edit");
+		Assert.True(Web.Drew("field 12: True"));
+	}
 }
 
 public class WebAnalyticsTests

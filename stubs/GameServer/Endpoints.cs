@@ -286,7 +286,7 @@ public class Endpoints
 	#region Monsters
 	/// <summary>
 	/// Columns: monsterID, monsterType, userID (skipped by the parser), ownerName, then the
-	/// stats in MonsterStats order after monsterType; dead comes last and is not read.
+	/// stats in MonsterStats order after monsterType; dead comes last.
 	/// </summary>
 	string MonsterData(User user, Dictionary<string, string> form)
 	{
