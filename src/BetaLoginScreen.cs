@@ -230,8 +230,7 @@ public class BetaLoginScreen : MonoBehaviour {
 
     #region SupportingFunctions
     /// <summary>
-    /// Only sets text for some states; for BETAKEYUNAVAILABLE the label keeps whatever it showed
-    /// last, while the panel still opens.
+    /// Sets the label's text for the state, then opens the panel.
     /// </summary>
     void showErrorPanel()
     {
@@ -255,6 +254,10 @@ public class BetaLoginScreen : MonoBehaviour {
                 break;
             case ErrorMessageState.FAILEDLOGINPASSWORD:
                 errorMessage = "Password failed.";
+                errorMessageLabel.text = errorMessage;
+                break;
+            case ErrorMessageState.BETAKEYUNAVAILABLE:
+                errorMessage = "Beta key unavailable.";
                 errorMessageLabel.text = errorMessage;
                 break;
             case ErrorMessageState.FAILEDREGISTRY:

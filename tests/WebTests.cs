@@ -38,6 +38,7 @@ public class WebBetaLoginTests
 		TestHost.Start("Login").Run("click " + Ui + "StartPanel/ActivateBetaKey", "type " + Ui + "BetaKeyPanel/Email bob@example.org", "type " + Ui + "BetaKeyPanel/BetaKey ABCD-1234", "click " + Ui + "BetaKeyPanel/Activate");
 		Assert.NotNull(GameObject.Find(Ui + "ErrorPanel"));
 		Assert.Null(GameObject.Find(Ui + "SetupDetailsPanel"));
+		Assert.Equal("Beta key unavailable.", GameObject.Find(Ui + "ErrorPanel/Message").GetComponent<UILabel>().text);
 	}
 
 	[Theory]
