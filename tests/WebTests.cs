@@ -38,6 +38,7 @@ public class WebBetaLoginTests
 		TestHost.Start("Login").Run("click " + Ui + "StartPanel/ActivateBetaKey", "type " + Ui + "BetaKeyPanel/Email bob@example.org", "type " + Ui + "BetaKeyPanel/BetaKey ABCD-1234", "click " + Ui + "BetaKeyPanel/Activate");
 		Assert.NotNull(GameObject.Find(Ui + "ErrorPanel"));
 		Assert.Null(GameObject.Find(Ui + "SetupDetailsPanel"));
+		Assert.Equal("Beta key unavailable.", GameObject.Find(Ui + "ErrorPanel/Message").GetComponent<UILabel>().text);
 	}
 
 	[Theory]
@@ -99,6 +100,18 @@ public class WebLoginRegistrationTests
 		Host.Session session = TestHost.Start("LoginRegistration");
 		Web.ServerDown(() => session.Run("field 0 dave", "field 1 hunter22", "gui Login"));
 		Assert.True(Web.Drew("box: Login failed for some reason, try again."));
+	}
+
+	[Fact]
+	public void ACheckWithoutNetworkShowsNotConnected()
+	{
+		TestHost.Server.ToString();
+		Host.Session session = null;
+		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+		try { session = TestHost.Start("LoginRegistration"); } finally { Environment.SetEnvironmentVariable("GAME_SERVER", TestHost.Server); }
+		Assert.True(Web.Drew("box: Not connected"));
+		session.Run("gui Connect?");
+		Assert.True(Web.Drew("box: Login Screen"));
 	}
 }
 
@@ -177,6 +190,19 @@ public class WebBetaMonsterTests
 	{
 		TestHost.Server.ToString();
 		Assert.DoesNotContain("GUI Error", TestHost.Printed(() => TestHost.Start("BetaMonsterScreen").Run("frames 2")));
+	}
+
+	[Fact]
+	public void ADeadMonsterStaysDeadThroughEditAndUpdate()
+	{
+		Host.Session session = Web.LoggedIn("BetaMonsterScreen", "ivan");
+		session.Run("field 0 ivan", "gui Show/Hide");
+		string[] stats = { "fireranger", "30", "0", "5", "6", "7", "8", "9", "2", "10", "150", "1" };
+		for (int i = 0; i < stats.Length; i++) session.Run("field " + (i + 1) + " " + stats[i]);
+		session.Run("gui Add New Monster", "gui Edit");
+		Assert.True(Web.Drew("field 12: True"));
+		session.Run("gui Update Stats", "gui Edit");
+		Assert.True(Web.Drew("field 12: True"));
 	}
 }
 
