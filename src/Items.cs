@@ -226,8 +226,6 @@ public class Items {
                 monster.Info.speedEffect += 5;
                 break;
             case ItemTypes.SMALLHEALTH:
-                // SMALLHEALTH changes the current-health effect, while LARGEHEALTH below changes
-                // healthMax itself and not an effect field.
                 monster.Info.healthCurrentEffect += 5;
                 break;
             case ItemTypes.LARGEATTACK:
@@ -243,7 +241,7 @@ public class Items {
                 monster.Info.speedEffect += 10;
                 break;
             case ItemTypes.LARGEHEALTH:
-                monster.Info.healthMax += 10;
+                monster.Info.healthCurrentEffect += 10;
                 break;
         }
 		// Returns true for every type and does not lower the amount; spend the item with UseItem

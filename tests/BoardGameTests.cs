@@ -187,4 +187,13 @@ public class BoardGameTests
 		Assert.Equal(Alice, GameFlowManager.Instance.CurrentGamePlayer);
 	}
 
+	[Fact]
+	public void ALargeHealthItemAddsToTheCurrentHealthAsTheSmallOneDoes()
+	{
+		Host.Session session = Moved();
+		session.Run("gui Items", "gui Large Health");
+		Assert.Equal(10, OnBoard(Alice, "Ember").Info.healthCurrentEffect);
+		Assert.Equal(20, OnBoard(Alice, "Ember").Info.healthMax);
+	}
+
 }
