@@ -616,6 +616,9 @@ public class GameTerrainHandler : MonoBehaviour {
 		for (int i = 0; i < _tileGrid.GetLength(0); i++) {
 			for(int x = 0; x < _tileGrid.GetLength(1); x++) {
 				currentBlock = _tileGrid[i, x];
+				// A cell that a short row left without a tile has nothing to raise.
+				if (currentBlock.gameobject == null)
+					continue;
 				// Every tile starts 40 units below where it is and rises to its default height at
 				// a random speed between 1 and 3.
 				AddAnimation(currentBlock, -40, currentBlock.defaultHeight, Random.Range(1.0f, 3.0f));

@@ -196,4 +196,23 @@ public class BoardGameTests
 		Assert.Equal(20, OnBoard(Alice, "Ember").Info.healthMax);
 	}
 
+	[Fact]
+	public void AMapRowShorterThanTheWidthLeavesItsCellsEmptyAndTheBoardRises()
+	{
+		string maps = System.IO.Path.Combine(Resources.Root, "Maps");
+		string shortRow = System.IO.Path.Combine(maps, "AShortRow.xml");
+		System.IO.File.WriteAllText(shortRow, System.IO.File.ReadAllText(System.IO.Path.Combine(maps, "TwinValleys.xml")).Replace("<mapRow>6,4,6,6,6,6,6,6,4,6</mapRow>", "<mapRow>6,4,6,6,6,6,6,6</mapRow>"));
+		try
+		{
+			Board();
+			Assert.Equal(GameFlowManager.GameState.PLAYERSETUP, GameFlowManager.Instance.CurrentGameState);
+			Assert.Equal(98, GameObject.Find("TerrainHolder").transform.childCount);
+			Assert.Equal(new Vector3(70f, 0f, 30f), GameObject.Find("TerrainHolder/Tile_R3_C7").transform.position);
+		}
+		finally
+		{
+			System.IO.File.Delete(shortRow);
+		}
+	}
+
 }
