@@ -852,6 +852,7 @@ public class GameTerrainHandler : MonoBehaviour {
 	{
 		// Destroy takes effect at the end of the frame, so the old object and the new one exist
 		// together until then. The new tile drops any running animation entry.
+		_animationList.RemoveAll (anim => anim.animateObject.gameobject == _tileGrid [y, x].gameobject);
 		Destroy (_tileGrid [y, x].gameobject);
 		Debug.Log ("ChangeTile BlockType is: " + blocktype.ToString());
 		_tileGrid [y, x] = GenerateTileInfo ((int)blocktype, y, x);
