@@ -83,7 +83,7 @@ public class BasicBattleGUI : MonoBehaviour {
             case GameFlowManager.GameState.PLAYERTURNS:
             {
                 // Automated players get no turn buttons, only human players do.
-                if (!GameFlowManager.Instance.CurrentGamePlayer.IsAutomated())
+                if (GameFlowManager.Instance.CurrentGamePlayer == null || !GameFlowManager.Instance.CurrentGamePlayer.IsAutomated())
                     PlayerTurns();
                 break;
             }       
