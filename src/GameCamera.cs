@@ -21,11 +21,10 @@ public class GameCamera : MonoBehaviour {
 	void Update () {
 		if(!followtarget) return;
 		if(tileListCheck == null) return;
-		float groundOp = 12f;
+		float groundOp = 10f;
 
 		foreach(GameTerrainHandler.PlacementTile cT in tileListCheck) {
-			// Visibility is tested with a spacing of 12 units per tile at height 15, while the
-			// framing below places tiles 10 units apart.
+			// Visibility is tested at height 15, with tiles 10 units apart as the board places them.
 			Vector3 zA = new Vector3((float)(cT.xPosition * groundOp),15.0f,(float)(cT.yPosition * groundOp));
 			Vector3 resA = Camera.main.WorldToViewportPoint(zA);
 			if(resA.x < 0 || resA.x > 1 || resA.y < 0 || resA.y > 1) {

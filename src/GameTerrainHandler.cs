@@ -267,9 +267,7 @@ public class GameTerrainHandler : MonoBehaviour {
 		XmlDocument xmlDocument = new XmlDocument();
 		
 		xmlDocument.LoadXml (text.text);
-		// Only the first child of the document is checked, so an XML declaration or a comment
-		// placed before <map> makes the load fail here.
-		XmlNode documentNode = xmlDocument.FirstChild;
+		XmlNode documentNode = xmlDocument.DocumentElement;
 		if (!documentNode.Name.Equals(XMLROOT)) {
 			print ("Map failed to load! First node was not map. " + documentNode.Name);
 			return;
