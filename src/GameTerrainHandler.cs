@@ -267,9 +267,7 @@ public class GameTerrainHandler : MonoBehaviour {
 		XmlDocument xmlDocument = new XmlDocument();
 		
 		xmlDocument.LoadXml (text.text);
-		// Only the first child of the document is checked, so an XML declaration or a comment
-		// placed before <map> makes the load fail here.
-		XmlNode documentNode = xmlDocument.FirstChild;
+		XmlNode documentNode = xmlDocument.DocumentElement;
 		if (!documentNode.Name.Equals(XMLROOT)) {
 			print ("Map failed to load! First node was not map. " + documentNode.Name);
 			return;
@@ -616,6 +614,9 @@ public class GameTerrainHandler : MonoBehaviour {
 		for (int i = 0; i < _tileGrid.GetLength(0); i++) {
 			for(int x = 0; x < _tileGrid.GetLength(1); x++) {
 				currentBlock = _tileGrid[i, x];
+				// A cell that a short row left without a tile has nothing to raise.
+				if (currentBlock.gameobject == null)
+					continue;
 				// Every tile starts 40 units below where it is and rises to its default height at
 				// a random speed between 1 and 3.
 				AddAnimation(currentBlock, -40, currentBlock.defaultHeight, Random.Range(1.0f, 3.0f));
@@ -849,6 +850,7 @@ public class GameTerrainHandler : MonoBehaviour {
 	{
 		// Destroy takes effect at the end of the frame, so the old object and the new one exist
 		// together until then. The new tile drops any running animation entry.
+		_animationList.RemoveAll (anim => anim.animateObject.gameobject == _tileGrid [y, x].gameobject);
 		Destroy (_tileGrid [y, x].gameobject);
 		Debug.Log ("ChangeTile BlockType is: " + blocktype.ToString());
 		_tileGrid [y, x] = GenerateTileInfo ((int)blocktype, y, x);
