@@ -203,9 +203,9 @@ public partial class BattleManager : MonoBehaviour
         else if (simplify_element(boxes_element[i][j]) == (int)Element_tye.WOOD) {
             Transform terrain_child =  boxes[i][j].GetComponentInChildren<Transform>();
             print("" + terrain_child.name + squares[6].name);
-            // Only the child whose name matches squares[6] is lowered to y = -2; other wood tiles
+            // Only the tile made from squares[6] (code 7) is lowered to y = -2; other wood tiles
             // keep their height.
-            if (terrain_child.position.y != -2 && terrain_child.name == squares[6].name) {
+            if (terrain_child.position.y != -2 && boxes_element[i][j] == 7) {
                 terrain_child.position = new Vector3(terrain_child.position.x, -2f, terrain_child.position.z);
             }
         }

@@ -368,4 +368,13 @@ public class BattleTests
 		session.Run("click Z - Menus/Anchor - Top Right/Menu Tween/Button Camera");
 		Assert.Equal(new Vector3(-42, 95, 45), cam.position);
 	}
+
+	[Fact]
+	public void OnlyTheWoodTileOfCodeSevenIsLoweredWhenTheBoardIsBuilt()
+	{
+		TestHost.Start("BattleModeNGUI");
+		Assert.Equal(-2, GameObject.Find("Board/box7-3").transform.position.y);	// squares[6]
+		Assert.Equal(0.1f, GameObject.Find("Board/box4-3").transform.position.y, 3);	// wood, code 8
+	}
+
 }
