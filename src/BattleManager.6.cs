@@ -275,6 +275,7 @@ public partial class BattleManager : MonoBehaviour {
                     if ((teamColumn[selected_Beast_Number] == i + 2 || teamColumn[selected_Beast_Number] == i || teamColumn[selected_Beast_Number] == i + 1 || teamColumn[selected_Beast_Number] == i - 1 || teamColumn[selected_Beast_Number] == i - 2) && teamRow[selected_Beast_Number] == j || (teamRow[selected_Beast_Number] == j + 2 || teamRow[selected_Beast_Number] == j || teamRow[selected_Beast_Number] == j + 1 || teamRow[selected_Beast_Number] == j - 1 || teamRow[selected_Beast_Number] == j - 2) && teamColumn[selected_Beast_Number] == i)
                     {
                         show_or_blockReachOfMove(i, j, isTeam1);
+                        blockedPath(i, j, isTeam1);
                     }
                     else
                     {
@@ -285,13 +286,13 @@ public partial class BattleManager : MonoBehaviour {
                 }
                 else
                 {
-                    // The enemy branch runs the straight-line block check before
-                    // show_or_blockReachOfMove for each cross box. The team 1 branch above does
-                    // not call blockedPath at all.
+                    // Both branches run the straight-line block check after
+                    // show_or_blockReachOfMove for each cross box, so a box behind a blocker stays
+                    // blank.
                     if ((enemyColumn[selected_Beast_Number] == i + 2 || enemyColumn[selected_Beast_Number] == i || enemyColumn[selected_Beast_Number] == i + 1 || enemyColumn[selected_Beast_Number] == i - 1 || enemyColumn[selected_Beast_Number] == i - 2) && enemyRow[selected_Beast_Number] == j || (enemyRow[selected_Beast_Number] == j + 2 || enemyRow[selected_Beast_Number] == j || enemyRow[selected_Beast_Number] == j + 1 || enemyRow[selected_Beast_Number] == j - 1 || enemyRow[selected_Beast_Number] == j - 2) && enemyColumn[selected_Beast_Number] == i)
                     {
-                        blockedPath(i, j, isTeam1);
                         show_or_blockReachOfMove(i, j, isTeam1);
+                        blockedPath(i, j, isTeam1);
                     }
                     else
                     {
@@ -708,14 +709,14 @@ public partial class BattleManager : MonoBehaviour {
             int n = j;
             if ( n > thisRow)
             {
-                // The walk starts at the target itself. If the target is the first blocker found,
-                // n still equals j and the box stays shown, so a blocking box at the end of a line
-                // stays reachable and can then be cleared. Example: beast at row 2 and target at
-                // row 5 check rows 5, 4, 3. A blocker at row 4 blanks row 5.
+                // The walk starts at the target itself, but the target never blocks itself, so a
+                // blocking box at the end of a line stays reachable and can then be cleared unless
+                // another blocker lies nearer. Example: beast at row 2 and target at row 5 check
+                // rows 5, 4, 3. A blocker at row 4 blanks row 5.
                 for (; n > thisRow; n--)
                 {
                     int b = simplify_element(boxes_element[i][n]);
-                    if (blockedbox(boxes_element[i][n]))
+                    if (n != j && blockedbox(boxes_element[i][n]))
                     {
                         if (n != j) { boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; }
                         // Returning at the first blocker is enough. Any further blockers nearer
@@ -730,7 +731,7 @@ public partial class BattleManager : MonoBehaviour {
                 for (; n < thisRow; n++)
                 {
                     int b = simplify_element(boxes_element[i][n]);
-                    if (blockedbox(boxes_element[i][n]))
+                    if (n != j && blockedbox(boxes_element[i][n]))
                     {
                         if (n != j) { boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; }
 
@@ -750,7 +751,7 @@ public partial class BattleManager : MonoBehaviour {
                 for (; n > thisColumn; n--)
                 {
                     int b = simplify_element(boxes_element[n][j]);
-                    if (blockedbox(boxes_element[n][j]))
+                    if (n != i && blockedbox(boxes_element[n][j]))
                     {
                         if (n != i)
                         {
@@ -767,7 +768,7 @@ public partial class BattleManager : MonoBehaviour {
                 for (; n < thisColumn; n++)
                 {
                     int b = simplify_element(boxes_element[n][j]);
-                    if (blockedbox(boxes_element[n][j]))
+                    if (n != i && blockedbox(boxes_element[n][j]))
                     {
                         if (n != i) { print("I'm teh one that does it 4" + i + j); boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; }
                         return;

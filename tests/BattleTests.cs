@@ -377,4 +377,18 @@ public class BattleTests
 		Assert.Equal(0.1f, GameObject.Find("Board/box4-3").transform.position.y, 3);	// wood, code 8
 	}
 
+	[Fact]
+	public void AnAvatarDoesNotReachPastABlockingTile()
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + 0, "tap Board/box0-4", Cards + 1, "tap Board/box1-5", Avatar, "tap Board/box0-6", Done,
+			Cards + 2, "tap Board/box8-5", Cards + 3, "tap Board/box9-4", Avatar, "tap Board/box9-6", Done);
+		// codes 17 on (0,7) and (0,8), codes 11 on (9,7) and (9,8): a blocking tile at the end of the cross, another before it
+		session.Run(Menu + "2");
+		Assert.Equal("Blue", Colour(0, 7));
+		Assert.Equal("Blank", Colour(0, 8));
+		session.Run(Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", "wait 2", Characters + "2");
+		Assert.Equal("Blue", Colour(9, 7));
+		Assert.Equal("Blank", Colour(9, 8));
+	}
 }
