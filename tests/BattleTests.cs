@@ -341,9 +341,10 @@ public class BattleTests
 	[Theory]
 	[InlineData(true, 1, 4, "1-4 2-4 1-3", "0-4 1-5")]	// team 1's water vanguard: the free tiles of a plus turn to water (code 9)
 	[InlineData(false, 9, 4, "", "9-3 9-4 8-3 8-4 8-5")]	// team 2's fire colossus at the edge: a 3x3 cut by the board, tiles hurt by 0.25, none broken
-	public void ATerrainAttackHurtsTheTilesOfItsShapeAndUsesTheTurn(bool teamOne, int column, int row, string broken, string kept)
+	[InlineData(false, 9, 4, "9-3", "9-4 8-4 9-5", 2)]	// team 2's water vanguard on (8,5), at the edge: a plus cut by the board
+	public void ATerrainAttackHurtsTheTilesOfItsShapeAndUsesTheTurn(bool teamOne, int column, int row, string broken, string kept, int card = 0)
 	{
-		Host.Session session = teamOne ? Placed(2, 1, 0, 3) : Placed(3, 5, 4, 0);
+		Host.Session session = teamOne ? Placed(2, 1, 0, 3) : Placed(3, 5, 4, card);
 		BattleManager bm = Board;
 		int[][] before = bm.boxes_element.Select(c => (int[])c.Clone()).ToArray();
 		string printed = TestHost.Printed(() => session.Run(teamOne ? Menu + "0" : Characters + "1", Actions + "Terrain", "tap Board/box" + column + "-" + row, "wait 4"));
