@@ -392,4 +392,25 @@ public class BattleTests
 		Assert.Equal("Blue", Colour(9, 7));
 		Assert.Equal("Blank", Colour(9, 8));
 	}
+
+	[Fact]
+	public void TeamOnesTerrainAttacksOnTheLastRowStayOnTheBoard()
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + 0, "tap Board/box0-6", Cards + 5, "tap Board/box1-6", Avatar, "tap Board/box0-4", Done,
+			Cards + 3, "tap Board/box8-5", Cards + 3, "tap Board/box9-4", Avatar, "tap Board/box9-6", Done);
+		string[] teamTwoWaits = { Characters + "0", Actions + "Wait", Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2" };
+		// the fire colossus steps onto the icicle on (0,7) and the snow vanguard onto (1,7)
+		session.Run(Menu + "0", "tap Board/box0-7", "wait 4", Actions + "Wait", Menu + "1", "tap Board/box1-7", "wait 4", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		session.Run(teamTwoWaits);
+		BattleManager bm = Board;
+		string printed = TestHost.Printed(() => session.Run(Menu + "1", Actions + "Terrain", "tap Board/box1-9", "wait 4"));	// the vanguard's plus
+		Assert.DoesNotContain("Exception", printed);
+		Assert.False(bm.turnbeast[1]);
+		session.Run(Menu + "0", "tap Board/box0-8", "wait 4", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		session.Run(teamTwoWaits);
+		printed = TestHost.Printed(() => session.Run(Menu + "0", Actions + "Terrain", "tap Board/box0-9", "wait 4"));	// the colossus's 3x3
+		Assert.DoesNotContain("Exception", printed);
+		Assert.False(bm.turnbeast[0]);
+	}
 }
