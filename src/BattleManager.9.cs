@@ -439,7 +439,7 @@ public partial class BattleManager : MonoBehaviour {
                     break;
                 case 3: //Earth
 
-                    // For team 2 the Earth branch checks boxes_el against 2 instead.
+                    // As for team 1, the target tile must be marked 2 (in the attack range).
                     if (boxes_el[boxX][boxZ] == 2)
                     {
 
