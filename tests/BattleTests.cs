@@ -341,9 +341,10 @@ public class BattleTests
 	[Theory]
 	[InlineData(true, 1, 4, "1-4 2-4 1-3", "0-4 1-5")]	// team 1's water vanguard: the free tiles of a plus turn to water (code 9)
 	[InlineData(false, 9, 4, "", "9-3 9-4 8-3 8-4 8-5")]	// team 2's fire colossus at the edge: a 3x3 cut by the board, tiles hurt by 0.25, none broken
-	public void ATerrainAttackHurtsTheTilesOfItsShapeAndUsesTheTurn(bool teamOne, int column, int row, string broken, string kept)
+	[InlineData(false, 9, 4, "9-3", "9-4 8-4 9-5", 2)]	// team 2's water vanguard on (8,5), at the edge: a plus cut by the board
+	public void ATerrainAttackHurtsTheTilesOfItsShapeAndUsesTheTurn(bool teamOne, int column, int row, string broken, string kept, int card = 0)
 	{
-		Host.Session session = teamOne ? Placed(2, 1, 0, 3) : Placed(3, 5, 4, 0);
+		Host.Session session = teamOne ? Placed(2, 1, 0, 3) : Placed(3, 5, 4, card);
 		BattleManager bm = Board;
 		int[][] before = bm.boxes_element.Select(c => (int[])c.Clone()).ToArray();
 		string printed = TestHost.Printed(() => session.Run(teamOne ? Menu + "0" : Characters + "1", Actions + "Terrain", "tap Board/box" + column + "-" + row, "wait 4"));
@@ -367,5 +368,49 @@ public class BattleTests
 		Assert.Equal(45, cam.position.x, 1);
 		session.Run("click Z - Menus/Anchor - Top Right/Menu Tween/Button Camera");
 		Assert.Equal(new Vector3(-42, 95, 45), cam.position);
+	}
+
+	[Fact]
+	public void OnlyTheWoodTileOfCodeSevenIsLoweredWhenTheBoardIsBuilt()
+	{
+		TestHost.Start("BattleModeNGUI");
+		Assert.Equal(-2, GameObject.Find("Board/box7-3").transform.position.y);	// squares[6]
+		Assert.Equal(0.1f, GameObject.Find("Board/box4-3").transform.position.y, 3);	// wood, code 8
+	}
+
+	[Fact]
+	public void AnAvatarDoesNotReachPastABlockingTile()
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + 0, "tap Board/box0-4", Cards + 1, "tap Board/box1-5", Avatar, "tap Board/box0-6", Done,
+			Cards + 2, "tap Board/box8-5", Cards + 3, "tap Board/box9-4", Avatar, "tap Board/box9-6", Done);
+		// codes 17 on (0,7) and (0,8), codes 11 on (9,7) and (9,8): a blocking tile at the end of the cross, another before it
+		session.Run(Menu + "2");
+		Assert.Equal("Blue", Colour(0, 7));
+		Assert.Equal("Blank", Colour(0, 8));
+		session.Run(Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", "wait 2", Characters + "2");
+		Assert.Equal("Blue", Colour(9, 7));
+		Assert.Equal("Blank", Colour(9, 8));
+	}
+
+	[Fact]
+	public void TeamOnesTerrainAttacksOnTheLastRowStayOnTheBoard()
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + 0, "tap Board/box0-6", Cards + 5, "tap Board/box1-6", Avatar, "tap Board/box0-4", Done,
+			Cards + 3, "tap Board/box8-5", Cards + 3, "tap Board/box9-4", Avatar, "tap Board/box9-6", Done);
+		string[] teamTwoWaits = { Characters + "0", Actions + "Wait", Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2" };
+		// the fire colossus steps onto the icicle on (0,7) and the snow vanguard onto (1,7)
+		session.Run(Menu + "0", "tap Board/box0-7", "wait 4", Actions + "Wait", Menu + "1", "tap Board/box1-7", "wait 4", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		session.Run(teamTwoWaits);
+		BattleManager bm = Board;
+		string printed = TestHost.Printed(() => session.Run(Menu + "1", Actions + "Terrain", "tap Board/box1-9", "wait 4"));	// the vanguard's plus
+		Assert.DoesNotContain("Exception", printed);
+		Assert.False(bm.turnbeast[1]);
+		session.Run(Menu + "0", "tap Board/box0-8", "wait 4", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		session.Run(teamTwoWaits);
+		printed = TestHost.Printed(() => session.Run(Menu + "0", Actions + "Terrain", "tap Board/box0-9", "wait 4"));	// the colossus's 3x3
+		Assert.DoesNotContain("Exception", printed);
+		Assert.False(bm.turnbeast[0]);
 	}
 }
