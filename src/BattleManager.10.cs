@@ -219,9 +219,9 @@ public partial class BattleManager : MonoBehaviour
 				
 				// Shape 2 has its own nested test on column and row offsets. The innermost
 				// condition fires only when the column or the row differs by more than one.
-				if(teamColumn[selected_Beast_Number] == enemyColumn[target] || teamColumn[selected_Beast_Number] <= enemyColumn[target]+2 || teamColumn[selected_Beast_Number] <= enemyColumn[target]-2)
+				if(teamColumn[selected_Beast_Number] == enemyColumn[target] || teamColumn[selected_Beast_Number] <= enemyColumn[target]+2 && teamColumn[selected_Beast_Number] >= enemyColumn[target]-2)
 				{
-					if(teamRow[selected_Beast_Number] == enemyRow[target] || teamRow[selected_Beast_Number] <= enemyRow[target]+2 || teamRow[selected_Beast_Number] <= enemyRow[target]-2)
+					if(teamRow[selected_Beast_Number] == enemyRow[target] || teamRow[selected_Beast_Number] <= enemyRow[target]+2 && teamRow[selected_Beast_Number] >= enemyRow[target]-2)
 					{
 						if((teamColumn[selected_Beast_Number] != enemyColumn[target] && teamColumn[selected_Beast_Number] != enemyColumn[target]+1 && teamColumn[selected_Beast_Number] != enemyColumn[target]-1)
 						|| (teamRow[selected_Beast_Number] != enemyRow[target] && teamRow[selected_Beast_Number] != enemyRow[target]+1 && teamRow[selected_Beast_Number] != enemyRow[target]-1))
@@ -286,9 +286,9 @@ public partial class BattleManager : MonoBehaviour
 				// L shape
 				case 2:
 				
-				if(enemyColumn[selected_Beast_Number] == teamColumn[target] || enemyColumn[selected_Beast_Number] <= teamColumn[target]+2 || enemyColumn[selected_Beast_Number] <= teamColumn[target]-2)
+				if(enemyColumn[selected_Beast_Number] == teamColumn[target] || enemyColumn[selected_Beast_Number] <= teamColumn[target]+2 && enemyColumn[selected_Beast_Number] >= teamColumn[target]-2)
 				{
-					if(enemyRow[selected_Beast_Number] == teamRow[target] || enemyRow[selected_Beast_Number] <= teamRow[target]+2 || enemyRow[selected_Beast_Number] <= teamRow[target]-2)
+					if(enemyRow[selected_Beast_Number] == teamRow[target] || enemyRow[selected_Beast_Number] <= teamRow[target]+2 && enemyRow[selected_Beast_Number] >= teamRow[target]-2)
 					{
 						if((enemyColumn[selected_Beast_Number] != teamColumn[target] && enemyColumn[selected_Beast_Number] != teamColumn[target]+1 && enemyColumn[selected_Beast_Number] != teamColumn[target]-1)
 						|| (enemyRow[selected_Beast_Number] != teamRow[target] && enemyRow[selected_Beast_Number] != teamRow[target]+1 && enemyRow[selected_Beast_Number] != teamRow[target]-1))

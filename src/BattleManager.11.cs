@@ -29,9 +29,9 @@ public partial class BattleManager : MonoBehaviour
                             elemental_counter_damage(isTeam1);
                         break;
                     case 2:
-                        if ((teamColumn[selected_Beast_Number] == enemyColumn[target]) || (teamColumn[selected_Beast_Number] <= enemyColumn[target] + 2) || (teamColumn[selected_Beast_Number] <= enemyColumn[target] - 2))
+                        if ((teamColumn[selected_Beast_Number] == enemyColumn[target]) || (teamColumn[selected_Beast_Number] <= enemyColumn[target] + 2) && (teamColumn[selected_Beast_Number] >= enemyColumn[target] - 2))
                             {
-                            if ((teamRow[selected_Beast_Number] == enemyRow[target]) || (teamRow[selected_Beast_Number] <= enemyRow[target] + 2) || (teamRow[selected_Beast_Number] <= enemyRow[target] - 2))
+                            if ((teamRow[selected_Beast_Number] == enemyRow[target]) || (teamRow[selected_Beast_Number] <= enemyRow[target] + 2) && (teamRow[selected_Beast_Number] >= enemyRow[target] - 2))
                                 {
                                 if ((teamColumn[selected_Beast_Number] != enemyColumn[target]) && (teamColumn[selected_Beast_Number] != enemyColumn[target] + 1) && (teamColumn[selected_Beast_Number] != enemyColumn[target] - 1) || (teamRow[selected_Beast_Number] != enemyRow[target]) && (teamRow[selected_Beast_Number] != enemyRow[target] + 1) && (teamRow[selected_Beast_Number] != enemyRow[target] - 1))
                                     elemental_counter_damage(isTeam1);
@@ -69,9 +69,9 @@ public partial class BattleManager : MonoBehaviour
                             elemental_counter_damage(isTeam1);
                         break;
                     case 2:
-                        if ((enemyColumn[selected_Beast_Number] == teamColumn[target]) || (enemyColumn[selected_Beast_Number] <= teamColumn[target] + 2) || (enemyColumn[selected_Beast_Number] <= teamColumn[target] - 2))
+                        if ((enemyColumn[selected_Beast_Number] == teamColumn[target]) || (enemyColumn[selected_Beast_Number] <= teamColumn[target] + 2) && (enemyColumn[selected_Beast_Number] >= teamColumn[target] - 2))
                             {
-                            if ((enemyRow[selected_Beast_Number] == teamRow[target]) || (enemyRow[selected_Beast_Number] <= teamRow[target] + 2) || (enemyRow[selected_Beast_Number] <= teamRow[target] - 2))
+                            if ((enemyRow[selected_Beast_Number] == teamRow[target]) || (enemyRow[selected_Beast_Number] <= teamRow[target] + 2) && (enemyRow[selected_Beast_Number] >= teamRow[target] - 2))
                                 {
                                 if ((enemyColumn[selected_Beast_Number] != teamColumn[target]) && (enemyColumn[selected_Beast_Number] != teamColumn[target] + 1) && (enemyColumn[selected_Beast_Number] != teamColumn[target] - 1) || (enemyRow[selected_Beast_Number] != teamRow[target]) && (enemyRow[selected_Beast_Number] != teamRow[target] + 1) && (enemyRow[selected_Beast_Number] != teamRow[target] - 1))
                                     elemental_counter_damage(isTeam1);

@@ -255,7 +255,7 @@ public partial class BattleManager : MonoBehaviour {
 						return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***");
 				}
 			case 2:
-				if (((enemyColumn [target] == teamColumn [selected_Beast_Number]) || (enemyColumn [target] <= teamColumn [selected_Beast_Number] + 2) || (enemyColumn [target] <= teamColumn [selected_Beast_Number] - 2)) && ((enemyRow [target] == teamRow [selected_Beast_Number]) || (enemyRow [target] <= teamRow [selected_Beast_Number] + 2) || (enemyRow [target] <= teamRow [selected_Beast_Number] - 2))) {
+				if (((enemyColumn [target] == teamColumn [selected_Beast_Number]) || (enemyColumn [target] <= teamColumn [selected_Beast_Number] + 2) && (enemyColumn [target] >= teamColumn [selected_Beast_Number] - 2)) && ((enemyRow [target] == teamRow [selected_Beast_Number]) || (enemyRow [target] <= teamRow [selected_Beast_Number] + 2) && (enemyRow [target] >= teamRow [selected_Beast_Number] - 2))) {
 					if (!(((enemyColumn [target] == teamColumn [selected_Beast_Number]) || (enemyColumn [target] == teamColumn [selected_Beast_Number] + 1) || (enemyColumn [target] == teamColumn [selected_Beast_Number] - 1)) && ((enemyRow [target] == teamRow [selected_Beast_Number]) || (enemyRow [target] == teamRow [selected_Beast_Number] + 1) || (enemyRow [target] == teamRow [selected_Beast_Number] - 1)))) {
 							if (team [selected_Beast_Number] == 4) {
 								return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n");
@@ -326,7 +326,7 @@ public partial class BattleManager : MonoBehaviour {
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***");
 						}
 				case 2:
-						if (((enemyColumn [selected_Beast_Number] == teamColumn [target]) || (enemyColumn [selected_Beast_Number] <= teamColumn [target] + 2) || (enemyColumn [selected_Beast_Number] <= teamColumn [target] - 2)) && ((enemyRow [selected_Beast_Number] == teamRow [target]) || (enemyRow [selected_Beast_Number] <= teamRow [target] + 2) || (enemyRow [selected_Beast_Number] <= teamRow [target] - 2))) {
+						if (((enemyColumn [selected_Beast_Number] == teamColumn [target]) || (enemyColumn [selected_Beast_Number] <= teamColumn [target] + 2) && (enemyColumn [selected_Beast_Number] >= teamColumn [target] - 2)) && ((enemyRow [selected_Beast_Number] == teamRow [target]) || (enemyRow [selected_Beast_Number] <= teamRow [target] + 2) && (enemyRow [selected_Beast_Number] >= teamRow [target] - 2))) {
 								if (!(((enemyColumn [selected_Beast_Number] == teamColumn [target]) || (enemyColumn [selected_Beast_Number] == teamColumn [target] + 1) || (enemyColumn [selected_Beast_Number] == teamColumn [target] - 1)) && ((enemyRow [selected_Beast_Number] == teamRow [target]) || (enemyRow [selected_Beast_Number] == teamRow [target] + 1) || (enemyRow [selected_Beast_Number] == teamRow [target] - 1)))) {
 										if (team [selected_Beast_Number] == 4) {
 											return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number));

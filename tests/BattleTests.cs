@@ -368,4 +368,26 @@ public class BattleTests
 		session.Run("click Z - Menus/Anchor - Top Right/Menu Tween/Button Camera");
 		Assert.Equal(new Vector3(-42, 95, 45), cam.position);
 	}
+
+	[Theory]
+	[InlineData("Physical")]
+	[InlineData("Elemental")]
+	public void ARangerCountersAndShowsItsCounterOnlyFromTwoTilesAway(string button)
+	{
+		// team 1: a vanguard, a ranger on (1,5) and the avatar; team 2: a ranger on (7,5), a colossus and the avatar; on mountain (code 12) a ranger also aims three tiles away
+		Host.Session session = Placed(2, 1, 4, 0);
+		BattleManager bm = Board;
+		foreach (int[] column in bm.boxes_element) for (int j = 0; j < 10; j++) column[j] = 12;
+		session.Run(Menu + "1", "tap Board/box4-5", "wait 4", "tap Board/box7-5", Actions + button, "wait 3", Menu + "0", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		Assert.Equal(28, bm.stats[1][5]);	// team 1's ranger struck from three columns below: no counter
+		session.Run(Characters + "0", "tap Board/box7-2", "wait 4", Actions + "Wait", Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2",
+			Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2", Characters + "0", "tap Board/box6-2", "wait 4", "tap Board/box4-5");
+		Assert.Contains(button + ": " + (button == "Physical" ? "6.4" : "3.84") + " / ***", bm.infoBox.text);	// team 2's ranger aims from three rows below
+		float ranger = bm.enemystats[0][5];
+		session.Run(Actions + button, "wait 3");
+		Assert.True(bm.stats[1][5] < 28);
+		Assert.Equal(ranger, bm.enemystats[0][5]);
+		session.Run(Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2", Menu + "1", Actions + "Attack", "tap Board/box6-2");
+		Assert.Contains("Physical: 6.4 / ***", bm.infoBox.text);	// team 1's ranger aims at it, three rows above
+	}
 }
