@@ -156,9 +156,8 @@ public partial class BattleManager : MonoBehaviour {
 				
 				
 				
-				// The death check reads stats with the target index, but the unit that is removed
-				// is selected_Beast_Number.
-				if (stats[target][5]<=0){
+				// The attacker, selected_Beast_Number, is the unit that is checked and removed.
+				if (stats[selected_Beast_Number][5]<=0){
 					
 					StartCoroutine(Destroy_Weebeast(selected_Beast_Number));
 					print("It is this one that is called 1");
@@ -225,7 +224,7 @@ public partial class BattleManager : MonoBehaviour {
 				
 				//animation
 				//This codition make sure the last enemy( who is the FLasGRog) does not attack
-				if (selected_Beast_Number!= numWB-1){
+				if (selected_Beast_Number!= numEn-1){
 					enemiesAnimNodes[selected_Beast_Number].animation.wrapMode = WrapMode.Once;
 					enemiesAnimNodes[selected_Beast_Number].animation["Damage"].speed = 2;
 					enemiesAnimNodes[selected_Beast_Number].animation.Play("Damage");
@@ -243,7 +242,7 @@ public partial class BattleManager : MonoBehaviour {
 				}
 				
 				//We dont want our hidden flag frog an be killed if he is counter attacked
-				if (enemystats[target][5]<=0){
+				if (enemystats[selected_Beast_Number][5]<=0){
 					
 					
 					print(enemies[selected_Beast_Number].name);
