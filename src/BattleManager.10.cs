@@ -72,7 +72,8 @@ public partial class BattleManager : MonoBehaviour
 			else
 			{
 				// The counter resolves before the main blow. The attacker only strikes if it
-				// survives the counter.
+				// survives the counter; a blow that never lands does no damage.
+				damage_received_team2[target] = 0;
 				physical_counter_on_reach(isTeam1);
 				if( isAlive(isTeam1, selected_Beast_Number) )
 				{
@@ -94,8 +95,7 @@ public partial class BattleManager : MonoBehaviour
 			if( PhotonNetwork.isMasterClient )
 			{
 				// This runs after every branch, so the other client is told the damage even when
-				// the attacker fell and never struck. The value then is whatever
-				// damage_received_team2 last held for this target. The amount is sent negated.
+				// the attacker fell and never struck; the amount is then 0. It is sent negated.
 				photonView.RPC("damage", offline ? PhotonTargets.All : sendToOther, damage_received_team2[target]*-1, target, false);
 			}
 			else
@@ -137,6 +137,7 @@ public partial class BattleManager : MonoBehaviour
 				// If none are true, the attack is submitted / Or if it will, it'll just be after the melee attacks are complete
 				else
 				{
+					damage_received[target] = 0;
 					physical_counter_on_reach(isTeam1);
 					if( isAlive(isTeam1, selected_Beast_Number) )
 					{
@@ -176,6 +177,7 @@ public partial class BattleManager : MonoBehaviour
 				// If none are true, the attack is submitted / Or if it will, it'll just be after the melee attacks are complete
 				else
 				{
+					damage_received[target] = 0;
 					physical_counter_on_reach(isTeam1);
 					if( isAlive(isTeam1, selected_Beast_Number) )
 					{
