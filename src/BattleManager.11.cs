@@ -119,11 +119,12 @@ public partial class BattleManager : MonoBehaviour
                     teamColumn[cnt] = teamColumn[cnt + 1];
                     teamRow[cnt] = teamRow[cnt + 1];
 					stats[cnt] = stats[cnt + 1];
+					initial_stats[cnt] = initial_stats[cnt + 1];
 					turnbeast[cnt] = turnbeast[cnt+1];
                     cnt++;
 					}
-				turnbeast[numWB + 1] = false;
-				teamColumn[numWB + 1] = teamRow[numWB + 1] = 0;
+				turnbeast[numWB] = false;
+				teamColumn[numWB] = teamRow[numWB] = 0;
 				// After the shift, the last two slots point at the same array. Giving the freed
 				// slot a new array means clearing it leaves the shifted creature's stats
 				// untouched.
@@ -151,6 +152,7 @@ public partial class BattleManager : MonoBehaviour
                     enemyColumn[cnt] = enemyColumn[cnt + 1];
                     enemyRow[cnt] = enemyRow[cnt + 1];
                     enemystats[cnt] = enemystats[cnt + 1];
+                    initial_enemystats[cnt] = initial_enemystats[cnt + 1];
                     turnbeast_Team2[cnt] = turnbeast_Team2[cnt + 1];
                     cnt++;
 					}

@@ -368,4 +368,27 @@ public class BattleTests
 		session.Run("click Z - Menus/Anchor - Top Right/Menu Tween/Button Camera");
 		Assert.Equal(new Vector3(-42, 95, 45), cam.position);
 	}
+
+	[Fact]
+	public void AfterATeamOneDeathTheFreedSlotIsClearedAndThePotionRestoresTheCreatureNowInTheSlot()
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + 0, "tap Board/box2-5", Cards + 1, "tap Board/box1-5", Avatar, "tap Board/box0-5", Done,
+			Cards + 2, "tap Board/box7-5", Cards + 3, "tap Board/box8-5", Avatar, "tap Board/box9-5", Done);
+		string[] teamTwoWaits = { Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2" };
+		// team 1's ranger goes to (3,5), where team 2's water vanguard strikes it twice and it dies
+		session.Run(Menu + "1", "tap Board/box3-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		session.Run(Characters + "0", "tap Board/box5-5", "wait 4", "tap Board/box3-5", Actions + "Physical", "wait 3");
+		session.Run(teamTwoWaits);
+		session.Run(Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		session.Run(Characters + "0", Actions + "Attack", "tap Board/box3-5", Actions + "Physical", "wait 3");
+		session.Run(teamTwoWaits);
+		BattleManager bm = Board;
+		Assert.Equal(2, bm.numWB);
+		Assert.Equal(new[] { 0, 0 }, new[] { bm.teamColumn[2], bm.teamRow[2] });	// the freed slot, not the avatar's tile
+		Assert.False(bm.turnbeast[2]);
+		bm.stats[1][5] = 5;
+		session.Run(Menu + "1", Actions + "Item", "wait 4");	// the avatar, now in slot 1, drinks the potion
+		Assert.Equal(new float[] { 4, 30 }, new[] { bm.stats[1][6], bm.stats[1][5] });
+	}
 }
