@@ -119,9 +119,9 @@ public partial class BattleManager : MonoBehaviour {
 			// The beast's action and the turn handover happen before the potion count is checked.
 			// Selecting this with no potions left still spends the beast's turn.
 			if(potions_number > 0){
-				// The whole stat row is replaced by its starting row, so every stat returns to its
-				// starting value, not only health (index 5).
-				stats[selected_Beast_Number] = initial_stats[selected_Beast_Number];
+				// The starting row is copied into the stat row, so every stat returns to its
+				// starting value, not only health (index 5), and later damage leaves it as it was.
+				initial_stats[selected_Beast_Number].CopyTo(stats[selected_Beast_Number], 0);
 				PhotonView photonView = PhotonView.Get(this);
 				if(PhotonNetwork.isMasterClient){
 					// Only health (index 5) is sent. The peer keeps its own stat rows for the
@@ -166,7 +166,7 @@ public partial class BattleManager : MonoBehaviour {
 			turnbeast_Team2 [selected_Beast_Number] = false;
 			change_turn ();
 			if(potions_number2 > 0){
-				enemystats[selected_Beast_Number] = initial_enemystats[selected_Beast_Number];
+				initial_enemystats[selected_Beast_Number].CopyTo(enemystats[selected_Beast_Number], 0);
 				PhotonView photonView = PhotonView.Get(this);
 				if(PhotonNetwork.isMasterClient){
 					photonView.RPC("load_health_Team2", sendToOther, selected_Beast_Number, enemystats[selected_Beast_Number][5]);
