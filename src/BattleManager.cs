@@ -1118,7 +1118,7 @@ public partial class BattleManager : MonoBehaviour {
     //Load Health of Team1 Beasts
     void load_health_Team1(int num, float health)
     {
-        if (!inRange(num, stats.Length) || !inRange(num, menuWB.Length))
+        if (!inRange(num, stats.Length) || player && !inRange(num, menuWB.Length))
         {
             return;
         }
@@ -1129,9 +1129,13 @@ public partial class BattleManager : MonoBehaviour {
         {
             StartCoroutine(Destroy_Weebeast(num));
             print("It is this one that is called 13");
-            menuWB[num].collider.enabled = false;
-            Check_ids check = new Check_ids();
-            menuWB[num].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check.checkNameButton((int)stats[num][6], 69);
+            // Each peer's cards (menuWB) are its own team's: team 1's only on the player side.
+            if (player)
+            {
+                menuWB[num].collider.enabled = false;
+                Check_ids check = new Check_ids();
+                menuWB[num].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check.checkNameButton((int)stats[num][6], 69);
+            }
             // -2 moves the fallen beast off the board, so onBoard rejects later move RPCs for it.
             teamColumn[num] = -2;
             teamRow[num] = -2;
@@ -1150,7 +1154,7 @@ public partial class BattleManager : MonoBehaviour {
     void load_health_Team2(int num, float health)
     {
         // This also checks enemies.Count, because the name of enemies[num] is printed below.
-        if (!inRange(num, enemystats.Length) || !inRange(num, menuWB.Length) || !inRange(num, enemies.Count))
+        if (!inRange(num, enemystats.Length) || !player && !inRange(num, menuWB.Length) || !inRange(num, enemies.Count))
         {
             return;
         }
@@ -1162,9 +1166,13 @@ public partial class BattleManager : MonoBehaviour {
            
 			StartCoroutine(Destroy_Enemy(num));
             print("It is this one that is called 14");
-            menuWB[num].collider.enabled = false;
-            Check_ids check = new Check_ids();
-            menuWB[num].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check.checkNameButton((int)enemystats[num][6], 69);
+            // Team 2's cards are on the other side only; the player side shows team 1's.
+            if (!player)
+            {
+                menuWB[num].collider.enabled = false;
+                Check_ids check = new Check_ids();
+                menuWB[num].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check.checkNameButton((int)enemystats[num][6], 69);
+            }
             // The fallen enemy is also taken off the board with -2.
             enemyColumn[num] = -2;
             enemyRow[num] = -2;

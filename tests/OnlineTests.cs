@@ -223,4 +223,30 @@ public class OnlineBattleTests : OnlineTest
 		session.Run("scene GameOver", "rpc GameOver ready", "frames 5", "click " + OnlineLobbyTests.Ui + "Back");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void TeamTwosHealthFromTheOtherPlayerLeavesThisSidesTeamOneCards()
+	{
+		Host.Session session = Battle();
+		BattleManager bm = GameObject.Find("Board").GetComponent<BattleManager>();
+		PhotonView board = GameObject.Find("Board").GetComponent<PhotonView>();
+		session.Run("click Z - 2D UI/Anchor - Bottom/Cards/0", "tap Board/box0-4", "click Z - 2D UI/Anchor - Bottom/Cards/1", "tap Board/box1-5",
+			"click UI Root/Camera/Anchor/Panel/Button - Avatar", "tap Board/box2-5", "click UI Root/Camera/Anchor/Panel/Button-Done", "frames 5");
+		// the other player's team of four, then its creation and its ready
+		int[][] tiles = { new[] { 8, 4 }, new[] { 8, 5 }, new[] { 9, 5 }, new[] { 9, 6 } };
+		for (int i = 0; i < 4; i++)
+			PhotonNetwork.RPCFromOther(board, "exchange_stats", i, 10f, 10f, 12f, 10f, 3f, 28f, 2f, 2f, 5f, tiles[i][0], tiles[i][1]);
+		PhotonNetwork.RPCFromOther(board, "create_team2");
+		session.Run("rpc Board change_currentstate", "rpc Board readyToBattle", "frames 5");
+		Assert.Equal(4, bm.numEn);
+		// team 2's fourth creature falls on the other side: this side, with three cards, takes it off the board too
+		PhotonNetwork.RPCFromOther(board, "load_health_Team2", 3, 0f);
+		Assert.Equal(-2, bm.enemyColumn[3]);
+		UISprite card = bm.menuWB[0].transform.Find("UISprite").GetComponent<UISprite>();	// team 1's first card
+		string sprite = card.spriteName;
+		PhotonNetwork.RPCFromOther(board, "load_health_Team2", 0, 0f);
+		Assert.Equal(-2, bm.enemyColumn[0]);
+		Assert.True(bm.menuWB[0].collider.enabled);
+		Assert.Equal(sprite, card.spriteName);
+	}
 }
