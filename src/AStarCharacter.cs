@@ -187,7 +187,9 @@ public class AStarCharacter : MonoBehaviour {
                 else
                 {
                     currentWP++;
-                    somebody(currentWP);
+                    // Past the last waypoint there is no next tile to find a partner on.
+                    if (currentWP < graph.getPathLength())
+                        somebody(currentWP);
                 }
                 
             }
@@ -382,7 +384,9 @@ public class AStarCharacter : MonoBehaviour {
                 else
                 {
                     currentWP++;
-                    somebody(currentWP);
+                    // Past the last waypoint there is no next tile to find a partner on.
+                    if (currentWP < graph.getPathLength())
+                        somebody(currentWP);
                 }
             }
 
