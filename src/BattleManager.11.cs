@@ -466,6 +466,9 @@ public partial class BattleManager : MonoBehaviour
                     weebeastsAnimNodes[target].animation["Damage"].speed = 2.0f;
                     weebeastsAnimNodes[target].animation.Play("Damage");
                     weebeastsAnimNodes[target].animation.CrossFadeQueued("Idle", 0.3f, QueueMode.PlayNow);
+					if(PhotonNetwork.isMasterClient )
+						photonV1.RPC("load_animation_attack_Team1", sendToOther, target,"Damage");
+					else
 						photonV1.RPC("load_animation_attack_Team1", sendToMaster, target,"Damage");
 					}
 				// This mirrors the team 1 path with team 2 as the attacker.
