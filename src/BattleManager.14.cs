@@ -313,29 +313,31 @@ public partial class BattleManager : MonoBehaviour
 					}
 				}
 
-				for(int i = (numWB-1); i < (numWB+numEn-2); i++)
+				for(int i = (numWB-1); i < conjuctionButtons.Length; i++)
 				{
 					conjuctionButtons[i].SetActive(false);
 				}
 			}
 			else {
 				//Draw buttons it enemy conjuction by enemy
+				// Team 2's buttons follow team 1's as they were built (menuWB.Length), not the numWB
+				// that falls when a team 1 creature dies.
 				for(int i = 0; i < numEn-1; i++)
 				{
 					if(conjunction_compatible(i, player) == true && i != selected_Beast_Number &&  isAlive(player,  i) == true && 
 					   ((enemyColumn[i] >= enemyColumn[this.selected_Beast_Number]-1) && (enemyColumn[i] <= enemyColumn[this.selected_Beast_Number]+1)) &&
 					   ((enemyRow[i] >= enemyRow[this.selected_Beast_Number]-1) && (enemyRow[i] <= enemyRow[this.selected_Beast_Number]+1)))
 					{
-						conjuctionButtons[(i + (numWB-1))].SetActive(true);
+						conjuctionButtons[(i + (menuWB.Length-1))].SetActive(true);
 					}
 					else
 					{
-						conjuctionButtons[(i + (numWB-1))].SetActive(false);
+						conjuctionButtons[(i + (menuWB.Length-1))].SetActive(false);
 					}
 				}
 
 				//Enemy is not is not allowed conjuct with the friends
-				for(int i = 0; i < (numWB-1); i++)
+				for(int i = 0; i < (menuWB.Length-1); i++)
 				{
 					conjuctionButtons[i].SetActive(false);
 				}

@@ -391,4 +391,22 @@ public class BattleTests
 		session.Run(Menu + "1", Actions + "Item", "wait 4");	// the avatar, now in slot 1, drinks the potion
 		Assert.Equal(new float[] { 4, 30 }, new[] { bm.stats[1][6], bm.stats[1][5] });
 	}
+
+	[Fact]
+	public void AfterATeamOneDeathTeamTwosConjunctionOffersItsNeighbourOnly()
+	{
+		Host.Session session = Placed(4, 1, 2, 5);
+		BattleManager bm = Board;
+		// team 1's grass ranger goes to (3,5); team 2's water vanguard strikes it there and it dies
+		session.Run(Menu + "1", "tap Board/box3-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		bm.stats[1][5] = 1;
+		session.Run(Characters + "0", "tap Board/box5-5", "wait 4", "tap Board/box3-5", Actions + "Physical", "wait 3");
+		Assert.Equal(2, bm.numWB);
+		// team 2's snow vanguard comes next to the water vanguard on (5,5) in two turns, and team 1's avatar to (4,5)
+		session.Run(Characters + "1", "tap Board/box7-5", "wait 4", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2");
+		session.Run(Menu + "1", "tap Board/box4-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", "wait 2");
+		session.Run(Characters + "1", "tap Board/box6-5", "wait 4", Actions + "Wait");
+		session.Run(Characters + "0", Actions + "Attack", "tap Board/box4-5", Actions + "Conjunction");
+		Assert.Equal(new[] { 1 }, GameObject.Find("UI Actions/Camera/Anchor/Panel Conjunction").GetComponentsInChildren<conjuctionFriendButton>().Select(b => b.id));
+	}
 }
