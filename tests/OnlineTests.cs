@@ -249,4 +249,22 @@ public class OnlineBattleTests : OnlineTest
 		Assert.True(bm.menuWB[0].collider.enabled);
 		Assert.Equal(sprite, card.spriteName);
 	}
+
+	[Fact]
+	public void TheOtherSideBuildsTeamOnesDarkVanguardFromItsModel()
+	{
+		Host.Session session = OnlineLobbyTests.Start("LobbyTroll2");
+		OnlineLobbyTests.Host(session, "Alpha");
+		session.Run("scene LobbyTroll2", "click " + OnlineLobbyTests.Ui + "Refresh", "click " + OnlineLobbyTests.Ui + "ServerList/ServerButton(Clone)", "frames 5");
+		BattleManager bm = GameObject.Find("Board").GetComponent<BattleManager>();
+		Assert.False(bm.player);
+		PhotonView board = GameObject.Find("Board").GetComponent<PhotonView>();
+		// the master's board (grass, code 12), then its team: a dark vanguard (class 3, element 7)
+		for (int i = 0; i < 10; i++)
+			for (int j = 0; j < 10; j++)
+				PhotonNetwork.RPCFromOther(board, "loadTerrain", i, j, 11);
+		PhotonNetwork.RPCFromOther(board, "exchange_stats", 0, 12f, 15f, 10f, 12f, 2f, 34f, 3f, 7f, 5f, 1, 5);
+		PhotonNetwork.RPCFromOther(board, "create_team1");
+		Assert.NotNull(bm.weebeasts[0].transform.Find("DarkVanguard"));
+	}
 }
