@@ -120,6 +120,7 @@ public partial class BattleManager : MonoBehaviour
                     teamRow[cnt] = teamRow[cnt + 1];
 					stats[cnt] = stats[cnt + 1];
 					initial_stats[cnt] = initial_stats[cnt + 1];
+					weebeastsAnimNodes[cnt] = weebeastsAnimNodes[cnt + 1];
 					turnbeast[cnt] = turnbeast[cnt+1];
                     cnt++;
 					}
@@ -153,6 +154,7 @@ public partial class BattleManager : MonoBehaviour
                     enemyRow[cnt] = enemyRow[cnt + 1];
                     enemystats[cnt] = enemystats[cnt + 1];
                     initial_enemystats[cnt] = initial_enemystats[cnt + 1];
+                    enemiesAnimNodes[cnt] = enemiesAnimNodes[cnt + 1];
                     turnbeast_Team2[cnt] = turnbeast_Team2[cnt + 1];
                     cnt++;
 					}

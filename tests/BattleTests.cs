@@ -370,7 +370,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void AfterATeamOneDeathTheFreedSlotIsClearedAndThePotionRestoresTheCreatureNowInTheSlot()
+	public void AfterATeamOneDeathTheFreedSlotIsClearedAndTheCreatureNowInTheSlotDrinksThePotionAsItself()
 	{
 		Host.Session session = TestHost.Start("BattleModeNGUI");
 		session.Run(Cards + 0, "tap Board/box2-5", Cards + 1, "tap Board/box1-5", Avatar, "tap Board/box0-5", Done,
@@ -390,6 +390,7 @@ public class BattleTests
 		bm.stats[1][5] = 5;
 		session.Run(Menu + "1", Actions + "Item", "wait 4");	// the avatar, now in slot 1, drinks the potion
 		Assert.Equal(new float[] { 4, 30 }, new[] { bm.stats[1][6], bm.stats[1][5] });
+		Assert.Contains("Potion", bm.weebeasts[1].GetComponentInChildren<Animation>().played);	// on the avatar's model
 	}
 
 	[Fact]
