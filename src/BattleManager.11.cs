@@ -119,11 +119,13 @@ public partial class BattleManager : MonoBehaviour
                     teamColumn[cnt] = teamColumn[cnt + 1];
                     teamRow[cnt] = teamRow[cnt + 1];
 					stats[cnt] = stats[cnt + 1];
+					initial_stats[cnt] = initial_stats[cnt + 1];
+					weebeastsAnimNodes[cnt] = weebeastsAnimNodes[cnt + 1];
 					turnbeast[cnt] = turnbeast[cnt+1];
                     cnt++;
 					}
-				turnbeast[numWB + 1] = false;
-				teamColumn[numWB + 1] = teamRow[numWB + 1] = 0;
+				turnbeast[numWB] = false;
+				teamColumn[numWB] = teamRow[numWB] = 0;
 				// After the shift, the last two slots point at the same array. Giving the freed
 				// slot a new array means clearing it leaves the shifted creature's stats
 				// untouched.
@@ -151,6 +153,8 @@ public partial class BattleManager : MonoBehaviour
                     enemyColumn[cnt] = enemyColumn[cnt + 1];
                     enemyRow[cnt] = enemyRow[cnt + 1];
                     enemystats[cnt] = enemystats[cnt + 1];
+                    initial_enemystats[cnt] = initial_enemystats[cnt + 1];
+                    enemiesAnimNodes[cnt] = enemiesAnimNodes[cnt + 1];
                     turnbeast_Team2[cnt] = turnbeast_Team2[cnt + 1];
                     cnt++;
 					}
@@ -464,6 +468,9 @@ public partial class BattleManager : MonoBehaviour
                     weebeastsAnimNodes[target].animation["Damage"].speed = 2.0f;
                     weebeastsAnimNodes[target].animation.Play("Damage");
                     weebeastsAnimNodes[target].animation.CrossFadeQueued("Idle", 0.3f, QueueMode.PlayNow);
+					if(PhotonNetwork.isMasterClient )
+						photonV1.RPC("load_animation_attack_Team1", sendToOther, target,"Damage");
+					else
 						photonV1.RPC("load_animation_attack_Team1", sendToMaster, target,"Damage");
 					}
 				// This mirrors the team 1 path with team 2 as the attacker.
