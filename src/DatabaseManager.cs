@@ -4,8 +4,8 @@
 /// </summary>
 public static class DatabaseManager {
 	public static readonly string PHPVERIFYBETA = "http://www.game-server.example/Terramental/terramental_network/gameconnection/verifybeta.php";
-	public static readonly string PHPLOGIN = "http://www.game-server.example/Terramental/terramental_network/gameconnection/login.php";
-	public static readonly string PHPREGISTER = "http://www.game-server.example/Terramental/terramental_network/gameconnection/register.php";
+	public static readonly string PHPLOGIN = "https://www.game-server.example/Terramental/terramental_network/gameconnection/login.php";
+	public static readonly string PHPREGISTER = "https://www.game-server.example/Terramental/terramental_network/gameconnection/register.php";
 	public static readonly string PHPGETITEMS = "http://www.game-server.example/Terramental/terramental_network/gameconnection/getitems.php";
 	public static readonly string PHPADDITEM = "http://www.game-server.example/Terramental/terramental_network/gameconnection/additem.php";
 	public static readonly string PHPDELETEITEM = "http://www.game-server.example/Terramental/terramental_network/gameconnection/deleteitem.php";

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 public class DatabaseUserCreation : MonoBehaviour {
   readonly string PHPCONNECTION = "http://www.game-server.example/Terramental/terramental_network/gameconnection/checkconnection.php";
   readonly string PHPLOGOUT = "http://www.game-server.example/Terramental/terramental_network/gameconnection/logout.php";
-  readonly string PHPLOGIN = "http://www.game-server.example/Terramental/terramental_network/gameconnection/login.php";
-  readonly string PHPREGISTER = "http://www.game-server.example/Terramental/terramental_network/gameconnection/register.php";
+  readonly string PHPLOGIN = "https://www.game-server.example/Terramental/terramental_network/gameconnection/login.php";
+  readonly string PHPREGISTER = "https://www.game-server.example/Terramental/terramental_network/gameconnection/register.php";
 
   bool showDebug = false;
   List<string> _debugMessages = new List<string>();
