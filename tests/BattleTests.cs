@@ -18,6 +18,23 @@ public class BattleTests
 		return session;
 	}
 
+	static readonly string[] TeamTwoWaits = { Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2" };
+
+	/// <summary>Team 1's cards 0 and 1 and avatar on (2,5), (1,5), (0,5), team 2's cards 2 and 3 and avatar on (7,5), (8,5), (9,5); team 1's ranger goes to (3,5), where team 2's water vanguard strikes it twice and it dies; then it is team 1's turn.</summary>
+	static Host.Session RangerKilledOnThreeFive()
+	{
+		Host.Session session = TestHost.Start("BattleModeNGUI");
+		session.Run(Cards + 0, "tap Board/box2-5", Cards + 1, "tap Board/box1-5", Avatar, "tap Board/box0-5", Done,
+			Cards + 2, "tap Board/box7-5", Cards + 3, "tap Board/box8-5", Avatar, "tap Board/box9-5", Done);
+		session.Run(Menu + "1", "tap Board/box3-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		session.Run(Characters + "0", "tap Board/box5-5", "wait 4", "tap Board/box3-5", Actions + "Physical", "wait 3");
+		session.Run(TeamTwoWaits);
+		session.Run(Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
+		session.Run(Characters + "0", Actions + "Attack", "tap Board/box3-5", Actions + "Physical", "wait 3");
+		session.Run(TeamTwoWaits);
+		return session;
+	}
+
 	static string DamageLabel(GameObject card)
 	{
 		return card.transform.Find("UILabel").GetComponent<UILabel>().text;
@@ -177,19 +194,9 @@ public class BattleTests
 	[Fact]
 	public void AfterATeamOneDeathTeamTwosDamageLabelsStayOnItsCards()
 	{
-		Host.Session session = TestHost.Start("BattleModeNGUI");
-		session.Run(Cards + 0, "tap Board/box2-5", Cards + 1, "tap Board/box1-5", Avatar, "tap Board/box0-5", Done,
-			Cards + 2, "tap Board/box7-5", Cards + 3, "tap Board/box8-5", Avatar, "tap Board/box9-5", Done);
-		string[] teamTwoWaits = { Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2" };
-		// team 1's ranger goes to (3,5), where team 2's water vanguard strikes it twice and it dies
-		session.Run(Menu + "1", "tap Board/box3-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
-		session.Run(Characters + "0", "tap Board/box5-5", "wait 4", "tap Board/box3-5", Actions + "Physical", "wait 3");
-		session.Run(teamTwoWaits);
-		session.Run(Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
-		session.Run(Characters + "0", Actions + "Attack", "tap Board/box3-5", Actions + "Physical", "wait 3");
-		session.Run(teamTwoWaits);
+		Host.Session session = RangerKilledOnThreeFive();
 		session.Run(Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", "wait 2", Characters + "0", "tap Board/box3-5", "wait 4", Actions + "Wait");
-		session.Run(teamTwoWaits);
+		session.Run(TeamTwoWaits);
 		BattleManager bm = Board;
 		float vanguard = bm.enemystats[0][5];
 		session.Run(Menu + "0", Actions + "Attack", "tap Board/box3-5", Actions + "Physical", "wait 3");	// team 1's colossus strikes the vanguard
@@ -439,17 +446,7 @@ public class BattleTests
 	[Fact]
 	public void AfterATeamOneDeathTheFreedSlotIsClearedAndTheCreatureNowInTheSlotDrinksThePotionAsItself()
 	{
-		Host.Session session = TestHost.Start("BattleModeNGUI");
-		session.Run(Cards + 0, "tap Board/box2-5", Cards + 1, "tap Board/box1-5", Avatar, "tap Board/box0-5", Done,
-			Cards + 2, "tap Board/box7-5", Cards + 3, "tap Board/box8-5", Avatar, "tap Board/box9-5", Done);
-		string[] teamTwoWaits = { Characters + "1", Actions + "Wait", Characters + "2", Actions + "Wait", "wait 2" };
-		// team 1's ranger goes to (3,5), where team 2's water vanguard strikes it twice and it dies
-		session.Run(Menu + "1", "tap Board/box3-5", "wait 4", Actions + "Wait", Menu + "0", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
-		session.Run(Characters + "0", "tap Board/box5-5", "wait 4", "tap Board/box3-5", Actions + "Physical", "wait 3");
-		session.Run(teamTwoWaits);
-		session.Run(Menu + "0", Actions + "Wait", Menu + "1", Actions + "Wait", Menu + "2", Actions + "Wait", "wait 2");
-		session.Run(Characters + "0", Actions + "Attack", "tap Board/box3-5", Actions + "Physical", "wait 3");
-		session.Run(teamTwoWaits);
+		Host.Session session = RangerKilledOnThreeFive();
 		BattleManager bm = Board;
 		Assert.Equal(2, bm.numWB);
 		Assert.Equal(new[] { 0, 0 }, new[] { bm.teamColumn[2], bm.teamRow[2] });	// the freed slot, not the avatar's tile

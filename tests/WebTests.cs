@@ -160,14 +160,20 @@ public class WebBetaItemTests
 
 public class WebBetaMonsterTests
 {
+	/// <summary>USER logs in, opens the add box, types STATS into its fields and adds the monster.</summary>
+	static Host.Session AddedMonster(string user, params string[] stats)
+	{
+		Host.Session session = Web.LoggedIn("BetaMonsterScreen", user);
+		session.Run("field 0 " + user, "gui Show/Hide");
+		for (int i = 0; i < stats.Length; i++) session.Run("field " + (i + 1) + " " + stats[i]);
+		session.Run("gui Add New Monster");
+		return session;
+	}
+
 	[Fact]
 	public void AddsEditsAndDeletesAUsersMonster()
 	{
-		Host.Session session = Web.LoggedIn("BetaMonsterScreen", "gina");
-		session.Run("field 0 gina", "gui Show/Hide");
-		string[] stats = { "fireranger", "30", "25", "5", "6", "7", "8", "9", "2", "10", "150", "0" };
-		for (int i = 0; i < stats.Length; i++) session.Run("field " + (i + 1) + " " + stats[i]);
-		session.Run("gui Add New Monster");
+		Host.Session session = AddedMonster("gina", "fireranger", "30", "25", "5", "6", "7", "8", "9", "2", "10", "150", "0");
 		Assert.True(Web.Drew("label: Type: FIRERANGER"));
 		session.Run("gui Edit", "field 1 watercolossus", "gui Update Stats");
 		Assert.True(Web.Drew("label: Type: WATERCOLOSSUS"));
@@ -195,11 +201,8 @@ public class WebBetaMonsterTests
 	[Fact]
 	public void ADeadMonsterStaysDeadThroughEditAndUpdate()
 	{
-		Host.Session session = Web.LoggedIn("BetaMonsterScreen", "ivan");
-		session.Run("field 0 ivan", "gui Show/Hide");
-		string[] stats = { "fireranger", "30", "0", "5", "6", "7", "8", "9", "2", "10", "150", "1" };
-		for (int i = 0; i < stats.Length; i++) session.Run("field " + (i + 1) + " " + stats[i]);
-		session.Run("gui Add New Monster", "gui Edit");
+		Host.Session session = AddedMonster("ivan", "fireranger", "30", "0", "5", "6", "7", "8", "9", "2", "10", "150", "1");
+		session.Run("gui Edit");
 		Assert.True(Web.Drew("field 12: True"));
 		session.Run("gui Update Stats", "gui Edit");
 		Assert.True(Web.Drew("field 12: True"));
