@@ -716,12 +716,11 @@ public partial class BattleManager : MonoBehaviour {
                 for (; n > thisRow; n--)
                 {
                     int b = simplify_element(boxes_element[i][n]);
-                    if (n != j && blockedbox(boxes_element[i][n]))
+                    if (blockedbox(boxes_element[i][n]))
                     {
-                        if (n != j) { boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; }
+                        if (n != j) { boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; return; }
                         // Returning at the first blocker is enough. Any further blockers nearer
                         // the beast would blank the same box.
-                        return;
                         //check the terrain between its spot and the desired spot for traversable terrain
                     }
                 }
@@ -731,11 +730,10 @@ public partial class BattleManager : MonoBehaviour {
                 for (; n < thisRow; n++)
                 {
                     int b = simplify_element(boxes_element[i][n]);
-                    if (n != j && blockedbox(boxes_element[i][n]))
+                    if (blockedbox(boxes_element[i][n]))
                     {
-                        if (n != j) { boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; }
+                        if (n != j) { boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; return; }
 
-                        return;
                     }
                 }
             }
@@ -751,15 +749,15 @@ public partial class BattleManager : MonoBehaviour {
                 for (; n > thisColumn; n--)
                 {
                     int b = simplify_element(boxes_element[n][j]);
-                    if (n != i && blockedbox(boxes_element[n][j]))
+                    if (blockedbox(boxes_element[n][j]))
                     {
                         if (n != i)
                         {
                             print("I'm teh one that does it 3" + i + j);
                             boxes[i][j].SendMessage("changeColour", "Blank"); 
                             boxes_el[i][j] = 0;
+                            return;
                         }
-                        return;
                     }
                 }
             }
@@ -768,10 +766,9 @@ public partial class BattleManager : MonoBehaviour {
                 for (; n < thisColumn; n++)
                 {
                     int b = simplify_element(boxes_element[n][j]);
-                    if (n != i && blockedbox(boxes_element[n][j]))
+                    if (blockedbox(boxes_element[n][j]))
                     {
-                        if (n != i) { print("I'm teh one that does it 4" + i + j); boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; }
-                        return;
+                        if (n != i) { print("I'm teh one that does it 4" + i + j); boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; return; }
                     }
                 }
             }
