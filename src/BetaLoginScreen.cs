@@ -26,7 +26,7 @@ public class BetaLoginScreen : MonoBehaviour {
         SETUPDETAILS,
         SETUPDETAILSSUCCESSFUL
     }
-    private BetaLoginScreen.BetaLoginState currentScene;
+    private BetaLoginState currentScene;
     private enum OnScreenPanel
     {
         STARTPANEL,
@@ -46,7 +46,7 @@ public class BetaLoginScreen : MonoBehaviour {
         FAILEDLOGINPASSWORD,
         FAILEDREGISTRY
     }
-    private BetaLoginScreen.ErrorMessageState currenterrorMessage = BetaLoginScreen.ErrorMessageState.SHORTUSERNAME;
+    private ErrorMessageState currenterrorMessage = ErrorMessageState.SHORTUSERNAME;
     private string errorMessage;
     private bool errorPanelOnScreen = false;
 
