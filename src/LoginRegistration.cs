@@ -286,12 +286,12 @@ public class LoginRegistration : MonoBehaviour
         }
         else if (_loginresult == LoginResult.LoggingIn)
         {
-            string connecting = "Logging in";
+            string loggingIn = "Logging in";
             for (int i = 0; i < _dotNumber; i++)
             {
-                connecting += ".";
+                loggingIn += ".";
             }
-            GUILayout.Box(connecting);
+            GUILayout.Box(loggingIn);
         }
         else if (_loginresult == LoginResult.LogInUserDoesntExist)
         {
