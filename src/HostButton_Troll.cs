@@ -33,9 +33,9 @@ public class HostButton_Troll : MonoBehaviour {
 		tmp.saveHostData(hostName, hostInfo, ip, port, comment);
 		
 		
-		if(TrollNetwork.netOption == 0){
+		if(TrollNetwork.netOption == (int)TrollNetwork.option.Default){
 			TrollNetwork.Connect(ip[0],port, string.Empty);
-		}else if(TrollNetwork.netOption == 1){
+		}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
 			TrollNetwork.Connect(hostName,-1,string.Empty);
 		}
 	}

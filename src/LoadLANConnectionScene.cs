@@ -5,7 +5,7 @@ public class LoadLANConnectionScene : MonoBehaviour
 		void OnClick ()
 		{
 				// Loads the scene named "ConnectionLAN".
-				TrollNetwork.changeNetworkOption (0);
+				TrollNetwork.changeNetworkOption ((int)TrollNetwork.option.Default);
 				Application.LoadLevel ("ConnectionLAN");
 		}
 }

@@ -7,7 +7,7 @@ public class playButton : MonoBehaviour
     /// </summary>
     void OnClick()
     {
-        TrollNetwork.changeNetworkOption(1);
+        TrollNetwork.changeNetworkOption((int)TrollNetwork.option.Photon);
         Application.LoadLevel("LobbyTroll2");
     }
    

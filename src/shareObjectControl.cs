@@ -23,11 +23,11 @@ public class shareObjectControl : MonoBehaviour {
 		print(string.Empty+TrollNetwork.netOption);
 		// netOption 0 selects Unity networking and 1 selects Photon; only the matching view
 		// component stays enabled.
-		if(TrollNetwork.netOption == 0){
+		if(TrollNetwork.netOption == (int)TrollNetwork.option.Default){
 			if(this.gameObject.networkView != null){
 				this.gameObject.networkView.enabled=true;
 			}
-		}else if(TrollNetwork.netOption == 1){
+		}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
 			if(this.gameObject.networkView != null){
 				this.gameObject.networkView.enabled=false;
 			}
@@ -43,9 +43,9 @@ public class shareObjectControl : MonoBehaviour {
 		/// </summary>
 		void Update(){
 			if(obj==null){
-				if (TrollNetwork.netOption == 0){
+				if (TrollNetwork.netOption == (int)TrollNetwork.option.Default){
 					obj = GameObject.Find(SSNetwork_object);
-				}else if(TrollNetwork.netOption == 1){
+				}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
 					obj = GameObject.Find(SSPhoton_object);
 				}
 			}
@@ -55,11 +55,11 @@ public class shareObjectControl : MonoBehaviour {
 		if(enableGUI){
 			if(GUI.Button(new Rect(10,10,150,100), "Take the control" )){
 				print("Take Control");
-				if(TrollNetwork.netOption == 0){
+				if(TrollNetwork.netOption == (int)TrollNetwork.option.Default){
 					NetworkViewID newID = new NetworkViewID();
 					TrollNetwork.AllocateViewID(ref newID);
 					setObjectViewID(newID);
-				}else if(TrollNetwork.netOption == 1){
+				}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
 					PhotonViewID ID = PhotonNetwork.AllocateViewID();
 					setObjectViewID(ID);
 				}
@@ -71,11 +71,11 @@ public class shareObjectControl : MonoBehaviour {
 	/// Same claim as the GUI button, callable from other scripts.
 	/// </summary>
 	public void takeControl(){	//Take also the control
-		if(TrollNetwork.netOption == 0){
+		if(TrollNetwork.netOption == (int)TrollNetwork.option.Default){
 			NetworkViewID newID = new NetworkViewID();
 			TrollNetwork.AllocateViewID(ref newID);
 			setObjectViewID(newID);
-		}else if(TrollNetwork.netOption == 1){
+		}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
 			PhotonViewID ID = PhotonNetwork.AllocateViewID();
 			setObjectViewID(ID);
 		}
