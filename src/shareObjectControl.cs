@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class shareObjectControl : MonoBehaviour {
 
-	GameObject obj;
+	GameObject syncedObject;
 		
 	public int numlist;
 	private PhotonView pv;
@@ -42,11 +42,11 @@ public class shareObjectControl : MonoBehaviour {
 		/// the lookup repeats each frame until it succeeds.
 		/// </summary>
 		void Update(){
-			if(obj==null){
+			if(syncedObject==null){
 				if (TrollNetwork.netOption == (int)TrollNetwork.option.Default){
-					obj = GameObject.Find(SSNetwork_object);
+					syncedObject = GameObject.Find(SSNetwork_object);
 				}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
-					obj = GameObject.Find(SSPhoton_object);
+					syncedObject = GameObject.Find(SSPhoton_object);
 				}
 			}
 	}
@@ -60,8 +60,7 @@ public class shareObjectControl : MonoBehaviour {
 					TrollNetwork.AllocateViewID(ref newID);
 					setObjectViewID(newID);
 				}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
-					PhotonViewID ID = PhotonNetwork.AllocateViewID();
-					setObjectViewID(ID);
+					setObjectViewID(PhotonNetwork.AllocateViewID());
 				}
 			}
 		}
@@ -76,8 +75,7 @@ public class shareObjectControl : MonoBehaviour {
 			TrollNetwork.AllocateViewID(ref newID);
 			setObjectViewID(newID);
 		}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
-			PhotonViewID ID = PhotonNetwork.AllocateViewID();
-			setObjectViewID(ID);
+			setObjectViewID(PhotonNetwork.AllocateViewID());
 		}
 	}
 	
@@ -86,9 +84,9 @@ public class shareObjectControl : MonoBehaviour {
 	/// nothing is claimed.
 	/// </summary>
 	public void setObjectViewID(NetworkViewID id){
-		if(obj == null)
+		if(syncedObject == null)
 			return;
-		obj.networkView.viewID = id;
+		syncedObject.networkView.viewID = id;
 		if(TrollNetwork.isMasterClient){
 			TrollNetwork.RPC(this.networkView,"sendSetObjectViewID",RPCMode.Others,new object[]{id});
 		}
@@ -98,9 +96,9 @@ public class shareObjectControl : MonoBehaviour {
 	}
 	
 	public void setObjectViewID(PhotonViewID id){
-		if(obj == null)
+		if(syncedObject == null)
 			return;
-		obj.GetComponent<PhotonView>().viewID = id;
+		syncedObject.GetComponent<PhotonView>().viewID = id;
 		if(TrollNetwork.isMasterClient){
 			Debug.Log("is masterclient before rpc");
 			TrollNetwork.RPC(gameObject.GetComponentInChildren<PhotonView>(),"sendSetObjectViewID_Photon",PhotonTargets.Others,new object[]{id});
@@ -117,13 +115,13 @@ public class shareObjectControl : MonoBehaviour {
 	[RPC]
 	public void sendSetObjectViewID(NetworkViewID id){
 		Debug.Log("recieve rpc networkViewId");
-		obj.networkView.viewID = id;
+		syncedObject.networkView.viewID = id;
 	}
 	
 	[RPC]
 	public void sendSetObjectViewID_Photon(PhotonViewID id){
 		Debug.Log("recieve rpc photonViewId");
-		obj.GetComponent<PhotonView>().viewID = id;
+		syncedObject.GetComponent<PhotonView>().viewID = id;
 	}
 	
 }
