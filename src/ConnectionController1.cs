@@ -3,7 +3,7 @@ using UnityEngine;
 public class ConnectionController1 : Photon.MonoBehaviour
 {
 	bool reconnect = false;
-	bool reconnect2 = false;
+	bool reconnecting = false;
 	bool waittingOpponent = false;
 	public GUIText GUIConsole;
 	public GameObject errorPopUp;
@@ -21,22 +21,22 @@ public class ConnectionController1 : Photon.MonoBehaviour
 	public void Update ()
 	{
 		if (reconnect){
-			string username = PlayerPrefs.GetString("roomName");
-			if (username != string.Empty){
+			string roomName = PlayerPrefs.GetString("roomName");
+			if (roomName != string.Empty){
 				print ("trying to reconnect");
 				PhotonNetwork.ConnectUsingSettings("v1.0");
 				
 			}
 			reconnect = false;
-			reconnect2 = true;
+			reconnecting = true;
 		}
 
-		if(reconnect2)
+		if(reconnecting)
 		{
 
 
 			if(PhotonNetwork.connectionState == ConnectionState.Connected){
-				reconnect2 = false;
+				reconnecting = false;
 			} 
 			else if (PhotonNetwork.connectionState == ConnectionState.Disconnected){
 				PhotonNetwork.ConnectUsingSettings("v1.0");
@@ -84,10 +84,10 @@ public class ConnectionController1 : Photon.MonoBehaviour
 	{
 		Debug.Log("OnReceivedRoomList");
 		GUIConsole.text = "OnReceivedRoomList";
-		string username = PlayerPrefs.GetString("roomName");
-		if (username != string.Empty){
+		string roomName = PlayerPrefs.GetString("roomName");
+		if (roomName != string.Empty){
 			print ("trying to join the room");
-			PhotonNetwork.JoinRoom(username);
+			PhotonNetwork.JoinRoom(roomName);
 			
 		}
 	}
