@@ -14,7 +14,7 @@ public class Reconnection : MonoBehaviour {
 	/// True while a reconnect is pending. Disconnect callbacks and the 10-second idle check set it;
 	/// a connect attempt or a live connection clears it.
 	/// </summary>
-	private bool state;
+	private bool reconnectPending;
 	private HostData[] data;
 	private float lastConnectionTry;
 	private bool updateEnviromentState;
@@ -40,8 +40,8 @@ public class Reconnection : MonoBehaviour {
 			if( Network.peerType == NetworkPeerType.Disconnected ){
 				// Re-arms the retry every 10 seconds while disconnected, even if no disconnect
 				// callback arrived or a connect attempt failed.
-				if( Time.time > lastConnectionTry + 10.0f && !state){
-					state = true;
+				if( Time.time > lastConnectionTry + 10.0f && !reconnectPending){
+					reconnectPending = true;
 				}
 			}else if( Network.peerType == NetworkPeerType.Client || Network.peerType == NetworkPeerType.Server){
 				if(updateEnviromentState){
@@ -53,26 +53,26 @@ public class Reconnection : MonoBehaviour {
 					updateEnviromentState = false;
 				}
 			}
-			if(state){
+			if(reconnectPending){
 				if( Network.peerType == NetworkPeerType.Disconnected ){
 					TrollMasterServer.RequestHostList( conData.hostInfo );
 					data = TrollMasterServer.PollHostList();
-					foreach( HostData m_data in data){
+					foreach( HostData host in data){
 						// Only the host seen before qualifies: same first IP, port, game type and
 						// comment.
-						if( Network.peerType == NetworkPeerType.Disconnected && m_data.ip[0] == conData.ip[0] && m_data.port == conData.port && m_data.gameType == conData.hostInfo && m_data.comment == conData.comment){
-							Network.Connect(m_data);
+						if( Network.peerType == NetworkPeerType.Disconnected && host.ip[0] == conData.ip[0] && host.port == conData.port && host.gameType == conData.hostInfo && host.comment == conData.comment){
+							Network.Connect(host);
 							// Restarts the 10-second window, so a failed attempt is retried at
 							// most every 10 seconds.
 							lastConnectionTry = Time.time;
-							state = false;
+							reconnectPending = false;
 							break;
 						}
 					}
 				}else if( Network.peerType == NetworkPeerType.Client || Network.peerType == NetworkPeerType.Server){
 					// A remote player leaving arms the flag, but the link is still up, so nothing
 					// needs doing.
-					state = false;
+					reconnectPending = false;
 				}
 			}
 		}else if (TrollNetwork.netOption == (int)TrollNetwork.option.Photon) {
@@ -84,10 +84,10 @@ public class Reconnection : MonoBehaviour {
 				}
 				updateEnviromentState = false;
 			}
-			if(state){
+			if(reconnectPending){
 				if (PhotonNetwork.connectionState == ConnectionState.Connected)
 				{
-					state = false;
+					reconnectPending = false;
 				}else if (PhotonNetwork.connectionState == ConnectionState.Disconnected){
 					// Called every frame while disconnected. Photon keeps clients with different
 					// version strings apart.
@@ -111,7 +111,7 @@ public class Reconnection : MonoBehaviour {
 	
 	void OnPlayerDisconnected(NetworkPlayer player) {
 		Debug.Log("OnPlayerDisconnected " + player);
-		state = true;
+		reconnectPending = true;
 	}
 	
 	void OnFailedToConnect(NetworkConnectionError error) {
@@ -134,7 +134,7 @@ public class Reconnection : MonoBehaviour {
 			}
 		}
 		// Any disconnect arms a reconnect, including a deliberate one.
-		state = true;
+		reconnectPending = true;
 	}
 
 	// Photon functions ----
@@ -153,7 +153,7 @@ public class Reconnection : MonoBehaviour {
 	public void OnDisconnectedFromPhoton() {
 		Debug.Log("OnDisconnectedFromPhoton");
 		// try recconect
-		state = true;
+		reconnectPending = true;
 	}
 	
 	//Called on all clients when a remote player left the room
