@@ -37,7 +37,7 @@ public class ConnectionFunctions_Troll : MonoBehaviour {
 		lastHostListRequest = Time.realtimeSinceStartup;
 		// The request is asynchronous, so polling straight after it can return an older or empty
 		// list.
-		HostData[] data = MasterServer.PollHostList();
+		MasterServer.PollHostList();
        
 	}
 	
