@@ -30,8 +30,7 @@ public class StartServerButton : MonoBehaviour {
 		if(roomName.text == "Random name" || roomName.text == string.Empty || roomName.text == "Error creating room. Write other name and try again")
             PhotonNetwork.CreateRoom("TinyKingdoms_"+PhotonNetwork.GetRoomList().Length);
         else {
-         	string nameF = (string) roomName.text;
-            PhotonNetwork.CreateRoom(nameF);
+            PhotonNetwork.CreateRoom(roomName.text);
         }
       
 	}
