@@ -48,8 +48,7 @@ public class StartLANServerButton : MonoBehaviour {
 		// Allows two connections on the port last read from the label.
 		Network.InitializeServer(2, listenPort , useNAT);
 		
-		Object[] gos = FindObjectsOfType(typeof(GameObject));
-        foreach(GameObject go in gos) {
+        foreach(GameObject go in FindObjectsOfType(typeof(GameObject))) {
             go.SendMessage("OnNetworkLoadedLevel", SendMessageOptions.DontRequireReceiver);
 		}
         ipaddress.text = Network.player.ipAddress;
