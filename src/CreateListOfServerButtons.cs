@@ -39,11 +39,11 @@ public class CreateListOfServerButtons : MonoBehaviour
 						
 					goInstantiate[i].transform.parent = transform;						
 						
-					ServerButtonsMenu TGS = goInstantiate[i].GetComponent<ServerButtonsMenu>();
+					ServerButtonsMenu serverButton = goInstantiate[i].GetComponent<ServerButtonsMenu>();
 						
-					TGS.setHostData(ri);
+					serverButton.setHostData(ri);
 					// The ID is the room's index in the list.
-					TGS.setId (i);
+					serverButton.setId (i);
 			
 					i++;
 				}

@@ -44,9 +44,9 @@ public class refreshServerList : MonoBehaviour {
 			    	buttons[i] = Instantiate(prefButton, newPos, Quaternion.identity) as GameObject;
 			    	
 			    	buttons[i].transform.parent = listBox.transform;
-			    	ServerButtonsMenu data1 = buttons[i].GetComponent<ServerButtonsMenu>();
-					data1.setHostData(element);
-					data1.setId(i);
+			    	ServerButtonsMenu serverButton = buttons[i].GetComponent<ServerButtonsMenu>();
+					serverButton.setHostData(element);
+					serverButton.setId(i);
 			    
 			        i++;
 			}
