@@ -27,10 +27,10 @@ public class HostButton_Troll : MonoBehaviour {
 	public void connect(){
 		
 		// Requires an object named ConnectionDataObject in the scene.
-		GameObject tmpGame = GameObject.Find("ConnectionDataObject");
-		ConnectionData tmp = tmpGame.GetComponent<ConnectionData>();
+		GameObject connectionDataObject = GameObject.Find("ConnectionDataObject");
+		ConnectionData connectionData = connectionDataObject.GetComponent<ConnectionData>();
 		
-		tmp.saveHostData(hostName, hostInfo, ip, port, comment);
+		connectionData.saveHostData(hostName, hostInfo, ip, port, comment);
 		
 		
 		if(TrollNetwork.netOption == (int)TrollNetwork.option.Default){
