@@ -11,9 +11,9 @@ public class Troll_NetworkView_init : MonoBehaviour
 	{
 		
 		// Any of the three views may be missing from the scene; each is only touched if found.
-		GameObject a = GameObject.Find("Troll NetworkView");
-		GameObject b = GameObject.Find("Troll PhotonView");
-		GameObject c = GameObject.Find("Troll uLinkView");
+		GameObject networkViewObject = GameObject.Find("Troll NetworkView");
+		GameObject photonViewObject = GameObject.Find("Troll PhotonView");
+		GameObject uLinkViewObject = GameObject.Find("Troll uLinkView");
 
 
 
@@ -21,30 +21,30 @@ public class Troll_NetworkView_init : MonoBehaviour
 		switch(TrollNetwork.netOption)
 		{
 			case (int)TrollNetwork.option.Default:
-			if(a != null)
-				a.gameObject.SetActive(true);
-			if(b != null)
-				b.gameObject.SetActive(false);
-			if(c != null)
-				c.gameObject.SetActive(false);
+			if(networkViewObject != null)
+				networkViewObject.gameObject.SetActive(true);
+			if(photonViewObject != null)
+				photonViewObject.gameObject.SetActive(false);
+			if(uLinkViewObject != null)
+				uLinkViewObject.gameObject.SetActive(false);
 			break;
 			
 			case (int)TrollNetwork.option.Photon:
-			if(a != null)
-				a.gameObject.SetActive(false);
-			if(b != null)
-				b.gameObject.SetActive(true);
-			if(c != null)
-				c.gameObject.SetActive(false);
+			if(networkViewObject != null)
+				networkViewObject.gameObject.SetActive(false);
+			if(photonViewObject != null)
+				photonViewObject.gameObject.SetActive(true);
+			if(uLinkViewObject != null)
+				uLinkViewObject.gameObject.SetActive(false);
 			break;
 			
 			case (int)TrollNetwork.option.uLink:
-			if(a != null)
-				a.gameObject.SetActive(false);
-			if(b != null)
-				b.gameObject.SetActive(false);
-			if(c != null)
-				c.gameObject.SetActive(true);
+			if(networkViewObject != null)
+				networkViewObject.gameObject.SetActive(false);
+			if(photonViewObject != null)
+				photonViewObject.gameObject.SetActive(false);
+			if(uLinkViewObject != null)
+				uLinkViewObject.gameObject.SetActive(true);
 			break;
 		}
 	}
