@@ -29,38 +29,38 @@ public class Lobby_materials_Troll : MonoBehaviour {
 	
 			//background
 			if(background != null){
-				Transform tmpBackground = gameObject.transform.FindChild("Background");
-				tmpBackground.gameObject.GetComponent<GUITexture>().texture = background;
+				Transform backgroundTransform = gameObject.transform.FindChild("Background");
+				backgroundTransform.gameObject.GetComponent<GUITexture>().texture = background;
 			}
 			
 			// Button Refresh List
-			Transform tmp = transform.FindChild("Button Refresh ServerList");	
+			Transform button = transform.FindChild("Button Refresh ServerList");	
 			if(refreshButton != null){
 												
-				tmp.gameObject.GetComponent<GUITexture>().texture = refreshButton;
+				button.gameObject.GetComponent<GUITexture>().texture = refreshButton;
 			}
 			// With showLabels false, each button's Label child is disabled, so only the texture
 			// shows.
 			if(showLabels == false){
-				tmp.transform.FindChild("Label").gameObject.SetActive(false);
+				button.transform.FindChild("Label").gameObject.SetActive(false);
 			}
 			
 			//Button Reset
-			tmp = transform.FindChild("Button Reset");
+			button = transform.FindChild("Button Reset");
 			if(resetButton != null){
-				tmp.gameObject.GetComponent<GUITexture>().texture = resetButton;
+				button.gameObject.GetComponent<GUITexture>().texture = resetButton;
 			}
 			if(showLabels == false){
-				tmp.transform.FindChild("Label").gameObject.SetActive(false);
+				button.transform.FindChild("Label").gameObject.SetActive(false);
 			}
 			
 			//Button Start Server
-			tmp = transform.FindChild("Button Start Server");
+			button = transform.FindChild("Button Start Server");
 			if(startServerButton != null){
-				tmp.gameObject.GetComponent<GUITexture>().texture = startServerButton;
+				button.gameObject.GetComponent<GUITexture>().texture = startServerButton;
 			}
 			if(showLabels == false){
-				tmp.transform.FindChild("Label").gameObject.SetActive(false);
+				button.transform.FindChild("Label").gameObject.SetActive(false);
 			}
 			
 			//hosts buttons
