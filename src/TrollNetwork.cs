@@ -149,9 +149,7 @@ public static class TrollNetwork
 		// The "Networking/networksystem" resource must exist and its text must parse as an int, or
 		// o is null or int.Parse throws and netOption stays as it was.
 		Object o = Resources.Load("Networking/networksystem",typeof(Object));
-		string n;
-		n = o.ToString();
-		netOption = int.Parse(n);
+		netOption = int.Parse(o.ToString());
 		Debug.Log("CONSTRUCTOR. netOption " + netOption);
 
 		if(netOption == (int)TrollNetwork.option.Photon)
