@@ -745,12 +745,12 @@ PhotonNetwork.JoinRoom(connectTo);
 	public static ConnectionTesterStatus TestConnection(bool forceTest = false)
 	{	
 		// Without the Default backend the result stays Undetermined.
-		ConnectionTesterStatus errorMessage = ConnectionTesterStatus.Undetermined;
+		ConnectionTesterStatus status = ConnectionTesterStatus.Undetermined;
 		
 		switch(netOption)
 		{
 			case (int)TrollNetwork.option.Default:
-				errorMessage = Network.TestConnection(forceTest);
+				status = Network.TestConnection(forceTest);
 			break;
 			
 			case (int)TrollNetwork.option.Photon:
@@ -759,7 +759,7 @@ PhotonNetwork.JoinRoom(connectTo);
 			case (int)TrollNetwork.option.uLink:
 			break;
 		}
-		return errorMessage;
+		return status;
 	}
 
 
@@ -768,12 +768,12 @@ PhotonNetwork.JoinRoom(connectTo);
 	//It gets tests your NAT capabilities.
 	public static ConnectionTesterStatus TestConnectionNAT(bool forceTest = false)
 	{		
-		ConnectionTesterStatus errorMessage = ConnectionTesterStatus.Undetermined;
+		ConnectionTesterStatus status = ConnectionTesterStatus.Undetermined;
 
 		switch(netOption)
 		{
 			case (int)TrollNetwork.option.Default:
-				errorMessage = Network.TestConnectionNAT(forceTest);
+				status = Network.TestConnectionNAT(forceTest);
 			break;
 			
 			case (int)TrollNetwork.option.Photon:
@@ -784,7 +784,7 @@ PhotonNetwork.JoinRoom(connectTo);
 		}
 		
 		
-		return errorMessage;
+		return status;
 	}
 
 
@@ -792,12 +792,12 @@ PhotonNetwork.JoinRoom(connectTo);
 	public static bool HavePublicAddress()
 	{
 		// Any backend but Default always reports no public address.
-		bool errorMessage = false;
+		bool hasPublicAddress = false;
 		
 		switch(netOption)
 		{
 			case (int)TrollNetwork.option.Default:
-				errorMessage = Network.HavePublicAddress();
+				hasPublicAddress = Network.HavePublicAddress();
 			break;
 			
 			case (int)TrollNetwork.option.Photon:
@@ -806,7 +806,7 @@ PhotonNetwork.JoinRoom(connectTo);
 			case (int)TrollNetwork.option.uLink:
 			break;
 		}
-		return errorMessage;
+		return hasPublicAddress;
 	}
 
 	//(RPC) Remote Procedure Call are function calls that result in executing remotly instead of locally
@@ -961,20 +961,20 @@ PhotonNetwork.JoinRoom(connectTo);
 	public static int GetPing()
 	{
 		// Returns -69 for every backend but Photon.
-		int errorMessage = -69;
+		int ping = -69;
 		switch(netOption)
 		{
 			case (int)TrollNetwork.option.Default:
 			break;
 			
 			case (int)TrollNetwork.option.Photon:
-				errorMessage = PhotonNetwork.GetPing();
+				ping = PhotonNetwork.GetPing();
 			break;
 			
 			case (int)TrollNetwork.option.uLink:
 			break;
 		}
-		return errorMessage;
+		return ping;
 	}
 
 
