@@ -27,15 +27,15 @@ public class HostButton_Troll : MonoBehaviour {
 	public void connect(){
 		
 		// Requires an object named ConnectionDataObject in the scene.
-		GameObject tmpGame = GameObject.Find("ConnectionDataObject");
-		ConnectionData tmp = tmpGame.GetComponent<ConnectionData>();
+		GameObject connectionDataObject = GameObject.Find("ConnectionDataObject");
+		ConnectionData connectionData = connectionDataObject.GetComponent<ConnectionData>();
 		
-		tmp.saveHostData(hostName, hostInfo, ip, port, comment);
+		connectionData.saveHostData(hostName, hostInfo, ip, port, comment);
 		
 		
-		if(TrollNetwork.netOption == 0){
+		if(TrollNetwork.netOption == (int)TrollNetwork.option.Default){
 			TrollNetwork.Connect(ip[0],port, string.Empty);
-		}else if(TrollNetwork.netOption == 1){
+		}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
 			TrollNetwork.Connect(hostName,-1,string.Empty);
 		}
 	}

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class shareObjectControl : MonoBehaviour {
 
-	GameObject obj;
+	GameObject syncedObject;
 		
 	public int numlist;
 	private PhotonView pv;
@@ -23,11 +23,11 @@ public class shareObjectControl : MonoBehaviour {
 		print(string.Empty+TrollNetwork.netOption);
 		// netOption 0 selects Unity networking and 1 selects Photon; only the matching view
 		// component stays enabled.
-		if(TrollNetwork.netOption == 0){
+		if(TrollNetwork.netOption == (int)TrollNetwork.option.Default){
 			if(this.gameObject.networkView != null){
 				this.gameObject.networkView.enabled=true;
 			}
-		}else if(TrollNetwork.netOption == 1){
+		}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
 			if(this.gameObject.networkView != null){
 				this.gameObject.networkView.enabled=false;
 			}
@@ -42,11 +42,11 @@ public class shareObjectControl : MonoBehaviour {
 		/// the lookup repeats each frame until it succeeds.
 		/// </summary>
 		void Update(){
-			if(obj==null){
-				if (TrollNetwork.netOption == 0){
-					obj = GameObject.Find(SSNetwork_object);
-				}else if(TrollNetwork.netOption == 1){
-					obj = GameObject.Find(SSPhoton_object);
+			if(syncedObject==null){
+				if (TrollNetwork.netOption == (int)TrollNetwork.option.Default){
+					syncedObject = GameObject.Find(SSNetwork_object);
+				}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
+					syncedObject = GameObject.Find(SSPhoton_object);
 				}
 			}
 	}
@@ -55,13 +55,12 @@ public class shareObjectControl : MonoBehaviour {
 		if(enableGUI){
 			if(GUI.Button(new Rect(10,10,150,100), "Take the control" )){
 				print("Take Control");
-				if(TrollNetwork.netOption == 0){
+				if(TrollNetwork.netOption == (int)TrollNetwork.option.Default){
 					NetworkViewID newID = new NetworkViewID();
 					TrollNetwork.AllocateViewID(ref newID);
 					setObjectViewID(newID);
-				}else if(TrollNetwork.netOption == 1){
-					PhotonViewID ID = PhotonNetwork.AllocateViewID();
-					setObjectViewID(ID);
+				}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
+					setObjectViewID(PhotonNetwork.AllocateViewID());
 				}
 			}
 		}
@@ -71,13 +70,12 @@ public class shareObjectControl : MonoBehaviour {
 	/// Same claim as the GUI button, callable from other scripts.
 	/// </summary>
 	public void takeControl(){	//Take also the control
-		if(TrollNetwork.netOption == 0){
+		if(TrollNetwork.netOption == (int)TrollNetwork.option.Default){
 			NetworkViewID newID = new NetworkViewID();
 			TrollNetwork.AllocateViewID(ref newID);
 			setObjectViewID(newID);
-		}else if(TrollNetwork.netOption == 1){
-			PhotonViewID ID = PhotonNetwork.AllocateViewID();
-			setObjectViewID(ID);
+		}else if(TrollNetwork.netOption == (int)TrollNetwork.option.Photon){
+			setObjectViewID(PhotonNetwork.AllocateViewID());
 		}
 	}
 	
@@ -86,9 +84,9 @@ public class shareObjectControl : MonoBehaviour {
 	/// nothing is claimed.
 	/// </summary>
 	public void setObjectViewID(NetworkViewID id){
-		if(obj == null)
+		if(syncedObject == null)
 			return;
-		obj.networkView.viewID = id;
+		syncedObject.networkView.viewID = id;
 		if(TrollNetwork.isMasterClient){
 			TrollNetwork.RPC(this.networkView,"sendSetObjectViewID",RPCMode.Others,new object[]{id});
 		}
@@ -98,9 +96,9 @@ public class shareObjectControl : MonoBehaviour {
 	}
 	
 	public void setObjectViewID(PhotonViewID id){
-		if(obj == null)
+		if(syncedObject == null)
 			return;
-		obj.GetComponent<PhotonView>().viewID = id;
+		syncedObject.GetComponent<PhotonView>().viewID = id;
 		if(TrollNetwork.isMasterClient){
 			Debug.Log("is masterclient before rpc");
 			TrollNetwork.RPC(gameObject.GetComponentInChildren<PhotonView>(),"sendSetObjectViewID_Photon",PhotonTargets.Others,new object[]{id});
@@ -117,13 +115,13 @@ public class shareObjectControl : MonoBehaviour {
 	[RPC]
 	public void sendSetObjectViewID(NetworkViewID id){
 		Debug.Log("recieve rpc networkViewId");
-		obj.networkView.viewID = id;
+		syncedObject.networkView.viewID = id;
 	}
 	
 	[RPC]
 	public void sendSetObjectViewID_Photon(PhotonViewID id){
 		Debug.Log("recieve rpc photonViewId");
-		obj.GetComponent<PhotonView>().viewID = id;
+		syncedObject.GetComponent<PhotonView>().viewID = id;
 	}
 	
 }
