@@ -773,7 +773,6 @@ public class AStarCharacter : MonoBehaviour {
         {
             heightDifference *= -1;
         }
-        float distance = Vector3.Distance(jumpFrom, jumpTo);
 
         // Launch speed from peak height: v = sqrt(2·G·(h − |Δy|/2)). With h = 10 and a 20 unit
         // drop, 10 − 10 = 0 gives v = 0 and the horizontal speeds below divide by zero; h must
@@ -830,7 +829,6 @@ public class AStarCharacter : MonoBehaviour {
         {
             heightDifference *= -1;
         }
-        float distance = Vector3.Distance(jumpFrom, jumpTo);
 
         float verticalVelocity = Mathf.Sqrt((h - heightDifference / 2) * 2 * G);
         initialVelocity = Vector3.zero;
@@ -920,7 +918,7 @@ public class AStarCharacter : MonoBehaviour {
 
         // somePartner sets the flag by reference and triggers the side-step itself; the returned
         // index is not used here.
-        int who = somePartner(column,row,ref someone);
+        somePartner(column,row,ref someone);
     }
 
     //        -1 --> no-one      0 - 4 --> team1[0-4]            5-9 --> team2[0,4]
