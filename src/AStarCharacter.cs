@@ -897,12 +897,11 @@ public class AStarCharacter : MonoBehaviour {
 
     private void roundPosition()
     {
-        // The rounded position is stored in a local named velocity; it is a position, not a speed.
-        Vector3 velocity;
-        velocity.x = Mathf.Round(this.transform.position.x);
-        velocity.y = Mathf.Round(this.transform.position.y);
-        velocity.z = Mathf.Round(this.transform.position.z);
-        this.transform.position = velocity;
+        Vector3 roundedPosition;
+        roundedPosition.x = Mathf.Round(this.transform.position.x);
+        roundedPosition.y = Mathf.Round(this.transform.position.y);
+        roundedPosition.z = Mathf.Round(this.transform.position.z);
+        this.transform.position = roundedPosition;
     }
 
     /// <summary>
