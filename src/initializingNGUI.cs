@@ -34,8 +34,6 @@ public class initializingNGUI : MonoBehaviour {
 
 				GameObject t;
 
-				// This array is replaced on the next line by the one getStats returns.
-				PreBattleStats[i] = new float[9];
 				PreBattleStats[i] = m.getStats(i);
 
 				// Index 6 holds the type id and index 7 the element id; type 4 is the avatar,
