@@ -32,7 +32,7 @@ public class initializingNGUI : MonoBehaviour {
 		for(int i = 0; i<numWB-2 ; i++)
 		{
 
-				GameObject t;
+				GameObject button;
 
 				PreBattleStats[i] = m.getStats(i);
 
@@ -41,35 +41,35 @@ public class initializingNGUI : MonoBehaviour {
 				if((int)PreBattleStats[i][6] != 4)
 				{
 
-							t = (GameObject)Instantiate(prefItemGUI, posbutton, Quaternion.identity);
-							t.name = "" + i;
-							t.transform.parent = transform;
-							t.transform.localScale = new Vector3(0.5f ,0.5f ,1.0f);
+							button = (GameObject)Instantiate(prefItemGUI, posbutton, Quaternion.identity);
+							button.name = "" + i;
+							button.transform.parent = transform;
+							button.transform.localScale = new Vector3(0.5f ,0.5f ,1.0f);
 
 							// Cards sit 0.46 units apart; only created cards move the position, so
 							// the avatar leaves no gap.
 							posbutton.x+=0.46f;
 
-							holder = t.transform.FindChild ("Title");
+							holder = button.transform.FindChild ("Title");
 							UILabel name = holder.GetComponent<UILabel>();
 							name.text = c.checkNameButton((int)PreBattleStats[i][6], (int)PreBattleStats[i][7]);
 							// The labels are filled but hidden, so the card shows only its sprite.
 							name.enabled = false;
 
-							holder = t.transform.FindChild ("UILabel");
+							holder = button.transform.FindChild ("UILabel");
 							name = holder.GetComponent<UILabel>();
 							name.enabled = false;
 
-							holder = t.transform.FindChild ("Level");
+							holder = button.transform.FindChild ("Level");
 							name = holder.GetComponent<UILabel>();
 							name.text = "Level " +  PreBattleStats[i][8];
 							name.enabled = false;
 
-							holder = t.transform.FindChild ("UISprite");
+							holder = button.transform.FindChild ("UISprite");
 							UISprite uisprite = holder.GetComponent<UISprite>();
 							uisprite.spriteName = c.checkNameButton((int)PreBattleStats[i][6], (int)PreBattleStats[i][7]);
 
-							selectingCharacters character = t.GetComponent<selectingCharacters>();
+							selectingCharacters character = button.GetComponent<selectingCharacters>();
 							character.stats = PreBattleStats[i];
 
 				}
@@ -77,8 +77,8 @@ public class initializingNGUI : MonoBehaviour {
 				{
 
 							// The avatar button must already exist in the scene at this path.
-							t = GameObject.Find("/UI Root/Camera/Anchor/Panel/Button - Avatar");
-							selectingAvatar character = t.GetComponent<selectingAvatar>();
+							button = GameObject.Find("/UI Root/Camera/Anchor/Panel/Button - Avatar");
+							selectingAvatar character = button.GetComponent<selectingAvatar>();
 							character.stats = PreBattleStats[i];
 
 				}
