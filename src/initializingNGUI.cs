@@ -51,19 +51,19 @@ public class initializingNGUI : MonoBehaviour {
 							posbutton.x+=0.46f;
 
 							holder = button.transform.FindChild ("Title");
-							UILabel name = holder.GetComponent<UILabel>();
-							name.text = c.checkNameButton((int)PreBattleStats[i][6], (int)PreBattleStats[i][7]);
+							UILabel label = holder.GetComponent<UILabel>();
+							label.text = c.checkNameButton((int)PreBattleStats[i][6], (int)PreBattleStats[i][7]);
 							// The labels are filled but hidden, so the card shows only its sprite.
-							name.enabled = false;
+							label.enabled = false;
 
 							holder = button.transform.FindChild ("UILabel");
-							name = holder.GetComponent<UILabel>();
-							name.enabled = false;
+							label = holder.GetComponent<UILabel>();
+							label.enabled = false;
 
 							holder = button.transform.FindChild ("Level");
-							name = holder.GetComponent<UILabel>();
-							name.text = "Level " +  PreBattleStats[i][8];
-							name.enabled = false;
+							label = holder.GetComponent<UILabel>();
+							label.text = "Level " +  PreBattleStats[i][8];
+							label.enabled = false;
 
 							holder = button.transform.FindChild ("UISprite");
 							UISprite uisprite = holder.GetComponent<UISprite>();

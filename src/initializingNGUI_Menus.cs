@@ -51,18 +51,18 @@ public class initializingNGUI_Menus : MonoBehaviour {
 				posbutton.x+=0.46f;
 				
 				holder = bm.menuWB[i].transform.FindChild ("Title");
-				UILabel name = holder.GetComponent<UILabel>();
-				name.text = c.checkNameButton((int)bm.stats[i][6], (int)bm.stats[i][7]);
+				UILabel label = holder.GetComponent<UILabel>();
+				label.text = c.checkNameButton((int)bm.stats[i][6], (int)bm.stats[i][7]);
 				
 				
 				holder = bm.menuWB[i].transform.FindChild ("UILabel");
-				name = holder.GetComponent<UILabel>();
+				label = holder.GetComponent<UILabel>();
 				// The middle label is cleared; only the title, level and sprite show data.
-				name.text = "";
+				label.text = "";
 				
 				holder = bm.menuWB[i].transform.FindChild ("Level");
-				name = holder.GetComponent<UILabel>();
-				name.text = "Level " + bm.stats[i][8];
+				label = holder.GetComponent<UILabel>();
+				label.text = "Level " + bm.stats[i][8];
 				
 				holder = bm.menuWB[i].transform.FindChild ("UISprite");
 				UISprite uisprite = holder.GetComponent<UISprite>();
@@ -96,17 +96,17 @@ public class initializingNGUI_Menus : MonoBehaviour {
 				posbutton.x+=0.46f;
 				
 				holder = bm.menuWB[i].transform.FindChild ("Title");
-				UILabel name = holder.GetComponent<UILabel>();
-				name.text = c.checkNameButton((int)bm.enemystats[i][6], (int)bm.enemystats[i][7]);
+				UILabel label = holder.GetComponent<UILabel>();
+				label.text = c.checkNameButton((int)bm.enemystats[i][6], (int)bm.enemystats[i][7]);
 				
 				
 				holder = bm.menuWB[i].transform.FindChild ("UILabel");
-				name = holder.GetComponent<UILabel>();
-				name.text = "";
+				label = holder.GetComponent<UILabel>();
+				label.text = "";
 				
 				holder = bm.menuWB[i].transform.FindChild ("Level");
-				name = holder.GetComponent<UILabel>();
-				name.text = "Level " + bm.enemystats[i][8];
+				label = holder.GetComponent<UILabel>();
+				label.text = "Level " + bm.enemystats[i][8];
 				
 				holder = bm.menuWB[i].transform.FindChild ("UISprite");
 				UISprite uisprite = holder.GetComponent<UISprite>();

@@ -42,8 +42,8 @@ public class initializingNGUI_characters : MonoBehaviour {
 				posbutton.y-=0.18f;
 				
 				holder = bm.menuWB2[i].transform.FindChild ("UILabel");
-				UILabel name = holder.GetComponent<UILabel>();
-				name.text = "";
+				UILabel label = holder.GetComponent<UILabel>();
+				label.text = "";
 				
 				holder = bm.menuWB2[i].transform.FindChild ("UISprite");
 				UISprite uisprite = holder.GetComponent<UISprite>();
@@ -70,8 +70,8 @@ public class initializingNGUI_characters : MonoBehaviour {
 				posbutton.y-=0.18f;
 				
 				holder = bm.menuWB2[i].transform.FindChild ("UILabel");
-				UILabel name = holder.GetComponent<UILabel>();
-				name.text = "";
+				UILabel label = holder.GetComponent<UILabel>();
+				label.text = "";
 				
 				holder = bm.menuWB2[i].transform.FindChild ("UISprite");
 				UISprite uisprite = holder.GetComponent<UISprite>();
@@ -111,8 +111,8 @@ public class initializingNGUI_characters : MonoBehaviour {
 			posbutton.y-=0.18f;
 			
 			holder = bm.menuWB2[i].transform.FindChild ("UILabel");
-			UILabel name = holder.GetComponent<UILabel>();
-			name.text = "";
+			UILabel label = holder.GetComponent<UILabel>();
+			label.text = "";
 			
 			holder = bm.menuWB2[i].transform.FindChild ("UISprite");
 			UISprite uisprite = holder.GetComponent<UISprite>();
@@ -141,8 +141,8 @@ public class initializingNGUI_characters : MonoBehaviour {
 			posbutton.y-=0.18f;
 			
 			holder = bm.menuWB2[i].transform.FindChild ("UILabel");
-			UILabel name = holder.GetComponent<UILabel>();
-			name.text = "";
+			UILabel label = holder.GetComponent<UILabel>();
+			label.text = "";
 			
 			holder = bm.menuWB2[i].transform.FindChild ("UISprite");
 			UISprite uisprite = holder.GetComponent<UISprite>();
