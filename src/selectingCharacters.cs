@@ -15,14 +15,14 @@ public class selectingCharacters : MonoBehaviour {
 
 	Transform holder;
 	
-	GameObject board;
+	GameObject labelObject;
 
 	Check_ids ch;
 	// Use this for initialization
 	void Start () {
 		
-		board = GameObject.Find("/Z - 2D UI/Anchor - Top Right/Button/Label_Stats");
-		label = board.GetComponent<UILabel>();
+		labelObject = GameObject.Find("/Z - 2D UI/Anchor - Top Right/Button/Label_Stats");
+		label = labelObject.GetComponent<UILabel>();
 		
 		ch = new Check_ids();
 
