@@ -5,9 +5,9 @@ public class ItemButton : MonoBehaviour {
 	BattleManager bm;
 
 	void Start () {
-		GameObject gameobject;
-		gameobject = GameObject.Find("/Board");
-		bm = gameobject.GetComponent<BattleManager>();
+		GameObject board;
+		board = GameObject.Find("/Board");
+		bm = board.GetComponent<BattleManager>();
 	}
 
 	void OnClick(){

@@ -12,9 +12,9 @@ public class attackRangeButton : MonoBehaviour {
 	}
 
 	void Start () { 
-		GameObject gameobject;
-		gameobject = GameObject.Find("/Board");
-		bm = gameobject.GetComponent<BattleManager>();
+		GameObject board;
+		board = GameObject.Find("/Board");
+		bm = board.GetComponent<BattleManager>();
 	}
 
 	void OnClick(){
