@@ -250,7 +250,7 @@ public partial class BattleManager : MonoBehaviour
 			boxes[i][j].transform.parent = transform;
 
             boxes_element[i][j] = rand + 1;
-            boxes_health[i][j] = (float)1;
+            boxes_health[i][j] = 1f;
 
             if (blockedbox(boxes_element[i][j])) {
 				boxBlocking[i][j] = true;

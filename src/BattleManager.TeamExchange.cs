@@ -92,15 +92,15 @@ public partial class BattleManager : MonoBehaviour
             // A fresh nine-element row replaces any earlier one, so no stale stat from a previous
             // exchange survives at this index.
             stats[num] = new float[9];
-            stats[num][0] = (float)st0;
-            stats[num][1] = (float)st1;
-            stats[num][2] = (float)st2;
-            stats[num][3] = (float)st3;
-            stats[num][4] = (float)st4;
-            stats[num][5] = (float)st5;
-            stats[num][6] = (float)st6;
-            stats[num][7] = (float)st7;
-            stats[num][8] = (float)st8;
+            stats[num][0] = st0;
+            stats[num][1] = st1;
+            stats[num][2] = st2;
+            stats[num][3] = st3;
+            stats[num][4] = st4;
+            stats[num][5] = st5;
+            stats[num][6] = st6;
+            stats[num][7] = st7;
+            stats[num][8] = st8;
             teamColumn[num] = column;
             teamRow[num] = row;
             // The count rises once per accepted member and does not look at num. A member sent
@@ -115,15 +115,15 @@ public partial class BattleManager : MonoBehaviour
                 return;
             }
             enemystats[num] = new float[9];
-            enemystats[num][0] = (float)st0;
-            enemystats[num][1] = (float)st1;
-            enemystats[num][2] = (float)st2;
-            enemystats[num][3] = (float)st3;
-            enemystats[num][4] = (float)st4;
-            enemystats[num][5] = (float)st5;
-            enemystats[num][6] = (float)st6;
-            enemystats[num][7] = (float)st7;
-            enemystats[num][8] = (float)st8;
+            enemystats[num][0] = st0;
+            enemystats[num][1] = st1;
+            enemystats[num][2] = st2;
+            enemystats[num][3] = st3;
+            enemystats[num][4] = st4;
+            enemystats[num][5] = st5;
+            enemystats[num][6] = st6;
+            enemystats[num][7] = st7;
+            enemystats[num][8] = st8;
             enemyColumn[num] = column;
             enemyRow[num] = row;
             numEn++;
@@ -156,9 +156,9 @@ public partial class BattleManager : MonoBehaviour
         {
             // Grid cell size is 10 world units. For column 2 and row 3, x = 20 and z = 30, and y
             // is 10 above that cell's box.
-            float x = (float)(teamColumn[i] * 10);
+            float x = teamColumn[i] * 10;
            Vector3 location = boxes[teamColumn[i]][teamRow[i]].transform.position;
-           Vector3 position = new Vector3(x, location.y + 10.0f , (float)(teamRow[i] * 10));
+           Vector3 position = new Vector3(x, location.y + 10.0f , teamRow[i] * 10);
 
             // stats[i][6] selects the class: 1 colossus, 2 ranger, 3 vanguard, 4 avatar.
             // stats[i][7] selects the element prefab, from 1 to 7. Both are floats compared to
