@@ -112,8 +112,6 @@ public partial class BattleManager : MonoBehaviour {
     /// </summary>
     public void setAfterWindMoves(GameObject beast, bool isTeam1)
     {
-        PhotonView phView = PhotonView.Get(this);
-
         if (isTeam1)
         {
             int aux = 0;

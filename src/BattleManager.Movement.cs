@@ -24,19 +24,11 @@ public partial class BattleManager : MonoBehaviour {
 			if (boxes_el[selected_ROW][selected_COLUMN] == 1)
 			{
 
-				//Used to help counter turn movement
-				
-				int row1=0;
-				int column1=0;			
 				
 				
 				
 				//This part is the team1 side meaning his weeBeast
 				if (isTeam1){
-					// row1 and column1 are filled in but never read later in this method.
-					row1=teamRow[selected_Beast_Number];
-					column1=teamColumn[selected_Beast_Number];
-
 					// The counter strike runs before the turn flag is cleared and before
 					// change_turn, so its effects land while the attacker is still the selected
 					// unit.
@@ -47,9 +39,6 @@ public partial class BattleManager : MonoBehaviour {
 				}
 				//This part means the enemies
 				else{
-					row1=enemyRow[selected_Beast_Number];
-					column1=enemyColumn[selected_Beast_Number];
-
 					FOW_hidden_counter(target,isTeam1);
 
 					turnbeast_Team2[selected_Beast_Number]=false;
@@ -1195,10 +1184,6 @@ public partial class BattleManager : MonoBehaviour {
 		private void move(Transform boxPosition, bool toIce,bool isTeam1)
 		{
 			
-			// selected_ROW and selected_COLUMN are computed here but never used. The target is the
-			// tile object itself.
-			int selected_ROW = (int)Mathf.Round(boxPosition.position.x / 10);
-			int selected_COLUMN = (int)Mathf.Round(boxPosition.position.z / 10);
 			
 			
 			

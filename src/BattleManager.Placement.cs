@@ -30,8 +30,8 @@ public partial class BattleManager : MonoBehaviour {
         if(player && selectWBstats != null){ 
             // The return values of someTeam1 and someTeam2 are not used here. Only the ref flags
             // affect the decision.
-            int somethingInTeam1_row = someTeam1(hit.collider, ref playerFree);
-            int somethingInTeam2_row = someTeam2(hit.collider, ref enemyFree); //verifica se há algum inimigo nessa casa
+            someTeam1(hit.collider, ref playerFree);
+            someTeam2(hit.collider, ref enemyFree); //verifica se há algum inimigo nessa casa
            
             // A square takes a unit only if neither team occupies it and boxes_el marks it with 1.
             // hitX and hitZ must fall inside boxes_el, or the indexing throws.
@@ -461,8 +461,8 @@ public partial class BattleManager : MonoBehaviour {
         }
     
         else if(!player && selectWBstats != null){ //para a enemyAI
-            int somethingInTeam2_row = someTeam2(hit.collider, ref enemyFree); //verifica se há algum inimigo nessa casa
-            int somethingInTeam1_row = someTeam1(hit.collider, ref playerFree); //verifica se há algum inimigo nessa casa
+            someTeam2(hit.collider, ref enemyFree); //verifica se há algum inimigo nessa casa
+            someTeam1(hit.collider, ref playerFree); //verifica se há algum inimigo nessa casa
             if( !enemyFree && !playerFree && (boxes_el[hitX][hitZ] == 1)){ //se estiver tudo desocupado e for a casa selecionada, a casa passa a ocupada
                     Vector3 pos = hit.transform.position + new Vector3(0, 10, 0);
                 switch((int)selectWBstats[6]) {

@@ -13,7 +13,6 @@ public partial class BattleManager : MonoBehaviour {
     {
         fogOfWarVisibility();
         //BOXES WILL BE OVERWRITTEN
-        int box_terrain; //variable that will be plugged into the box you're currently reaching for (the biome)
         //each beast has a class which has to be checked when it reaches
         if (isTeam1) {
             // The simplified terrain element is compared with the beast's own element in
@@ -25,7 +24,7 @@ public partial class BattleManager : MonoBehaviour {
                     if (el1 != stats[selected_Beast_Number][7]) {               //if not standing on the same box im on, 
                         // Only the listed raw codes shrink the reach. Any other code falls to the
                         // standard pattern even when the elements differ.
-                        switch (box_terrain = boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]]) { 
+                        switch (boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]]) { 
                             case 5:         //Frost
                                 limit_colossus_movement(isTeam1);       //----------- Colossus Limit Movement
                                 break;
@@ -58,7 +57,7 @@ public partial class BattleManager : MonoBehaviour {
                     break;
                 case 2:
                     if (el1 != stats[selected_Beast_Number][7]) {
-                        switch (box_terrain = boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]]) {
+                        switch (boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]]) {
                             case 5:
                                 limit_ranger_movement(isTeam1);
                                 break;
@@ -86,8 +85,6 @@ public partial class BattleManager : MonoBehaviour {
                         }
                     }
                     else {
-                        // box_terrain is set here but is not read afterwards in this method.
-                        box_terrain = boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]];
                         ranger_standard_movement(isTeam1);
                     }
                     break;
@@ -95,7 +92,7 @@ public partial class BattleManager : MonoBehaviour {
                     // Vanguards have one more shrinking code than colossi and rangers: 12 also
                     // limits them.
                     if (el1 != stats[selected_Beast_Number][7]) {
-                        switch (box_terrain = boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]]) {
+                        switch (boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]]) {
                             case 5:
                                 limit_vanguard_movement(isTeam1);
                                 break;
@@ -145,7 +142,7 @@ public partial class BattleManager : MonoBehaviour {
                 case 1:
                     if (el2 != enemystats[selected_Beast_Number][7])
                     {
-                        switch (box_terrain = boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
+                        switch (boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
                         {
                             case 5: //Frost
                                 limit_colossus_movement(isTeam1);
@@ -181,7 +178,7 @@ public partial class BattleManager : MonoBehaviour {
                 case 2:
                     if (el2 != enemystats[selected_Beast_Number][7])
                     {
-                        switch (box_terrain = boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
+                        switch (boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
                         {
                             case 5:
                                 limit_ranger_movement(isTeam1);
@@ -218,7 +215,7 @@ public partial class BattleManager : MonoBehaviour {
                 case 3:
                     if (el2 != enemystats[selected_Beast_Number][7])
                     {
-                        switch (box_terrain = boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
+                        switch (boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
                         {
                             case 5:
                                 limit_vanguard_movement(isTeam1);
@@ -683,21 +680,17 @@ public partial class BattleManager : MonoBehaviour {
     /// </summary>
     private void blockedPath(int i, int j, bool isTeam1)
     {
-        //must be int for a for statement
-        int move;
         int thisRow;
         int thisColumn;
-        // Position and the element from stats[..][7] come from the side being checked, so the same
+        // The position comes from the side being checked, so the same
         // walk serves both teams.
         if (isTeam1)
         {
-            move = (int)stats[selected_Beast_Number][7];
             thisRow = teamRow[selected_Beast_Number];
             thisColumn = teamColumn[selected_Beast_Number];
         }
         else
         {
-            move = (int)enemystats[selected_Beast_Number][7];
             thisRow = enemyRow[selected_Beast_Number];
             thisColumn = enemyColumn[selected_Beast_Number];
         }
@@ -715,7 +708,6 @@ public partial class BattleManager : MonoBehaviour {
                 // rows 5, 4, 3. A blocker at row 4 blanks row 5.
                 for (; n > thisRow; n--)
                 {
-                    int b = simplify_element(boxes_element[i][n]);
                     if (blockedbox(boxes_element[i][n]))
                     {
                         if (n != j) { boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; return; }
@@ -729,7 +721,6 @@ public partial class BattleManager : MonoBehaviour {
             {
                 for (; n < thisRow; n++)
                 {
-                    int b = simplify_element(boxes_element[i][n]);
                     if (blockedbox(boxes_element[i][n]))
                     {
                         if (n != j) { boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; return; }
@@ -748,7 +739,6 @@ public partial class BattleManager : MonoBehaviour {
             {
                 for (; n > thisColumn; n--)
                 {
-                    int b = simplify_element(boxes_element[n][j]);
                     if (blockedbox(boxes_element[n][j]))
                     {
                         if (n != i)
@@ -765,7 +755,6 @@ public partial class BattleManager : MonoBehaviour {
             {
                 for (; n < thisColumn; n++)
                 {
-                    int b = simplify_element(boxes_element[n][j]);
                     if (blockedbox(boxes_element[n][j]))
                     {
                         if (n != i) { print("I'm teh one that does it 4" + i + j); boxes[i][j].SendMessage("changeColour", "Blank"); boxes_el[i][j] = 0; return; }
