@@ -169,8 +169,7 @@ public partial class BattleManager : MonoBehaviour
 
                     terrain_height(c, r);
 
-                    float health = (float)1;
-                    boxes_health[c][r] = health;
+                    boxes_health[c][r] = 1f;
 
                     PhotonView photonView = PhotonView.Get(this);
                     if (PhotonNetwork.isMasterClient) {

@@ -533,8 +533,7 @@ public partial class BattleManager : MonoBehaviour {
 
 		// The received flag describes the sender. The picture is therefore shown here only when
 		// the sender did not start, so exactly one client shows it.
-		bool b = toBool (turn);
-		yourturn = b;
+		yourturn = toBool (turn);
 		if(yourturn){
 			activate_turnbeast();
 			yourTurnPicture.SetActive(false);
