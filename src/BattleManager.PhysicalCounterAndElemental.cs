@@ -618,22 +618,22 @@ public partial class BattleManager : MonoBehaviour
 			
 			// Attack type from slot 7 is stored one higher than the index particlesFX takes, so
 			// type 1 plays effect 0.
-			int new_num = (int)stats[selected_Beast_Number][7];
-			new_num--;
+			int effect = (int)stats[selected_Beast_Number][7];
+			effect--;
 			
 			// The effect is played locally and sent by RPC with the same index and pose, so both
 			// clients spawn the same effect. It sits 2 units above a team two target and 5 above a
 			// team one target.
-			particlesFX(new_num, enemies[target].transform.position + new Vector3(0f, 2f, 0f), enemies[target].transform.rotation);
+			particlesFX(effect, enemies[target].transform.position + new Vector3(0f, 2f, 0f), enemies[target].transform.rotation);
 			
 			// THIS IS SO I CAN CALL THIS ON TEAM_TWO 
 			if( PhotonNetwork.isMasterClient )
 			{
-				photonView.RPC("particlesFX", sendToOther, new_num, enemies[target].transform.position + new Vector3(0f, 2f, 0f), enemies[target].transform.rotation);
+				photonView.RPC("particlesFX", sendToOther, effect, enemies[target].transform.position + new Vector3(0f, 2f, 0f), enemies[target].transform.rotation);
 			}
 			else
 			{
-				photonView.RPC("particlesFX", sendToMaster, new_num, enemies[target].transform.position + new Vector3(0f, 2f, 0f), enemies[target].transform.rotation);
+				photonView.RPC("particlesFX", sendToMaster, effect, enemies[target].transform.position + new Vector3(0f, 2f, 0f), enemies[target].transform.rotation);
 			}
 		}
 		else
@@ -692,18 +692,18 @@ public partial class BattleManager : MonoBehaviour
 				}
 			}
 			
-			int new_num = (int)enemystats[selected_Beast_Number][7];
-			new_num--;
+			int effect = (int)enemystats[selected_Beast_Number][7];
+			effect--;
 			
-			particlesFX(new_num, weebeasts[target].transform.position + new Vector3(0f, 5f, 0f), weebeasts[target].transform.rotation);
+			particlesFX(effect, weebeasts[target].transform.position + new Vector3(0f, 5f, 0f), weebeasts[target].transform.rotation);
 			
 			if( PhotonNetwork.isMasterClient )
 			{
-				photonView.RPC("particlesFX", sendToOther, new_num, weebeasts[target].transform.position + new Vector3(0f, 5f, 0f), weebeasts[target].transform.rotation);
+				photonView.RPC("particlesFX", sendToOther, effect, weebeasts[target].transform.position + new Vector3(0f, 5f, 0f), weebeasts[target].transform.rotation);
 			}
 			else
 			{
-				photonView.RPC("particlesFX", sendToMaster, new_num, weebeasts[target].transform.position + new Vector3(0f, 5f, 0f), weebeasts[target].transform.rotation);
+				photonView.RPC("particlesFX", sendToMaster, effect, weebeasts[target].transform.position + new Vector3(0f, 5f, 0f), weebeasts[target].transform.rotation);
 			}
 		}
 		

@@ -21,8 +21,8 @@ public partial class BattleManager : MonoBehaviour {
         // Both flags start false and are passed by ref to someTeam1 and someTeam2. Placement below
         // goes ahead only if both are still false after those calls, so the check depends on those
         // helpers setting the flag when the square holds a unit.
-        bool playerFree = false; //verifica se não há nenhum weebeast na casa em cujo object collider foi clicado
-        bool enemyFree = false;  //verifica se não há nenhum enemy na casa em cujo object collider foi clicado
+        bool playerOnBox = false; //verifica se não há nenhum weebeast na casa em cujo object collider foi clicado
+        bool enemyOnBox = false;  //verifica se não há nenhum enemy na casa em cujo object collider foi clicado
 
         // selectWBstats[6] picks the class (1, 2, 3 or 4, where 4 is the Avatar) and
         // selectWBstats[7] picks the element (1 to 7). Both float values are cast to int before
@@ -30,12 +30,12 @@ public partial class BattleManager : MonoBehaviour {
         if(player && selectWBstats != null){ 
             // The return values of someTeam1 and someTeam2 are not used here. Only the ref flags
             // affect the decision.
-            someTeam1(hit.collider, ref playerFree);
-            someTeam2(hit.collider, ref enemyFree); //verifica se há algum inimigo nessa casa
+            someTeam1(hit.collider, ref playerOnBox);
+            someTeam2(hit.collider, ref enemyOnBox); //verifica se há algum inimigo nessa casa
            
             // A square takes a unit only if neither team occupies it and boxes_el marks it with 1.
             // hitX and hitZ must fall inside boxes_el, or the indexing throws.
-            if(!enemyFree && !playerFree && (boxes_el[hitX][hitZ] == 1)){ //se estiver tudo desocupado e for a casa selecionada, a casa passa a ocupada
+            if(!enemyOnBox && !playerOnBox && (boxes_el[hitX][hitZ] == 1)){ //se estiver tudo desocupado e for a casa selecionada, a casa passa a ocupada
                 // The model is lifted 10 units above the square's collider so it stands on top of
                 // the tile instead of inside it.
                 Vector3 pos = hit.transform.position + new Vector3(0, 10, 0);
@@ -461,9 +461,9 @@ public partial class BattleManager : MonoBehaviour {
         }
     
         else if(!player && selectWBstats != null){ //para a enemyAI
-            someTeam2(hit.collider, ref enemyFree); //verifica se há algum inimigo nessa casa
-            someTeam1(hit.collider, ref playerFree); //verifica se há algum inimigo nessa casa
-            if( !enemyFree && !playerFree && (boxes_el[hitX][hitZ] == 1)){ //se estiver tudo desocupado e for a casa selecionada, a casa passa a ocupada
+            someTeam2(hit.collider, ref enemyOnBox); //verifica se há algum inimigo nessa casa
+            someTeam1(hit.collider, ref playerOnBox); //verifica se há algum inimigo nessa casa
+            if( !enemyOnBox && !playerOnBox && (boxes_el[hitX][hitZ] == 1)){ //se estiver tudo desocupado e for a casa selecionada, a casa passa a ocupada
                     Vector3 pos = hit.transform.position + new Vector3(0, 10, 0);
                 switch((int)selectWBstats[6]) {
                         case 1: //caso Colossus

@@ -493,14 +493,14 @@ public partial class BattleManager : MonoBehaviour {
 			yourturn = false;
 			activate_turnbeast_Team2();
 		}else{
-			int temp = 2;
-			while(temp == 2){
-				// The integer overload of Random.Range excludes the upper bound, so temp is 0 or 1
+			int coin = 2;
+			while(coin == 2){
+				// The integer overload of Random.Range excludes the upper bound, so coin is 0 or 1
 				// and the loop exits on its first pass. On a speed tie, 0 gives this client the
 				// first turn.
-				temp = Mathf.RoundToInt(UnityEngine.Random.Range(0,2));
+				coin = Mathf.RoundToInt(UnityEngine.Random.Range(0,2));
 			}
-			if(temp == 0){
+			if(coin == 0){
 				yourturn = true;
 				activate_turnbeast();
 			}else{

@@ -203,16 +203,16 @@ public partial class BattleManager : MonoBehaviour {
 
 	private void whenWB_in_Box(Collider obj, bool isTeam1){
 		bool someone=false;
-		int temp;
+		int touched;
 		if (isTeam1) {
-			temp = someTeam1 (obj, ref someone);
-			if (someone && turnbeast [temp]) {
-				selectCharacter (temp);
+			touched = someTeam1 (obj, ref someone);
+			if (someone && turnbeast [touched]) {
+				selectCharacter (touched);
 			} 
 		} else {
-			temp = someTeam2 (obj, ref someone);
-			if (someone && turnbeast_Team2 [temp]) {
-				selectEnemie (temp);
+			touched = someTeam2 (obj, ref someone);
+			if (someone && turnbeast_Team2 [touched]) {
+				selectEnemie (touched);
 			} 
 		}
 	}
