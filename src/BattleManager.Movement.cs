@@ -14,14 +14,14 @@ public partial class BattleManager : MonoBehaviour {
 
 			
 			// Grid cells are 10 world units apart, so position / 10 rounded gives the cell index;
-			// for example x = 37.2 gives 3.72, which rounds to row 4. Here x maps to the first
+			// for example x = 37.2 gives 3.72, which rounds to column 4. Here x maps to the first
 			// index and z to the second.
-			int selected_ROW = (int)Mathf.Round(boxPosition.position.x / 10);
-			int selected_COLUMN = (int)Mathf.Round(boxPosition.position.z / 10);
+			int selected_COLUMN = (int)Mathf.Round(boxPosition.position.x / 10);
+			int selected_ROW = (int)Mathf.Round(boxPosition.position.z / 10);
 			
 			// Only tiles marked 1 in boxes_el are acted on. The reach pass sets that flag, so any
 			// tile it left at 0 does nothing here.
-			if (boxes_el[selected_ROW][selected_COLUMN] == 1)
+			if (boxes_el[selected_COLUMN][selected_ROW] == 1)
 			{
 
 				
@@ -261,17 +261,17 @@ public partial class BattleManager : MonoBehaviour {
 			
 			// Same conversion as above: world x / 10 rounded is the first index and z / 10 is the
 			// second.
-			int selected_ROW = (int)Mathf.Round(boxPosition.position.x / 10);
-			int selected_COLUMN = (int)Mathf.Round(boxPosition.position.z / 10);
+			int selected_COLUMN = (int)Mathf.Round(boxPosition.position.x / 10);
+			int selected_ROW = (int)Mathf.Round(boxPosition.position.z / 10);
 			
 			
 			// Movement happens only into a tile that show_or_blockReachOfMove marked reachable
 			// (1).
-			if (boxes_el[selected_ROW][selected_COLUMN] == 1)
+			if (boxes_el[selected_COLUMN][selected_ROW] == 1)
 			{
 				
 				//If it is a square that has an element in it like woods fire etc..
-				move_or_blockMovement(boxPosition,selected_ROW,selected_COLUMN,isTeam1);
+				move_or_blockMovement(boxPosition,selected_COLUMN,selected_ROW,isTeam1);
 				
 				
 			}
@@ -449,23 +449,23 @@ public partial class BattleManager : MonoBehaviour {
 				case 2:						
 					if (simplifiedElement == beast_Elemment || isElementalStronger(beast_Elemment,boxes_element[i][j]) || weaponeffect)
 					{
-						bool x = false;
-						int y;
+						bool occupied = false;
+						int occupant;
 						if (isTeam1)
 						{
 							// The first check looks for an opposing unit on the tile. An opposing
 							// unit that is inactive (still hidden) does not block, so a mover can
 							// step onto it and set off the reveal.
-							y = someTeam2(boxes[i][j].collider, ref x);
+							occupant = someTeam2(boxes[i][j].collider, ref occupied);
 						}
 						else
 						{
-							y = someTeam1(boxes[i][j].collider, ref x);
+							occupant = someTeam1(boxes[i][j].collider, ref occupied);
 						}
 
-						// If the helper reports no hit, y may be unset, but && short-circuits, so
-						// enemy_list[y] is only read when x is true.
-						if (x && enemy_list[y].activeSelf)
+						// If the helper reports no hit, occupant may be unset, but && short-circuits, so
+						// enemy_list[occupant] is only read when occupied is true.
+						if (occupied && enemy_list[occupant].activeSelf)
 						{
 							boxes[i][j].SendMessage("changeColour","Blank");
 							boxes_el[i][j] = 0;
@@ -475,16 +475,16 @@ public partial class BattleManager : MonoBehaviour {
 							
 							// The second check looks for a unit of the mover's own side. Such a
 							// tile always blocks, whether that unit is active or not.
-							x = false;
+							occupied = false;
 							if (!isTeam1)
 							{
-								y = someTeam2(boxes[i][j].collider, ref x);
+								occupant = someTeam2(boxes[i][j].collider, ref occupied);
 							}
 							else
 							{
-								y = someTeam1(boxes[i][j].collider, ref x);
+								occupant = someTeam1(boxes[i][j].collider, ref occupied);
 							}
-							if (x)
+							if (occupied)
 							{
 								boxes[i][j].SendMessage("changeColour","Blank");
 								boxes_el[i][j] = 0;
@@ -544,19 +544,19 @@ public partial class BattleManager : MonoBehaviour {
 				case 5:						
 					if (simplifiedElement == beast_Elemment || isElementalStronger(beast_Elemment,boxes_element[i][j]) || weaponeffect)
 					{
-						bool x = false;
-						int y;
+						bool occupied = false;
+						int occupant;
 						
 						if (isTeam1)
 						{
-							y = someTeam2(boxes[i][j].collider, ref x);
+							occupant = someTeam2(boxes[i][j].collider, ref occupied);
 						}
 						else
 						{
-							y = someTeam1(boxes[i][j].collider, ref x);
+							occupant = someTeam1(boxes[i][j].collider, ref occupied);
 						}
 						
-						if (x && enemy_list[y].activeSelf)
+						if (occupied && enemy_list[occupant].activeSelf)
 						{
 							boxes[i][j].SendMessage("changeColour","Blank");
 							boxes_el[i][j] = 0;
@@ -565,17 +565,17 @@ public partial class BattleManager : MonoBehaviour {
 						{
 							boxBlocking[i][j] = false;
 							
-							x = false;
+							occupied = false;
 							if (!isTeam1)
 							{
-								y = someTeam2(boxes[i][j].collider, ref x);
+								occupant = someTeam2(boxes[i][j].collider, ref occupied);
 							}
 							else
 							{
-								y = someTeam1(boxes[i][j].collider, ref x);
+								occupant = someTeam1(boxes[i][j].collider, ref occupied);
 							}
 							
-							if (x)
+							if (occupied)
 							{
 								boxes[i][j].SendMessage("changeColour","Blank");
 								boxes_el[i][j] = 0;
@@ -622,17 +622,17 @@ public partial class BattleManager : MonoBehaviour {
 				case 11:						
 					if (simplifiedElement == beast_Elemment || isElementalStronger(beast_Elemment,boxes_element[i][j]) || weaponeffect)
 					{
-						bool x = false;
-						int y;
+						bool occupied = false;
+						int occupant;
 						if (isTeam1)
 						{
-							y = someTeam2(boxes[i][j].collider, ref x);
+							occupant = someTeam2(boxes[i][j].collider, ref occupied);
 						}
 						else
 						{
-							y = someTeam1(boxes[i][j].collider, ref x);
+							occupant = someTeam1(boxes[i][j].collider, ref occupied);
 						}
-						if (x && enemy_list[y].activeSelf )
+						if (occupied && enemy_list[occupant].activeSelf )
 						{
 							boxes[i][j].SendMessage("changeColour","Blank");
 							boxes_el[i][j] = 0;
@@ -640,16 +640,16 @@ public partial class BattleManager : MonoBehaviour {
 						else
 						{
 							
-							x = false;
+							occupied = false;
 							if (!isTeam1)
 							{
-								y = someTeam2(boxes[i][j].collider, ref x);
+								occupant = someTeam2(boxes[i][j].collider, ref occupied);
 							}
 							else
 							{
-								y = someTeam1(boxes[i][j].collider, ref x);
+								occupant = someTeam1(boxes[i][j].collider, ref occupied);
 							}
-							if (x)
+							if (occupied)
 							{
 								boxes[i][j].SendMessage("changeColour","Blank");
 								boxes_el[i][j] = 0;
@@ -702,17 +702,17 @@ public partial class BattleManager : MonoBehaviour {
 				case 14:						
 					if (simplifiedElement == beast_Elemment || isElementalStronger(beast_Elemment,boxes_element[i][j]) || weaponeffect)
 					{
-						bool x = false;
-						int y;
+						bool occupied = false;
+						int occupant;
 						if (isTeam1)
 						{
-							y = someTeam2(boxes[i][j].collider, ref x);
+							occupant = someTeam2(boxes[i][j].collider, ref occupied);
 						}
 						else
 						{
-							y = someTeam1(boxes[i][j].collider, ref x);
+							occupant = someTeam1(boxes[i][j].collider, ref occupied);
 						}
-						if (x && enemy_list[y].activeSelf)
+						if (occupied && enemy_list[occupant].activeSelf)
 						{
 							boxes[i][j].SendMessage("changeColour","Blank");
 							boxes_el[i][j] = 0;
@@ -721,16 +721,16 @@ public partial class BattleManager : MonoBehaviour {
 						{
 							boxBlocking[i][j] = false;
 							
-							x = false;
+							occupied = false;
 							if (!isTeam1)
 							{
-								y = someTeam2(boxes[i][j].collider, ref x);
+								occupant = someTeam2(boxes[i][j].collider, ref occupied);
 							}
 							else
 							{
-								y = someTeam1(boxes[i][j].collider, ref x);
+								occupant = someTeam1(boxes[i][j].collider, ref occupied);
 							}
-							if (x)
+							if (occupied)
 							{
 								boxes[i][j].SendMessage("changeColour","Blank");
 								boxes_el[i][j] = 0;
@@ -778,17 +778,17 @@ public partial class BattleManager : MonoBehaviour {
 				case 17:						
 					if (simplifiedElement == beast_Elemment || isElementalStronger(beast_Elemment,boxes_element[i][j]) || weaponeffect)
 					{
-						bool x = false;
-						int y;
+						bool occupied = false;
+						int occupant;
 						if (isTeam1)
 						{
-							y = someTeam2(boxes[i][j].collider, ref x);
+							occupant = someTeam2(boxes[i][j].collider, ref occupied);
 						}
 						else
 						{
-							y = someTeam1(boxes[i][j].collider, ref x);
+							occupant = someTeam1(boxes[i][j].collider, ref occupied);
 						}
-						if (x && enemy_list[y].activeSelf)
+						if (occupied && enemy_list[occupant].activeSelf)
 						{
 							boxes[i][j].SendMessage("changeColour","Blank");
 							boxes_el[i][j] = 0;
@@ -796,16 +796,16 @@ public partial class BattleManager : MonoBehaviour {
 						else
 						{
 							
-							x = false;
+							occupied = false;
 							if (!isTeam1)
 							{
-								y = someTeam2(boxes[i][j].collider, ref x);
+								occupant = someTeam2(boxes[i][j].collider, ref occupied);
 							}
 							else
 							{
-								y = someTeam1(boxes[i][j].collider, ref x);
+								occupant = someTeam1(boxes[i][j].collider, ref occupied);
 							}
-							if (x)
+							if (occupied)
 							{
 								boxes[i][j].SendMessage("changeColour","Blank");
 								boxes_el[i][j] = 0;
@@ -856,20 +856,20 @@ public partial class BattleManager : MonoBehaviour {
 						
 				//Empty Box
 				default:					
-					bool y1 = false;
-					int z;
+					bool boxOccupied = false;
+					int boxOccupant;
 					
 					if (isTeam1)
 					{
-						z = someTeam2(boxes[i][j].collider, ref y1);
+						boxOccupant = someTeam2(boxes[i][j].collider, ref boxOccupied);
 					}
 					else
 					{
-						z = someTeam1(boxes[i][j].collider, ref y1);
+						boxOccupant = someTeam1(boxes[i][j].collider, ref boxOccupied);
 					}
 					// Same rule as the terrain cases: a visible opponent blocks, and a hidden one
 					// does not.
-					if (y1 && enemy_list[z].activeSelf)
+					if (boxOccupied && enemy_list[boxOccupant].activeSelf)
 					{
 						boxes[i][j].SendMessage("changeColour","Blank");
 						boxes_el[i][j] = 0;
@@ -877,16 +877,16 @@ public partial class BattleManager : MonoBehaviour {
 					else
 					{
 						
-						y1 = false;
+						boxOccupied = false;
 						if (!isTeam1)
 						{
-							z = someTeam2(boxes[i][j].collider, ref y1);
+							boxOccupant = someTeam2(boxes[i][j].collider, ref boxOccupied);
 						}
 						else
 						{
-							z = someTeam1(boxes[i][j].collider, ref y1);
+							boxOccupant = someTeam1(boxes[i][j].collider, ref boxOccupied);
 						}
-						if (y1)
+						if (boxOccupied)
 						{
 							boxes[i][j].SendMessage("changeColour","Blank");
 							boxes_el[i][j] = 0;
@@ -928,8 +928,7 @@ public partial class BattleManager : MonoBehaviour {
 
 		public void setAfterMoveOnIce(Transform boxPosition,bool isTeam1){
 			
-			// This method names the indices the other way round from the ones above: x / 10 is the
-			// column here, and it is still the first index.
+			// As in the methods above, x / 10 is the column and the first index.
 			int selected_COLUMN = (int)Mathf.Round(boxPosition.position.x / 10);
 			int selected_ROW = (int)Mathf.Round(boxPosition.position.z / 10);
 			
@@ -978,11 +977,11 @@ public partial class BattleManager : MonoBehaviour {
 						// A slide needs a target cell that noWB accepts, with no opponent on it
 						// and no blocking terrain. If any check fails, the unit stays put. Hidden
 						// opponents also block here.
-						bool x = noWB(boxes[selected_COLUMN][selected_ROW+1].collider,isTeam1);
-						bool y = false;
+						bool free = noWB(boxes[selected_COLUMN][selected_ROW+1].collider,isTeam1);
+						bool opponentThere = false;
 						
-						someTeam2(boxes[selected_COLUMN][selected_ROW+1].collider, ref y);
-						if (x && !y  &&  !blockedbox(boxes_element[selected_COLUMN][selected_ROW+1])){
+						someTeam2(boxes[selected_COLUMN][selected_ROW+1].collider, ref opponentThere);
+						if (free && !opponentThere  &&  !blockedbox(boxes_element[selected_COLUMN][selected_ROW+1])){
 							
 							moving = true;
 							// The final true argument asks moveTo to do the slide movement. The
@@ -999,11 +998,11 @@ public partial class BattleManager : MonoBehaviour {
 				case 1:
 					
 					if (selected_ROW > 0){
-						bool x = noWB(boxes[selected_COLUMN][selected_ROW-1].collider,isTeam1);
-						bool y = false;
+						bool free = noWB(boxes[selected_COLUMN][selected_ROW-1].collider,isTeam1);
+						bool opponentThere = false;
 						
-						someTeam2(boxes[selected_COLUMN][selected_ROW-1].collider, ref y);
-						if (x && !y &&  !blockedbox(boxes_element[selected_COLUMN][selected_ROW-1])){
+						someTeam2(boxes[selected_COLUMN][selected_ROW-1].collider, ref opponentThere);
+						if (free && !opponentThere &&  !blockedbox(boxes_element[selected_COLUMN][selected_ROW-1])){
 							
 							moving = true;
 							selected_Beast.GetComponent<AStarCharacter>().moveTo(graph,
@@ -1018,11 +1017,11 @@ public partial class BattleManager : MonoBehaviour {
 				case 2:
 					
 					if (selected_COLUMN < 9){
-						bool x = noWB(boxes[selected_COLUMN+1][selected_ROW].collider,isTeam1);
-						bool y = false;
+						bool free = noWB(boxes[selected_COLUMN+1][selected_ROW].collider,isTeam1);
+						bool opponentThere = false;
 						
-						someTeam2(boxes[selected_COLUMN+1][selected_ROW].collider, ref y);
-						if (x && !y &&  !blockedbox(boxes_element[selected_COLUMN+1][selected_ROW])){
+						someTeam2(boxes[selected_COLUMN+1][selected_ROW].collider, ref opponentThere);
+						if (free && !opponentThere &&  !blockedbox(boxes_element[selected_COLUMN+1][selected_ROW])){
 							
 							moving = true;
 							selected_Beast.GetComponent<AStarCharacter>().moveTo(graph,
@@ -1034,11 +1033,11 @@ public partial class BattleManager : MonoBehaviour {
 					break;
 				case 3:
 					if (selected_COLUMN >0){
-						bool x = noWB(boxes[selected_COLUMN-1][selected_ROW].collider,isTeam1);
-						bool y = false;
+						bool free = noWB(boxes[selected_COLUMN-1][selected_ROW].collider,isTeam1);
+						bool opponentThere = false;
 						
-						someTeam2(boxes[selected_COLUMN-1][selected_ROW].collider, ref y);
-						if (x && !y &&  !blockedbox(boxes_element[selected_COLUMN-1][selected_ROW])){
+						someTeam2(boxes[selected_COLUMN-1][selected_ROW].collider, ref opponentThere);
+						if (free && !opponentThere &&  !blockedbox(boxes_element[selected_COLUMN-1][selected_ROW])){
 							
 							moving = true;
 							selected_Beast.GetComponent<AStarCharacter>().moveTo(graph,
@@ -1085,10 +1084,10 @@ public partial class BattleManager : MonoBehaviour {
 				switch (choosenSide){
 				case 0:
 					if (selected_ROW < 9){
-						bool x = noWB(boxes[selected_COLUMN][selected_ROW+1].collider,isTeam1);
-						bool y = false;
-						someTeam1(boxes[selected_COLUMN][selected_ROW+1].collider, ref y);
-						if (x && !y &&  !blockedbox(boxes_element[selected_COLUMN][selected_ROW+1])){
+						bool free = noWB(boxes[selected_COLUMN][selected_ROW+1].collider,isTeam1);
+						bool opponentThere = false;
+						someTeam1(boxes[selected_COLUMN][selected_ROW+1].collider, ref opponentThere);
+						if (free && !opponentThere &&  !blockedbox(boxes_element[selected_COLUMN][selected_ROW+1])){
 							moving = true;
 							
 							
@@ -1102,10 +1101,10 @@ public partial class BattleManager : MonoBehaviour {
 					
 				case 1:
 					if (selected_ROW > 0){
-						bool x = noWB(boxes[selected_COLUMN][selected_ROW-1].collider,isTeam1);
-						bool y = false;
-						someTeam1(boxes[selected_COLUMN][selected_ROW-1].collider, ref y);
-						if (x && !y &&  !blockedbox(boxes_element[selected_COLUMN][selected_ROW-1])){
+						bool free = noWB(boxes[selected_COLUMN][selected_ROW-1].collider,isTeam1);
+						bool opponentThere = false;
+						someTeam1(boxes[selected_COLUMN][selected_ROW-1].collider, ref opponentThere);
+						if (free && !opponentThere &&  !blockedbox(boxes_element[selected_COLUMN][selected_ROW-1])){
 							moving = true;
 							selected_Beast.GetComponent<AStarCharacter>().moveTo(graph,
 							                                                     boxes[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]],
@@ -1117,10 +1116,10 @@ public partial class BattleManager : MonoBehaviour {
 					
 				case 2:
 					if (selected_COLUMN < 9){
-						bool x = noWB(boxes[selected_COLUMN+1][selected_ROW].collider,isTeam1);
-						bool y = false;
-						someTeam1(boxes[selected_COLUMN+1][selected_ROW].collider, ref y);
-						if (x && !y &&  !blockedbox(boxes_element[selected_COLUMN+1][selected_ROW])){
+						bool free = noWB(boxes[selected_COLUMN+1][selected_ROW].collider,isTeam1);
+						bool opponentThere = false;
+						someTeam1(boxes[selected_COLUMN+1][selected_ROW].collider, ref opponentThere);
+						if (free && !opponentThere &&  !blockedbox(boxes_element[selected_COLUMN+1][selected_ROW])){
 							moving = true;
 							selected_Beast.GetComponent<AStarCharacter>().moveTo(graph,
 							                                                     boxes[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]],
@@ -1132,10 +1131,10 @@ public partial class BattleManager : MonoBehaviour {
 				case 3:
 					
 					if (selected_COLUMN >0){
-						bool x = noWB(boxes[selected_COLUMN-1][selected_ROW].collider,isTeam1);
-						bool y = false;
-						someTeam1(boxes[selected_COLUMN-1][selected_ROW].collider, ref y);
-						if (x && !y &&  !blockedbox(boxes_element[selected_COLUMN-1][selected_ROW])){
+						bool free = noWB(boxes[selected_COLUMN-1][selected_ROW].collider,isTeam1);
+						bool opponentThere = false;
+						someTeam1(boxes[selected_COLUMN-1][selected_ROW].collider, ref opponentThere);
+						if (free && !opponentThere &&  !blockedbox(boxes_element[selected_COLUMN-1][selected_ROW])){
 							moving = true;
 							selected_Beast.GetComponent<AStarCharacter>().moveTo(graph,
 							                                                     boxes[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]],
