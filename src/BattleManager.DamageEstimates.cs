@@ -388,22 +388,22 @@ public partial class BattleManager : MonoBehaviour {
 	/// </summary>
 	void terrain_multiplier(ref float x, int team)
 	{
-		int c;
-		int d;
-		int p;
+		int column;
+		int row;
+		int element;
 		if (team == 1) {
-			c = teamColumn [selected_Beast_Number];
-			d = teamRow [selected_Beast_Number];
-			p = (int)stats [selected_Beast_Number] [7];
+			column = teamColumn [selected_Beast_Number];
+			row = teamRow [selected_Beast_Number];
+			element = (int)stats [selected_Beast_Number] [7];
 		} else {
-			c = enemyColumn [selected_Beast_Number];
-			d = enemyRow [selected_Beast_Number];
-			p = (int)enemystats [selected_Beast_Number] [7];
+			column = enemyColumn [selected_Beast_Number];
+			row = enemyRow [selected_Beast_Number];
+			element = (int)enemystats [selected_Beast_Number] [7];
 		}
-		// boxes_element is indexed as column then row, so c and d must lie inside the grid.
+		// boxes_element is indexed as column then row, so column and row must lie inside the grid.
 		// Out-of-range positions throw.
-		int h = simplify_element (boxes_element [c] [d]);
-		if (h == p) {
+		int tileElement = simplify_element (boxes_element [column] [row]);
+		if (tileElement == element) {
 			x = x * 2;
 		}
 	}
@@ -415,22 +415,22 @@ public partial class BattleManager : MonoBehaviour {
 	/// </summary>
 	void defense_multiplier(ref float x, int team)
 	{
-		int c;
-		int d;
-		int p;
+		int column;
+		int row;
+		int element;
 		// The team value selects which side's arrays describe the target. Passing the wrong side
 		// reads another creature's position and element at the same index.
 		if (team == 1) {
-			c = teamColumn [target];
-			d = teamRow [target];
-			p = (int)stats [target] [7];
+			column = teamColumn [target];
+			row = teamRow [target];
+			element = (int)stats [target] [7];
 		} else {
-			c = enemyColumn [target];
-			d = enemyRow [target];
-			p = (int)enemystats [target] [7];
+			column = enemyColumn [target];
+			row = enemyRow [target];
+			element = (int)enemystats [target] [7];
 		}
-		int h = simplify_element (boxes_element [c] [d]);
-		if (h == p) {
+		int tileElement = simplify_element (boxes_element [column] [row]);
+		if (tileElement == element) {
 			x = x / 2;
 		}
 	}
