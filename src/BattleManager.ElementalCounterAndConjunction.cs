@@ -272,8 +272,8 @@ public partial class BattleManager : MonoBehaviour
                     // Damage is scaled down by the victim's stat 3 relative to ten times its stat
                     // 8. For example, stat 3 = 20 and stat 8 = 10 give 1 - 20/100 = 0.8, so 80% of
                     // the damage gets through.
-                    float count = 1 - (stats[selected_Beast_Number][3] / (stats[selected_Beast_Number][8] * 10)); //reduces the damage further if low health Example 50% health is larger reduction than 75% in victim
-                    val *= count;//Reduces damage if health is low in victim
+                    float defense_factor = 1 - (stats[selected_Beast_Number][3] / (stats[selected_Beast_Number][8] * 10)); //reduces the damage further if low health Example 50% health is larger reduction than 75% in victim
+                    val *= defense_factor;//Reduces damage if health is low in victim
                     // The float overload of Random.Range includes both ends, so a further roll
                     // keeps between 60% and 100% of the damage. Each peer rolls its own value, and
                     // only the resulting health is sent across.
@@ -310,8 +310,8 @@ public partial class BattleManager : MonoBehaviour
                     }
                 else
                     {
-                    float count = 1 - (enemystats[selected_Beast_Number][3] / (enemystats[selected_Beast_Number][8] * 10)); //reduces the damage further if low health Example 50% health is larger reduction than 75% in victim
-                    val *= count;//Reduces damage if health is low in victim
+                    float defense_factor = 1 - (enemystats[selected_Beast_Number][3] / (enemystats[selected_Beast_Number][8] * 10)); //reduces the damage further if low health Example 50% health is larger reduction than 75% in victim
+                    val *= defense_factor;//Reduces damage if health is low in victim
                     val *= Random.Range(0.6f, 1.0f);
                     damage_received_team2[selected_Beast_Number] = val;
                     damage(val * -1,selected_Beast_Number, false);
