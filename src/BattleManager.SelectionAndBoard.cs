@@ -169,8 +169,7 @@ public partial class BattleManager : MonoBehaviour
 
                     terrain_height(c, r);
 
-                    float health = (float)1;
-                    boxes_health[c][r] = health;
+                    boxes_health[c][r] = 1f;
 
                     PhotonView photonView = PhotonView.Get(this);
                     if (PhotonNetwork.isMasterClient) {
@@ -250,7 +249,7 @@ public partial class BattleManager : MonoBehaviour
 			boxes[i][j].transform.parent = transform;
 
             boxes_element[i][j] = rand + 1;
-            boxes_health[i][j] = (float)1;
+            boxes_health[i][j] = 1f;
 
             if (blockedbox(boxes_element[i][j])) {
 				boxBlocking[i][j] = true;
