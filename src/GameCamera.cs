@@ -21,13 +21,13 @@ public class GameCamera : MonoBehaviour {
 	void Update () {
 		if(!followtarget) return;
 		if(tileListCheck == null) return;
-		float groundOp = 10f;
+		float tileSpacing = 10f;
 
 		foreach(GameTerrainHandler.PlacementTile cT in tileListCheck) {
 			// Visibility is tested at height 15, with tiles 10 units apart as the board places them.
-			Vector3 zA = new Vector3((float)(cT.xPosition * groundOp),15.0f,(float)(cT.yPosition * groundOp));
-			Vector3 resA = Camera.main.WorldToViewportPoint(zA);
-			if(resA.x < 0 || resA.x > 1 || resA.y < 0 || resA.y > 1) {
+			Vector3 tilePoint = new Vector3((float)(cT.xPosition * tileSpacing),15.0f,(float)(cT.yPosition * tileSpacing));
+			Vector3 viewportPoint = Camera.main.WorldToViewportPoint(tilePoint);
+			if(viewportPoint.x < 0 || viewportPoint.x > 1 || viewportPoint.y < 0 || viewportPoint.y > 1) {
 				// Grows once per frame for each off-screen tile, so two tiles out of view back the
 				// camera away twice as fast; zoomout resets only in ZoomToTileExtents.
 				zoomout += 1 * Time.deltaTime;
