@@ -25,7 +25,7 @@ public class GameCamera : MonoBehaviour {
 
 		foreach(GameTerrainHandler.PlacementTile cT in tileListCheck) {
 			// Visibility is tested at height 15, with tiles 10 units apart as the board places them.
-			Vector3 tilePoint = new Vector3((float)(cT.xPosition * tileSpacing),15.0f,(float)(cT.yPosition * tileSpacing));
+			Vector3 tilePoint = new Vector3(cT.xPosition * tileSpacing,15.0f,cT.yPosition * tileSpacing);
 			Vector3 viewportPoint = Camera.main.WorldToViewportPoint(tilePoint);
 			if(viewportPoint.x < 0 || viewportPoint.x > 1 || viewportPoint.y < 0 || viewportPoint.y > 1) {
 				// Grows once per frame for each off-screen tile, so two tiles out of view back the
