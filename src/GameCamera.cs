@@ -34,7 +34,6 @@ public class GameCamera : MonoBehaviour {
 			}
 		}
 
-		Vector3 offset = Vector3.up * 10 * zoomout + Vector3.forward*20 * zoomout;
 		// Lerp by Time.deltaTime closes that fraction of the remaining gap each frame, easing in
 		// rather than arriving at a fixed time.
 		transform.position = Vector3.Lerp (transform.position, (_desiredPosition + (-transform.forward) * zoomout), Time.deltaTime);
@@ -123,7 +122,5 @@ public class GameCamera : MonoBehaviour {
 		foreach(GamePlayer.MonsterOnBoard mob in GameFlowManager.Instance.CurrentGamePlayer.MonstersCurrentlyOnBoard) {
 			tileList.Add(new GameTerrainHandler.PlacementTile() { xPosition = mob.columPosition, yPosition = mob.rowPosition });
 		}
-
-		Vector3 averageP = new Vector3();
 	}
 }
