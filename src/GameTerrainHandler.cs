@@ -221,15 +221,15 @@ public class GameTerrainHandler : MonoBehaviour {
 	/// </summary>
 	/// <returns>The maps.</returns>
 	public string[] ListMaps() {
-		List<string> array = new List<string>();
-		var list = Resources.LoadAll ("Maps");
+		List<string> mapNames = new List<string>();
+		var mapAssets = Resources.LoadAll ("Maps");
 
-		for (int i = 0; i < list.Length; i++) {
+		for (int i = 0; i < mapAssets.Length; i++) {
 			// Every asset under Maps is cast to TextAsset; a non-text asset there gives null and
 			// the name lookup throws.
-			array.Add((list[i] as TextAsset).name);
+			mapNames.Add((mapAssets[i] as TextAsset).name);
 		}
-		return array.ToArray ();
+		return mapNames.ToArray ();
 	}
 
 
