@@ -530,9 +530,9 @@ public class GameTerrainHandler : MonoBehaviour {
 	/// <param name="height">Height.</param>
 	private void AdjustHeightDirectly(Transform pTransform, float height)
 	{
-		Vector3 sup = pTransform.position;
-		sup.y = height;
-		pTransform.position = sup;
+		Vector3 position = pTransform.position;
+		position.y = height;
+		pTransform.position = position;
 	}
 
 	#endregion
