@@ -653,8 +653,7 @@ public class GameTerrainHandler : MonoBehaviour {
 			return;
 		}
 		
-		BoxOverlayScript tempbox = (BoxOverlayScript)gObj.GetComponent<BoxOverlayScript>();
-		tempbox.changeColour(colorvalue);
+		gObj.GetComponent<BoxOverlayScript>().changeColour(colorvalue);
 	}
 
 	/// <summary>
