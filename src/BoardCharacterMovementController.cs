@@ -93,11 +93,8 @@ public class BoardCharacterMovementController : MonoBehaviour {
 
       if(time < 1) {
         time+= (Time.deltaTime * (movementSpeed/gridspacing))*1;
-        Vector3 v3 = this.transform.position;
-
-
-        v3 = Vector3.Lerp(new Vector3(pathlist[moverListPosition].x,0,pathlist[moverListPosition].y),
-                          new Vector3(pathlist[moverListPosition+1].x,0,pathlist[moverListPosition+1].y),time);
+        Vector3 v3 = Vector3.Lerp(new Vector3(pathlist[moverListPosition].x,0,pathlist[moverListPosition].y),
+                                  new Vector3(pathlist[moverListPosition+1].x,0,pathlist[moverListPosition+1].y),time);
 
         RaycastHit ray;
         if(Physics.Raycast(new Ray(new Vector3(transform.position.x, 30, transform.position.z), -Vector3.up), out ray)) {
