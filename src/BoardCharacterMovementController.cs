@@ -329,8 +329,7 @@ public class BoardCharacterMovementController : MonoBehaviour {
   }
 
   float GetHeuristicValue(int sx,int sy,int ex,int ey) {
-    float calc = Mathf.Abs(sx - ex) + Mathf.Abs(sy - ey);
-    return calc;
+    return Mathf.Abs(sx - ex) + Mathf.Abs(sy - ey);
   }
 
   Node GetBestNode() {
