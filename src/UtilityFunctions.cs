@@ -11,8 +11,7 @@ public static class UtilityFunctions {
 		int choiceA = Random.Range(0, firstNames.Length);
 		int choiceB = Random.Range(0, surNames.Length);
 		
-		string name = firstNames[choiceA] + " " + surNames[choiceB];
-		return name;
+		return firstNames[choiceA] + " " + surNames[choiceB];
 	}
 	
 	// Helper method for making plain colored textures. Useful for debug
