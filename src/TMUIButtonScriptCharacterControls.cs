@@ -25,10 +25,10 @@ public class TMUIButtonScriptCharacterControls : MonoBehaviour
 				if(theMonster != null)
 				{
 						// Assumes the selected creature carries a
-						// BoardCharacterMovementController; without one, t is null.
-						BoardCharacterMovementController t = theMonster.GetComponent<BoardCharacterMovementController>();
+						// BoardCharacterMovementController; without one, movementController is null.
+						BoardCharacterMovementController movementController = theMonster.GetComponent<BoardCharacterMovementController>();
 						//If the monster is currently moving then don't allow them to do any other actions.
-						if( t.IsMoving == false )
+						if( movementController.IsMoving == false )
 						{
 								AudioController.Play("Touch");
 								GameBattleGUI.Instance.Invoke(functionToCall, 0);
