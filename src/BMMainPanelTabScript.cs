@@ -18,7 +18,7 @@ public class BMMainPanelTabScript : MonoBehaviour
 		{
 				// The receiver gets the object name, so renaming the tab object changes what it
 				// receives.
-				mainPanel.SendMessage("tabClicked", name.ToString());
+				mainPanel.SendMessage("tabClicked", name);
 		}
 		
 		// Update is called once per frame
