@@ -21,20 +21,19 @@ public class GameCamera : MonoBehaviour {
 	void Update () {
 		if(!followtarget) return;
 		if(tileListCheck == null) return;
-		float groundOp = 10f;
+		float tileSpacing = 10f;
 
 		foreach(GameTerrainHandler.PlacementTile cT in tileListCheck) {
 			// Visibility is tested at height 15, with tiles 10 units apart as the board places them.
-			Vector3 zA = new Vector3((float)(cT.xPosition * groundOp),15.0f,(float)(cT.yPosition * groundOp));
-			Vector3 resA = Camera.main.WorldToViewportPoint(zA);
-			if(resA.x < 0 || resA.x > 1 || resA.y < 0 || resA.y > 1) {
+			Vector3 tilePoint = new Vector3(cT.xPosition * tileSpacing,15.0f,cT.yPosition * tileSpacing);
+			Vector3 viewportPoint = Camera.main.WorldToViewportPoint(tilePoint);
+			if(viewportPoint.x < 0 || viewportPoint.x > 1 || viewportPoint.y < 0 || viewportPoint.y > 1) {
 				// Grows once per frame for each off-screen tile, so two tiles out of view back the
 				// camera away twice as fast; zoomout resets only in ZoomToTileExtents.
 				zoomout += 1 * Time.deltaTime;
 			}
 		}
 
-		Vector3 offset = Vector3.up * 10 * zoomout + Vector3.forward*20 * zoomout;
 		// Lerp by Time.deltaTime closes that fraction of the remaining gap each frame, easing in
 		// rather than arriving at a fixed time.
 		transform.position = Vector3.Lerp (transform.position, (_desiredPosition + (-transform.forward) * zoomout), Time.deltaTime);
@@ -123,7 +122,5 @@ public class GameCamera : MonoBehaviour {
 		foreach(GamePlayer.MonsterOnBoard mob in GameFlowManager.Instance.CurrentGamePlayer.MonstersCurrentlyOnBoard) {
 			tileList.Add(new GameTerrainHandler.PlacementTile() { xPosition = mob.columPosition, yPosition = mob.rowPosition });
 		}
-
-		Vector3 averageP = new Vector3();
 	}
 }
