@@ -22,8 +22,8 @@ void OnClick () {
         {
             Debug.Log("Smallboard not active");
             mySelectionWheel.GetComponent<SelectionWheel>().intialiseWheel();
-            Sandbox cs1 = board.GetComponent<Sandbox>();
-            cs1.hide_elements_buttons();
+            Sandbox sandbox = board.GetComponent<Sandbox>();
+            sandbox.hide_elements_buttons();
         }
         else
         {

@@ -13,8 +13,8 @@ void OnClick () {
         Sandbox.columns = 20;
         Sandbox.rows = 20;
         GameObject board = GameObject.Find("/Board");
-        Sandbox cs = board.GetComponent<Sandbox>();
-        cs.initialize_sandbox();
-        cs.initialize_variables_board();
+        Sandbox sandbox = board.GetComponent<Sandbox>();
+        sandbox.initialize_sandbox();
+        sandbox.initialize_variables_board();
 }
 }

@@ -11,8 +11,8 @@ public class BlizzardButton : MonoBehaviour
     void OnClick()
     {
         GameObject board = GameObject.Find("/Board");
-        Sandbox cs = board.GetComponent<Sandbox>();
+        Sandbox sandbox = board.GetComponent<Sandbox>();
         // Only changes the selection; placing the element happens elsewhere.
-        cs.current_element = 17;
+        sandbox.current_element = 17;
     }
 }

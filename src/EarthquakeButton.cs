@@ -9,10 +9,10 @@ public class EarthquakeButton : MonoBehaviour
 	private void OnClick()
 	{
 		// Looked up by root path each click, so Board must be a top-level object.
-		GameObject MetaObj  = GameObject.Find("/Board");
-		Sandbox cm = MetaObj.GetComponent<Sandbox>();
+		GameObject board  = GameObject.Find("/Board");
+		Sandbox sandbox = board.GetComponent<Sandbox>();
 		// Sandbox reads this index as the active tool.
-		cm.current_element=11;
+		sandbox.current_element=11;
 	}
 
 }
