@@ -12,7 +12,7 @@ public class Done : MonoBehaviour {
 	/// Saves the current board into slot numBoardChoosen, but only once every box has an element.
 	/// </summary>
 	private void OnClick () {	
-		bool someBoxNoCompleted = true;	
+		bool allBoxesCompleted = true;	
 		string[] nameBoards = new string[5];
 		string[] new_nameBoards = new string[5];
 		int[][] terrain = new int[Sandbox.columns][];
@@ -26,15 +26,15 @@ public class Done : MonoBehaviour {
 		//Check if all boxes are completed with element
 		for (int i = 0; i < Sandbox.columns; i++) {			
 			for (int j = 0; j < Sandbox.rows; j++){
-				// Despite its name, this flag ends up true only when every box is filled.
+				// This flag ends up true only when every box is filled.
 				if (!sandbox.boxes_completed[i][j]) {
-					someBoxNoCompleted = false;
+					allBoxesCompleted = false;
 				}
 			}
 		}
 		
 		//if all boxes are completed
-		if (someBoxNoCompleted) {
+		if (allBoxesCompleted) {
 			for (int i = 0; i < Sandbox.columns; i++) {
 				terrain[i] = new int[Sandbox.rows];
 					for (int j = 0; j < Sandbox.rows; j++) {
