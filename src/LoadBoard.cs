@@ -29,7 +29,6 @@ public class LoadBoard : MonoBehaviour {
 		
 		if (PlayerPrefsX.GetStringArray ("name") != null) {
 			nameBoards = PlayerPrefsX.GetStringArray ("name");
-			int numBoardsInNameBoards = nameBoards.Length;
 
 			//Columns and Rows of the boards
 			col = PlayerPrefs.GetInt ("columns"+numBoardChosen);
