@@ -261,10 +261,10 @@ public class Sandbox : MonoBehaviour {
 		
 		Vector3 cameraPos = Vector3.zero;
 		// Centres the board under its boxes: with 15 rows, 45 + (15-10)*5 = 70.
-		float positionX = ((float) 45 + ((rows - 10)*5));
-		float positionY = ((float) 45 + ((columns - 10)*5));
+		float positionZ = ((float) 45 + ((rows - 10)*5));
+		float positionX = ((float) 45 + ((columns - 10)*5));
 		
-		transform.position = new Vector3(positionY, 0, positionX);
+		transform.position = new Vector3(positionX, 0, positionZ);
 		
 		//Number of columns is 10
 		if (columns == 10) {
