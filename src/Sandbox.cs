@@ -152,8 +152,6 @@ public class Sandbox : MonoBehaviour {
     //Check the boards saved on the device
     public void check_boards_saved () {
 	
-		string[] boards_saved = PlayerPrefsX.GetStringArray ("terrain0");
-		
 		for (int i = 0; i < 5; i++) {
 			
 			if (PlayerPrefsX.GetIntArray ("terrain" + i.ToString()).Length > 0) {
@@ -261,8 +259,8 @@ public class Sandbox : MonoBehaviour {
 		
 		Vector3 cameraPos = Vector3.zero;
 		// Centres the board under its boxes: with 15 rows, 45 + (15-10)*5 = 70.
-		float positionZ = ((float) 45 + ((rows - 10)*5));
-		float positionX = ((float) 45 + ((columns - 10)*5));
+		float positionZ = (45 + ((rows - 10)*5));
+		float positionX = (45 + ((columns - 10)*5));
 		
 		transform.position = new Vector3(positionX, 0, positionZ);
 		
