@@ -299,20 +299,20 @@ public class Sandbox : MonoBehaviour {
 	}
 	
 	//Touch action
-	private void whenTouch (Collider obj) {
+	private void whenTouch (Collider touched) {
 		bool finishBoxes = true;
 		
 		// Only objects tagged "box" can be painted, and only once an element has been chosen.
-		if ((obj.tag == "box") && (current_element != -20)) {
+		if ((touched.tag == "box") && (current_element != -20)) {
 			//Change material
-			obj.renderer.material = materials[current_element];
+			touched.renderer.material = materials[current_element];
 
 			//Obtain col and row of the box
 			int col, row;
 			// Relies on the "column-row" name given in creatingBoard, such as "3-7".
-			string[] boardObjName = obj.name.Split ('-');
-			col = int.Parse (boardObjName[0]);
-			row = int.Parse (boardObjName[1]);
+			string[] boxNameParts = touched.name.Split ('-');
+			col = int.Parse (boxNameParts[0]);
+			row = int.Parse (boxNameParts[1]);
 
 			//Chage elements of this box
 			boxes_element [col] [row] = current_element;
