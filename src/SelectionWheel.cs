@@ -56,7 +56,7 @@ public class SelectionWheel : MonoBehaviour {
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
                 //get the touch movement since the last frame
-                Vector2 touchPos = Input.GetTouch(0).deltaPosition;
+                Vector2 touchDelta = Input.GetTouch(0).deltaPosition;
 
                 // A manual drag resets the auto-spin speed so a later auto-spin starts slow again.
                 rotAmount = 10;
@@ -64,10 +64,10 @@ public class SelectionWheel : MonoBehaviour {
                 float rotSpeed = 0.30f;
 
                 // At 0.30 per pixel, a 100 pixel horizontal swipe turns 30 degrees.
-                float num = rotSpeed * touchPos.x;
-                transform.Rotate(0, num, 0);
+                float turnAngle = rotSpeed * touchDelta.x;
+                transform.Rotate(0, turnAngle, 0);
                 // The mini wheel gets the same rotation so the two stay in step.
-                miniWheel.transform.Rotate(0, num, 0);
+                miniWheel.transform.Rotate(0, turnAngle, 0);
                 //for some reason the method says it's the y position that needs to be rotated to then effect the z? Must be focused on y
                 doneSelection = false;
             }
@@ -272,9 +272,9 @@ public class SelectionWheel : MonoBehaviour {
 
         float rotSpeed = 2f;
 
-        float num = rotSpeed*Input.GetAxis("Mouse Y");
-        transform.Rotate(0, -num, 0);
-        miniWheel.transform.Rotate(0, -num, 0);
+        float turnAngle = rotSpeed*Input.GetAxis("Mouse Y");
+        transform.Rotate(0, -turnAngle, 0);
+        miniWheel.transform.Rotate(0, -turnAngle, 0);
         //for some reason the method says it's the y position that needs to be rotated to then effect the z? Must be focused on y
         
         
