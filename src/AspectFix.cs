@@ -86,13 +86,13 @@ public class AspectFix : MonoBehaviour {
 		// Spell buttons move left 0.1, wheels right 0.16, load and save right 0.1, and the back
 		// button left 0.16.
 		Vector3 move_left = new Vector3(-0.1f,0f,0f);
-		Vector3 move_right = new Vector3(0.16f,0f,0f);
-		Vector3 move_right_wheel = new Vector3(0.1f,0f,0f);
+		Vector3 move_right_wheel = new Vector3(0.16f,0f,0f);
+		Vector3 move_right = new Vector3(0.1f,0f,0f);
 		Vector3 move_left_back = new Vector3(-0.16f,0f,0f);
 		
 		//Wheels
-		selectionWheel.transform.Translate(move_right);
-		miniWheel.transform.Translate(move_right);
+		selectionWheel.transform.Translate(move_right_wheel);
+		miniWheel.transform.Translate(move_right_wheel);
 			
 		//Spells
 		scorchedearthButton.transform.Translate(move_left);	
@@ -119,8 +119,8 @@ public class AspectFix : MonoBehaviour {
 		
 		//Buttons
 		backButton.transform.Translate(move_left_back);	
-		loadButton.transform.Translate(move_right_wheel);	
-		saveButton.transform.Translate(move_right_wheel);	
+		loadButton.transform.Translate(move_right);	
+		saveButton.transform.Translate(move_right);	
 		
 		// Destroying the component rather than the object keeps the shift from being applied a
 		// second time by this instance.
