@@ -15,7 +15,7 @@ public class bottomNew : MonoBehaviour {
 	private void OnClick()
 	{
         GameObject avat = GameObject.Find("/GameObject");
-        AvatarCustomization ac = (AvatarCustomization)avat.GetComponent<AvatarCustomization>();
+        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
         ac.change_pants();
 		
 		// change the current_part to pants

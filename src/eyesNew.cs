@@ -15,7 +15,7 @@ public class eyesNew : MonoBehaviour {
 	private void OnClick()
 	{
         GameObject avat = GameObject.Find("/GameObject");
-        AvatarCustomization ac = (AvatarCustomization)avat.GetComponent<AvatarCustomization>();
+        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
         ac.change_eyes();
 		
 		// change the current_part to eyes

@@ -24,7 +24,7 @@ public class features : MonoBehaviour {
 		AvatarCustomization.imagecolor.SetActive(true);
 
         GameObject avat= GameObject.Find("/GameObject");
-        AvatarCustomization ac = (AvatarCustomization)avat.GetComponent<AvatarCustomization>();
+        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
 		
 		// change the current_part to hair
         AvatarCustomization.current_part = 0;

@@ -15,7 +15,7 @@ public class hairNew : MonoBehaviour {
 	private void OnClick()
 	{
         GameObject avat= GameObject.Find("/GameObject");		
-        AvatarCustomization ac = (AvatarCustomization)avat.GetComponent<AvatarCustomization>();
+        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
         ac.change_hair();
 		
 		// change the current_part to hair

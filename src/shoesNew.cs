@@ -15,7 +15,7 @@ public class shoesNew : MonoBehaviour {
 	private void OnClick()
 	{
         GameObject avat = GameObject.Find("/GameObject");
-        AvatarCustomization ac = (AvatarCustomization)avat.GetComponent<AvatarCustomization>();
+        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
         ac.change_shoes();
 		
 		// change the current_part to shoes

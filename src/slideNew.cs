@@ -18,8 +18,8 @@ public class slideNew: MonoBehaviour
 		if((AvatarCustomization.femalecreated||AvatarCustomization.malecreated)){
 			GameObject sb= GameObject.Find("/UI Root (2D)/AnchorTR/Panel/ColorSlider");
             GameObject GO = GameObject.Find("/GameObject");
-            AvatarCustomization ac = (AvatarCustomization)GO.GetComponent<AvatarCustomization>();
-            UISlider UIS = (UISlider)sb.GetComponent<UISlider>();
+            AvatarCustomization ac = GO.GetComponent<AvatarCustomization>();
+            UISlider UIS = sb.GetComponent<UISlider>();
             // Part indices: 0 hair, 1 top, 2 pants, 3 shoes, 4 face, 5 eyes; other values change
             // nothing.
             switch (AvatarCustomization.current_part) {
