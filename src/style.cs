@@ -37,6 +37,6 @@ public class style : MonoBehaviour {
 		UISlider UIS = GOsb.GetComponent<UISlider>();
 		// Syncs the slider to the top colour so slideNew does not recolour it with a leftover
 		// value.
-		UIS.sliderValue = ac.value_slider_material(AvatarCustomization.current_material_top);;
+		UIS.sliderValue = ac.value_slider_material(AvatarCustomization.current_material_top);
 	}	
 }
