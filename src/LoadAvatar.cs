@@ -5,18 +5,16 @@ public class LoadAvatar: MonoBehaviour {
 	}
 	
 	private void Allocations(){
-		int[] LoadA=new int[6];
 		// Reads both arrays as stored, or the starting picks when nothing is saved; the avatar is
 		// not rebuilt until refresh_parts runs.
-		LoadA=PlayerPrefsX.GetIntArray("avatar",0,6);
+		int[] LoadA=PlayerPrefsX.GetIntArray("avatar",0,6);
 		AvatarCustomization.current_hair=LoadA[0];
 		AvatarCustomization.current_top=LoadA[1];
 		AvatarCustomization.current_pants=LoadA[2];
 		AvatarCustomization.current_shoes=LoadA[3];
 		AvatarCustomization.current_face=LoadA[4];
 		AvatarCustomization.current_eyes=LoadA[5];
-		int[] LoadMaterial=new int[6];
-		LoadMaterial=PlayerPrefsX.GetIntArray("materials",1,6);
+		int[] LoadMaterial=PlayerPrefsX.GetIntArray("materials",1,6);
 		AvatarCustomization.current_material_hair=LoadMaterial[0];
 		AvatarCustomization.current_material_top=LoadMaterial[1];
 		AvatarCustomization.current_material_pants=LoadMaterial[2];
