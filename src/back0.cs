@@ -40,16 +40,16 @@ public class back0 : MonoBehaviour {
 			AvatarCustomization.backButton0.SetActive(true);	
             // Only one avatar exists at a time; finding the female clone first decides which
             // created flag to clear.
-            GameObject GO = GameObject.Find("Avatar1(Clone)");
-            if (GO != null)
+            GameObject avatar = GameObject.Find("Avatar1(Clone)");
+            if (avatar != null)
             {
-                Destroy(GO);
+                Destroy(avatar);
                 AvatarCustomization.femalecreated=false;
             }
             else
             {
-                GO = GameObject.Find("Avatar0(Clone)");
-                Destroy(GO);
+                avatar = GameObject.Find("Avatar0(Clone)");
+                Destroy(avatar);
                 AvatarCustomization.malecreated=false;
             } 
             // Resets the picks, as create does when it erases an avatar.
