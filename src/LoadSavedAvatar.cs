@@ -184,21 +184,21 @@ public class LoadSavedAvatar : MonoBehaviour {
 	
 	 void Allocations(){
 	// With nothing saved yet, every part and material index is 0.
-	int[] result = PlayerPrefsX.GetIntArray("avatar", 0, MAX_PARTS);
-	current_hair = result[0];
-	current_top = result[1];
-	current_pants = result[2];
-	current_shoes = result[3];
-	current_face = result[4];
-	current_eyes = result[5];
+	int[] savedParts = PlayerPrefsX.GetIntArray("avatar", 0, MAX_PARTS);
+	current_hair = savedParts[0];
+	current_top = savedParts[1];
+	current_pants = savedParts[2];
+	current_shoes = savedParts[3];
+	current_face = savedParts[4];
+	current_eyes = savedParts[5];
 		
-	int[] result2 = PlayerPrefsX.GetIntArray("materials", 0, MAX_PARTS);
-	current_material_hair = result2[0];
-	current_material_top = result2[1];
-	current_material_pants = result2[2];
-	current_material_shoes = result2[3];
-	current_material_face = result2[4];
-	current_material_eyes = result2[5];
+	int[] savedMaterials = PlayerPrefsX.GetIntArray("materials", 0, MAX_PARTS);
+	current_material_hair = savedMaterials[0];
+	current_material_top = savedMaterials[1];
+	current_material_pants = savedMaterials[2];
+	current_material_shoes = savedMaterials[3];
+	current_material_face = savedMaterials[4];
+	current_material_eyes = savedMaterials[5];
 	 }
 	
 	void GetSavedAvatar(){
