@@ -13,7 +13,7 @@ public class Done : MonoBehaviour {
 	/// </summary>
 	private void OnClick () {	
 		bool allBoxesCompleted = true;	
-		string[] nameBoards = new string[5];
+		string[] nameBoards;
 		string[] new_nameBoards = new string[5];
 		int[][] terrain = new int[Sandbox.columns][];
 		

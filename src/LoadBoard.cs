@@ -18,7 +18,7 @@ public class LoadBoard : MonoBehaviour {
 	/// Restores a saved slot's size, terrain and name into the editor.
 	/// </summary>
 	private void OnClick () {
-		string[] nameBoards = new string[5];
+		string[] nameBoards;
 		
 		GameObject boardObj = GameObject.Find ("/Board");
 		GameObject Wheel;
