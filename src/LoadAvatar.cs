@@ -24,8 +24,8 @@ public class LoadAvatar: MonoBehaviour {
 	}
 	
 	void OnClick(){
-		GameObject HUD= GameObject.Find("/GameObject");
-		AvatarCustomization AC=HUD.GetComponent<AvatarCustomization>();
+		GameObject avatarEditor= GameObject.Find("/GameObject");
+		AvatarCustomization AC=avatarEditor.GetComponent<AvatarCustomization>();
 		// On first load the gender buttons are swapped for the editing buttons, the same change as
 		// picking a gender.
 		if(AvatarCustomization.maleButton.activeSelf){AvatarCustomization.maleButton.SetActive(false);AvatarCustomization.femaleButton.SetActive(false);AvatarCustomization.featuresButton.SetActive(true);

@@ -15,8 +15,8 @@ public class femaleNew : MonoBehaviour {
 	private void OnClick()
 	{
 
-		GameObject GO= GameObject.Find("/GameObject");
-		AvatarCustomization ac = (AvatarCustomization)GO.GetComponent("AvatarCustomization");
+		GameObject avatarEditor= GameObject.Find("/GameObject");
+		AvatarCustomization ac = (AvatarCustomization)avatarEditor.GetComponent("AvatarCustomization");
 		// true selects the female avatar; back0 later looks for "Avatar1(Clone)" to remove it.
 		ac.create(true);
 		

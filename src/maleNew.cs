@@ -15,8 +15,8 @@ public class maleNew : MonoBehaviour {
 	private void OnClick()
 	{
 
-		GameObject GO= GameObject.Find("/GameObject");
-		AvatarCustomization ac = (AvatarCustomization)GO.GetComponent("AvatarCustomization");
+		GameObject avatarEditor= GameObject.Find("/GameObject");
+		AvatarCustomization ac = (AvatarCustomization)avatarEditor.GetComponent("AvatarCustomization");
 		// false selects the male avatar; back0 later removes "Avatar0(Clone)".
 		ac.create(false);
 		

@@ -17,8 +17,8 @@ public class slideNew: MonoBehaviour
 		// Skipped until an avatar exists; back0 clears these flags when it removes the avatar.
 		if((AvatarCustomization.femalecreated||AvatarCustomization.malecreated)){
 			GameObject sb= GameObject.Find("/UI Root (2D)/AnchorTR/Panel/ColorSlider");
-            GameObject GO = GameObject.Find("/GameObject");
-            AvatarCustomization ac = GO.GetComponent<AvatarCustomization>();
+            GameObject avatarEditor = GameObject.Find("/GameObject");
+            AvatarCustomization ac = avatarEditor.GetComponent<AvatarCustomization>();
             UISlider UIS = sb.GetComponent<UISlider>();
             // Part indices: 0 hair, 1 top, 2 pants, 3 shoes, 4 face, 5 eyes; other values change
             // nothing.
