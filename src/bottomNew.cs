@@ -14,8 +14,8 @@ public class bottomNew : MonoBehaviour {
 	// This function handle switching bottom, change the slide bar value and handles animation.
 	private void OnClick()
 	{
-        GameObject avat = GameObject.Find("/GameObject");
-        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
+        GameObject avatarEditor = GameObject.Find("/GameObject");
+        AvatarCustomization ac = avatarEditor.GetComponent<AvatarCustomization>();
         ac.change_pants();
 		
 		// change the current_part to pants
@@ -29,22 +29,22 @@ public class bottomNew : MonoBehaviour {
 		UIS.sliderValue = ac.value_slider_material(AvatarCustomization.current_material_pants);
        
 		// get avatar object and run animation
-        GameObject avat1;
+        GameObject avatar;
         // Picks the clone that matches the gender chosen in femaleNew or maleNew.
         if (AvatarCustomization.femalecreated)
-            avat1 = GameObject.Find("Avatar1(Clone)");
+            avatar = GameObject.Find("Avatar1(Clone)");
         else
-            avat1 = GameObject.Find("Avatar0(Clone)");
+            avatar = GameObject.Find("Avatar0(Clone)");
 
 
-        avat1.animation.Play("item_pants");
+        avatar.animation.Play("item_pants");
         // Layer 1 plays the clothing clip above the idle loop; WrapMode.Once lets it end and leave
         // idle1 looping.
-        avat1.animation["item_pants"].layer = 1;
-        avat1.animation.CrossFade("item_pants", 0.6f);
-        avat1.animation["item_pants"].wrapMode = WrapMode.Once;
-        avat1.animation.Play("idle1");
-        avat1.animation["idle1"].wrapMode = WrapMode.Loop;
+        avatar.animation["item_pants"].layer = 1;
+        avatar.animation.CrossFade("item_pants", 0.6f);
+        avatar.animation["item_pants"].wrapMode = WrapMode.Once;
+        avatar.animation.Play("idle1");
+        avatar.animation["idle1"].wrapMode = WrapMode.Loop;
         
 	}
 }

@@ -14,8 +14,8 @@ public class eyesNew : MonoBehaviour {
 	// This function handle switching eyes and change the slide bar value
 	private void OnClick()
 	{
-        GameObject avat = GameObject.Find("/GameObject");
-        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
+        GameObject avatarEditor = GameObject.Find("/GameObject");
+        AvatarCustomization ac = avatarEditor.GetComponent<AvatarCustomization>();
         ac.change_eyes();
 		
 		// change the current_part to eyes

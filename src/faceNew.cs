@@ -14,8 +14,8 @@ public class faceNew : MonoBehaviour {
 	// This function handle switching face and change the slide bar value	
 	private void OnClick()
 	{
-        GameObject avat = GameObject.Find("/GameObject");
-        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
+        GameObject avatarEditor = GameObject.Find("/GameObject");
+        AvatarCustomization ac = avatarEditor.GetComponent<AvatarCustomization>();
         ac.change_face();
 		
 		// change the current_part to face

@@ -23,8 +23,8 @@ public class features : MonoBehaviour {
 		AvatarCustomization.slider.SetActive(true);
 		AvatarCustomization.imagecolor.SetActive(true);
 
-        GameObject avat= GameObject.Find("/GameObject");
-        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
+        GameObject avatarEditor= GameObject.Find("/GameObject");
+        AvatarCustomization ac = avatarEditor.GetComponent<AvatarCustomization>();
 		
 		// change the current_part to hair
         AvatarCustomization.current_part = 0;

@@ -14,8 +14,8 @@ public class hairNew : MonoBehaviour {
 	// This function handle switching hair	
 	private void OnClick()
 	{
-        GameObject avat= GameObject.Find("/GameObject");		
-        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
+        GameObject avatarEditor= GameObject.Find("/GameObject");		
+        AvatarCustomization ac = avatarEditor.GetComponent<AvatarCustomization>();
         ac.change_hair();
 		
 		// change the current_part to hair

@@ -14,8 +14,8 @@ public class shoesNew : MonoBehaviour {
 	// This function handle switching shoes and change the slide bar value.
 	private void OnClick()
 	{
-        GameObject avat = GameObject.Find("/GameObject");
-        AvatarCustomization ac = avat.GetComponent<AvatarCustomization>();
+        GameObject avatarEditor = GameObject.Find("/GameObject");
+        AvatarCustomization ac = avatarEditor.GetComponent<AvatarCustomization>();
         ac.change_shoes();
 		
 		// change the current_part to shoes
@@ -28,21 +28,21 @@ public class shoesNew : MonoBehaviour {
         UIS.sliderValue = ac.value_slider_material(AvatarCustomization.current_material_shoes);
        
 		// get avatar object and run animation
-        GameObject avat1;
+        GameObject avatar;
         if (AvatarCustomization.femalecreated)
-            avat1 = GameObject.Find("Avatar1(Clone)");
+            avatar = GameObject.Find("Avatar1(Clone)");
         else
-            avat1 = GameObject.Find("Avatar0(Clone)");
+            avatar = GameObject.Find("Avatar0(Clone)");
 
        
-        avat1.animation.Play("item_boots");
+        avatar.animation.Play("item_boots");
         // Layer 1 plays the boots clip above the idle loop; WrapMode.Once lets it end and leave
         // idle1 looping.
-        avat1.animation["item_boots"].layer = 1;
-        avat1.animation.CrossFade("item_boots", 0.6f);
-        avat1.animation["item_boots"].wrapMode = WrapMode.Once;
-        avat1.animation.Play("idle1");
-        avat1.animation["idle1"].wrapMode = WrapMode.Loop;
+        avatar.animation["item_boots"].layer = 1;
+        avatar.animation.CrossFade("item_boots", 0.6f);
+        avatar.animation["item_boots"].wrapMode = WrapMode.Once;
+        avatar.animation.Play("idle1");
+        avatar.animation["idle1"].wrapMode = WrapMode.Loop;
 
 	}
 }

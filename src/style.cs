@@ -26,8 +26,8 @@ public class style : MonoBehaviour {
 		AvatarCustomization.imagecolor.SetActive(true);
 		
 			
-		GameObject avat = GameObject.Find("/GameObject");
-		AvatarCustomization ac = (AvatarCustomization)avat.GetComponent("AvatarCustomization");
+		GameObject avatarEditor = GameObject.Find("/GameObject");
+		AvatarCustomization ac = (AvatarCustomization)avatarEditor.GetComponent("AvatarCustomization");
 		
 		// change the current_part to top
 		AvatarCustomization.current_part = 1;
