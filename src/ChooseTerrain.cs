@@ -16,7 +16,7 @@ public class ChooseTerrain : MonoBehaviour {
 	private void OnClick () {
 		initialize ();
 		
-		GameObject gameObj;
+		GameObject slotButton;
 		
 		GameObject boardObj = GameObject.Find ("/Board");
 		Sandbox sandbox = boardObj.GetComponent<Sandbox>();
@@ -54,20 +54,20 @@ public class ChooseTerrain : MonoBehaviour {
 			// n runs 2 down to -2, stacking buttons 0.25 apart: offsets +0.5, +0.25, 0, -0.25,
 			// -0.5.
 			Vector3 pos =  new Vector3 (initial_pos.x, initial_pos.y + n*0.25f, initial_pos.z);
-			gameObj = Instantiate(buttonPrefab, pos, Quaternion.identity) as GameObject;
-			gameObj.transform.parent = GameObject.Find("/UI Root (2D)/Camera/Anchor/Panel/LoadingBoards").transform;
-			gameObj.transform.localScale = new Vector3(0.01F, 0.01F, 0.01F);
-			UIButton btn = gameObj.GetComponent<UIButton>();
+			slotButton = Instantiate(buttonPrefab, pos, Quaternion.identity) as GameObject;
+			slotButton.transform.parent = GameObject.Find("/UI Root (2D)/Camera/Anchor/Panel/LoadingBoards").transform;
+			slotButton.transform.localScale = new Vector3(0.01F, 0.01F, 0.01F);
+			UIButton btn = slotButton.GetComponent<UIButton>();
 			UILabel label = btn.GetComponentInChildren<UILabel>();
 
-			LoadBoard loadTerrain = gameObj.GetComponent<LoadBoard> ();
+			LoadBoard loadTerrain = slotButton.GetComponent<LoadBoard> ();
 			loadTerrain.numBoardChosen = i;
 	
 			label.text = nameBoards[i];
 		
 			// Slots with no saved terrain stay hidden, so only saved boards can be loaded.
 			if (PlayerPrefsX.GetIntArray("terrain"+i).Length == 0) {
-				gameObj.SetActive (false);
+				slotButton.SetActive (false);
 			}
 		
 			n--;

@@ -11,7 +11,7 @@ public class ChooseTerrainSave : MonoBehaviour {
 	/// Shows five save slots and hides the board's boxes while the slot list is open.
 	/// </summary>
 	private void OnClick () {		
-		GameObject gameObj;
+		GameObject slotButton;
 		
 		GameObject boardObj = GameObject.Find ("/Board");
 		Sandbox sandbox = boardObj.GetComponent<Sandbox>();
@@ -62,14 +62,14 @@ public class ChooseTerrainSave : MonoBehaviour {
         for (int i = 0; i < 5; i++){
 		
 			Vector3 pos =  new Vector3 (initial_pos.x, initial_pos.y + n*0.25f, initial_pos.z);
-			gameObj = Instantiate(buttonPrefab, pos, Quaternion.identity) as GameObject;
-			gameObj.transform.parent = GameObject.Find("/UI Root (2D)/Camera/Anchor/Panel/LoadingBoards").transform;
-			gameObj.transform.localScale = new Vector3(0.01F, 0.01F, 0.01F);
-			UIButton btn = gameObj.GetComponent<UIButton>();
+			slotButton = Instantiate(buttonPrefab, pos, Quaternion.identity) as GameObject;
+			slotButton.transform.parent = GameObject.Find("/UI Root (2D)/Camera/Anchor/Panel/LoadingBoards").transform;
+			slotButton.transform.localScale = new Vector3(0.01F, 0.01F, 0.01F);
+			UIButton btn = slotButton.GetComponent<UIButton>();
 			UILabel label = btn.GetComponentInChildren<UILabel>();
 			
 
-			Done done = gameObj.GetComponent<Done> ();
+			Done done = slotButton.GetComponent<Done> ();
 			done.numBoardChoosen = i;
 	
 			label.text = nameBoards[i];
