@@ -18,7 +18,7 @@ public class LoadBoard : MonoBehaviour {
 	/// Restores a saved slot's size, terrain and name into the editor.
 	/// </summary>
 	private void OnClick () {
-		string[] nameBoards = new string[5];
+		string[] nameBoards;
 		
 		GameObject boardObj = GameObject.Find ("/Board");
 		GameObject Wheel;
@@ -29,7 +29,6 @@ public class LoadBoard : MonoBehaviour {
 		
 		if (PlayerPrefsX.GetStringArray ("name") != null) {
 			nameBoards = PlayerPrefsX.GetStringArray ("name");
-			int numBoardsInNameBoards = nameBoards.Length;
 
 			//Columns and Rows of the boards
 			col = PlayerPrefs.GetInt ("columns"+numBoardChosen);

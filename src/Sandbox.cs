@@ -152,8 +152,6 @@ public class Sandbox : MonoBehaviour {
     //Check the boards saved on the device
     public void check_boards_saved () {
 	
-		string[] boards_saved = PlayerPrefsX.GetStringArray ("terrain0");
-		
 		for (int i = 0; i < 5; i++) {
 			
 			if (PlayerPrefsX.GetIntArray ("terrain" + i.ToString()).Length > 0) {
@@ -261,10 +259,10 @@ public class Sandbox : MonoBehaviour {
 		
 		Vector3 cameraPos = Vector3.zero;
 		// Centres the board under its boxes: with 15 rows, 45 + (15-10)*5 = 70.
-		float positionX = ((float) 45 + ((rows - 10)*5));
-		float positionY = ((float) 45 + ((columns - 10)*5));
+		float positionZ = (45 + ((rows - 10)*5));
+		float positionX = (45 + ((columns - 10)*5));
 		
-		transform.position = new Vector3(positionY, 0, positionX);
+		transform.position = new Vector3(positionX, 0, positionZ);
 		
 		//Number of columns is 10
 		if (columns == 10) {
@@ -301,20 +299,20 @@ public class Sandbox : MonoBehaviour {
 	}
 	
 	//Touch action
-	private void whenTouch (Collider obj) {
+	private void whenTouch (Collider touched) {
 		bool finishBoxes = true;
 		
 		// Only objects tagged "box" can be painted, and only once an element has been chosen.
-		if ((obj.tag == "box") && (current_element != -20)) {
+		if ((touched.tag == "box") && (current_element != -20)) {
 			//Change material
-			obj.renderer.material = materials[current_element];
+			touched.renderer.material = materials[current_element];
 
 			//Obtain col and row of the box
 			int col, row;
 			// Relies on the "column-row" name given in creatingBoard, such as "3-7".
-			string[] boardObjName = obj.name.Split ('-');
-			col = int.Parse (boardObjName[0]);
-			row = int.Parse (boardObjName[1]);
+			string[] boxNameParts = touched.name.Split ('-');
+			col = int.Parse (boxNameParts[0]);
+			row = int.Parse (boxNameParts[1]);
 
 			//Chage elements of this box
 			boxes_element [col] [row] = current_element;

@@ -17,9 +17,9 @@ public class slideNew: MonoBehaviour
 		// Skipped until an avatar exists; back0 clears these flags when it removes the avatar.
 		if((AvatarCustomization.femalecreated||AvatarCustomization.malecreated)){
 			GameObject sb= GameObject.Find("/UI Root (2D)/AnchorTR/Panel/ColorSlider");
-            GameObject GO = GameObject.Find("/GameObject");
-            AvatarCustomization ac = (AvatarCustomization)GO.GetComponent<AvatarCustomization>();
-            UISlider UIS = (UISlider)sb.GetComponent<UISlider>();
+            GameObject avatarEditor = GameObject.Find("/GameObject");
+            AvatarCustomization ac = avatarEditor.GetComponent<AvatarCustomization>();
+            UISlider UIS = sb.GetComponent<UISlider>();
             // Part indices: 0 hair, 1 top, 2 pants, 3 shoes, 4 face, 5 eyes; other values change
             // nothing.
             switch (AvatarCustomization.current_part) {

@@ -26,8 +26,8 @@ public class style : MonoBehaviour {
 		AvatarCustomization.imagecolor.SetActive(true);
 		
 			
-		GameObject avat = GameObject.Find("/GameObject");
-		AvatarCustomization ac = (AvatarCustomization)avat.GetComponent("AvatarCustomization");
+		GameObject avatarEditor = GameObject.Find("/GameObject");
+		AvatarCustomization ac = (AvatarCustomization)avatarEditor.GetComponent("AvatarCustomization");
 		
 		// change the current_part to top
 		AvatarCustomization.current_part = 1;
@@ -37,6 +37,6 @@ public class style : MonoBehaviour {
 		UISlider UIS = GOsb.GetComponent<UISlider>();
 		// Syncs the slider to the top colour so slideNew does not recolour it with a leftover
 		// value.
-		UIS.sliderValue = ac.value_slider_material(AvatarCustomization.current_material_top);;
+		UIS.sliderValue = ac.value_slider_material(AvatarCustomization.current_material_top);
 	}	
 }
