@@ -62,7 +62,7 @@ public partial class BattleManager : MonoBehaviour {
 
             // A beast whose stats[6] is 4 never gets the terrain button. The same id 4 is treated
             // as a Person elsewhere in this file.
-            if (stats[selected_Beast_Number][6] != 4)
+            if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != 4)
             {
                 terrainButton.SetActive(true);
             }
@@ -89,7 +89,7 @@ public partial class BattleManager : MonoBehaviour {
 			attackRange();
             cancelButton.SetActive(true);
 
-            if (enemystats[selected_Beast_Number][6] != 4)
+            if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != 4)
             {
                 terrainButton.SetActive(true);
             }
@@ -169,17 +169,17 @@ public partial class BattleManager : MonoBehaviour {
                 {
                     terrainButton.SetActive(false);
                     Check_ids cI = new Check_ids();  
-                    infoBox.text = "" + cI.checkNameButton((int)stats[selected_Beast_Number][6],(int)stats[selected_Beast_Number][7]) + " - Level " + stats[selected_Beast_Number][8] + "\n       Health: " + stats[selected_Beast_Number][5] + "\n--------------------------\n";
+                    infoBox.text = "" + cI.checkNameButton((int)stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE],(int)stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) + " - Level " + stats[selected_Beast_Number][(int)Stats.LEVEL] + "\n       Health: " + stats[selected_Beast_Number][(int)Stats.HEALTH] + "\n--------------------------\n";
                     // A target whose [6] is 4 is shown by name. Any other target is shown as its
                     // element and type.
-                    if (enemystats[target][6] != 4)
+                    if (enemystats[target][(int)Stats.PLAYER_TYPE] != 4)
 					{
                         // The argument 1 tells counter_possible_estimate that team 1 is attacking.
                         // The team 2 branch below passes 2.
-                        infoBox.text += "" + cI.checkElementId((int)enemystats[target][7]) + " " + cI.checkTypeId((int)enemystats[target][6]) + " - Level " + enemystats[target][8] + "\n       Health: " + enemystats[target][5] + "\n" + counter_possible_estimate(1);
+                        infoBox.text += "" + cI.checkElementId((int)enemystats[target][(int)Stats.ELEMENT_TYPE]) + " " + cI.checkTypeId((int)enemystats[target][(int)Stats.PLAYER_TYPE]) + " - Level " + enemystats[target][(int)Stats.LEVEL] + "\n       Health: " + enemystats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(1);
 					}
 					else{
-                        infoBox.text += "" + cI.checkNameButton((int)enemystats[target][6], (int)enemystats[target][7]) + " - Level " + enemystats[target][8] + "\n       Health: " + enemystats[target][5] + "\n" + counter_possible_estimate(1);
+                        infoBox.text += "" + cI.checkNameButton((int)enemystats[target][(int)Stats.PLAYER_TYPE], (int)enemystats[target][(int)Stats.ELEMENT_TYPE]) + " - Level " + enemystats[target][(int)Stats.LEVEL] + "\n       Health: " + enemystats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(1);
 					}
                 }
 				
@@ -198,14 +198,14 @@ public partial class BattleManager : MonoBehaviour {
                     }
 
                     Check_ids cI = new Check_ids();
-                    infoBox.text = "" + cI.checkElementId((int)stats[selected_Beast_Number][7])+" "+cI.checkTypeId((int)stats[selected_Beast_Number][6])+" - Level "+stats[selected_Beast_Number][8]+"\n       Health: "+stats[selected_Beast_Number][5]+"\n-----------------------\n";
-                    if (enemystats[target][6] != 4)
+                    infoBox.text = "" + cI.checkElementId((int)stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])+" "+cI.checkTypeId((int)stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE])+" - Level "+stats[selected_Beast_Number][(int)Stats.LEVEL]+"\n       Health: "+stats[selected_Beast_Number][(int)Stats.HEALTH]+"\n-----------------------\n";
+                    if (enemystats[target][(int)Stats.PLAYER_TYPE] != 4)
                     {
-                        infoBox.text += "" + cI.checkElementId((int)enemystats[target][7]) + " " + cI.checkTypeId((int)enemystats[target][6]) + " - Level " + enemystats[target][8] + "\n       Health: " + enemystats[target][5] + "\n" + counter_possible_estimate(1);
+                        infoBox.text += "" + cI.checkElementId((int)enemystats[target][(int)Stats.ELEMENT_TYPE]) + " " + cI.checkTypeId((int)enemystats[target][(int)Stats.PLAYER_TYPE]) + " - Level " + enemystats[target][(int)Stats.LEVEL] + "\n       Health: " + enemystats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(1);
                     }
                     else
                     {
-                        infoBox.text += "" + cI.checkNameButton((int)enemystats[target][6], (int)enemystats[target][7]) + " - Level " + enemystats[target][8] + "\n       Health: " + enemystats[target][5] + "\n" + counter_possible_estimate(1);
+                        infoBox.text += "" + cI.checkNameButton((int)enemystats[target][(int)Stats.PLAYER_TYPE], (int)enemystats[target][(int)Stats.ELEMENT_TYPE]) + " - Level " + enemystats[target][(int)Stats.LEVEL] + "\n       Health: " + enemystats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(1);
                     }
                 }
 				
@@ -220,14 +220,14 @@ public partial class BattleManager : MonoBehaviour {
                     {
                         terrainButton.SetActive(false);
                         Check_ids cI = new Check_ids();
-                        infoBox.text = "" + cI.checkNameButton((int)enemystats[selected_Beast_Number][6], (int)enemystats[selected_Beast_Number][7]) + " - Level " + enemystats[selected_Beast_Number][8] + "\n       Health: " + enemystats[selected_Beast_Number][5] + "\n--------------------------\n";
-                        if (stats[target][6] != 4)
+                        infoBox.text = "" + cI.checkNameButton((int)enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE], (int)enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) + " - Level " + enemystats[selected_Beast_Number][(int)Stats.LEVEL] + "\n       Health: " + enemystats[selected_Beast_Number][(int)Stats.HEALTH] + "\n--------------------------\n";
+                        if (stats[target][(int)Stats.PLAYER_TYPE] != 4)
                         {
-                            infoBox.text += "" + cI.checkElementId((int)stats[target][7]) + " " + cI.checkTypeId((int)stats[target][6]) + " - Level " + stats[target][8] + "\n       Health: " + stats[target][5] + "\n" + counter_possible_estimate(2);
+                            infoBox.text += "" + cI.checkElementId((int)stats[target][(int)Stats.ELEMENT_TYPE]) + " " + cI.checkTypeId((int)stats[target][(int)Stats.PLAYER_TYPE]) + " - Level " + stats[target][(int)Stats.LEVEL] + "\n       Health: " + stats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(2);
                         }
                         else
                         {
-                            infoBox.text += "" + cI.checkNameButton((int)stats[target][6], (int)stats[target][7]) + " - Level " + stats[target][8] + "\n       Health: " + stats[target][5] + "\n" + counter_possible_estimate(2);
+                            infoBox.text += "" + cI.checkNameButton((int)stats[target][(int)Stats.PLAYER_TYPE], (int)stats[target][(int)Stats.ELEMENT_TYPE]) + " - Level " + stats[target][(int)Stats.LEVEL] + "\n       Health: " + stats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(2);
                         }
                     }
 
@@ -246,14 +246,14 @@ public partial class BattleManager : MonoBehaviour {
                         }
 
                         Check_ids cI = new Check_ids();
-                        infoBox.text = "" + cI.checkElementId((int)enemystats[selected_Beast_Number][7]) + " " + cI.checkTypeId((int)enemystats[selected_Beast_Number][6]) + " - Level " + enemystats[selected_Beast_Number][8] + "\n       Health: " + enemystats[selected_Beast_Number][5] + "\n-----------------------\n";
-                        if (stats[target][6] != 4)
+                        infoBox.text = "" + cI.checkElementId((int)enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) + " " + cI.checkTypeId((int)enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]) + " - Level " + enemystats[selected_Beast_Number][(int)Stats.LEVEL] + "\n       Health: " + enemystats[selected_Beast_Number][(int)Stats.HEALTH] + "\n-----------------------\n";
+                        if (stats[target][(int)Stats.PLAYER_TYPE] != 4)
                         {
-                            infoBox.text += "" + cI.checkElementId((int)stats[target][7]) + " " + cI.checkTypeId((int)stats[target][6]) + " - Level " + stats[target][8] + "\n       Health: " + stats[target][5] + "\n" + counter_possible_estimate(2);
+                            infoBox.text += "" + cI.checkElementId((int)stats[target][(int)Stats.ELEMENT_TYPE]) + " " + cI.checkTypeId((int)stats[target][(int)Stats.PLAYER_TYPE]) + " - Level " + stats[target][(int)Stats.LEVEL] + "\n       Health: " + stats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(2);
                         }
                         else
                         {
-                            infoBox.text += "" + cI.checkNameButton((int)stats[target][6], (int)stats[target][7]) + " - Level " + stats[target][8] + "\n       Health: " + stats[target][5] + "\n" + counter_possible_estimate(2);
+                            infoBox.text += "" + cI.checkNameButton((int)stats[target][(int)Stats.PLAYER_TYPE], (int)stats[target][(int)Stats.ELEMENT_TYPE]) + " - Level " + stats[target][(int)Stats.LEVEL] + "\n       Health: " + stats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(2);
                         }
                     }
 
@@ -282,7 +282,7 @@ public partial class BattleManager : MonoBehaviour {
                     {
                         // The effect index is the element id minus one, so element 1 uses effect
                         // 0.
-                        int hazardID = (int) stats[selected_Beast_Number][7];
+                        int hazardID = (int) stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
                         hazardID--;
 
                         // Water hits the full 3x3 block around the target, up to 9 tiles. Tiles
@@ -320,7 +320,7 @@ public partial class BattleManager : MonoBehaviour {
                     if (boxes_el[boxX][boxZ] == 2)
                     {
 
-                        int hazardID = (int) stats[selected_Beast_Number][7];
+                        int hazardID = (int) stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
                         hazardID--;
                         particlesFX(hazardID, boxPosition.position + new Vector3(0, 10.1f, 0), boxPosition.rotation);
                         PhotonView phView = PhotonView.Get(this);
@@ -344,7 +344,7 @@ public partial class BattleManager : MonoBehaviour {
                     if (boxes_el[boxX][boxZ] == 2)
                     {
 
-                        int hazardID = (int)stats[selected_Beast_Number][7];
+                        int hazardID = (int)stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
                         hazardID--;
                         for (int i = boxX - 1; i <= boxX + 1; i++)
                         {
@@ -386,7 +386,7 @@ public partial class BattleManager : MonoBehaviour {
                 case 1: //Water
                     if (boxes_el[boxX][boxZ] == 2)
                     {
-                        int hazardID = (int) enemystats[selected_Beast_Number][7];
+                        int hazardID = (int) enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
                         hazardID--;
 
                         for (int i = boxX - 1; i < boxX + 2; i++)
@@ -418,7 +418,7 @@ public partial class BattleManager : MonoBehaviour {
                     if (boxes_el[boxX][boxZ] == 2)
                     {
 
-                        int hazardID = (int)enemystats[selected_Beast_Number][7];
+                        int hazardID = (int)enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
                         hazardID--;
                         particlesFX(hazardID, boxPosition.position + new Vector3(0, 10.1f, 0), boxPosition.rotation);
                         PhotonView phView = PhotonView.Get(this);
@@ -441,7 +441,7 @@ public partial class BattleManager : MonoBehaviour {
                     if (boxes_el[boxX][boxZ] == 2)
                     {
 
-                        int hazardID = (int)enemystats[selected_Beast_Number][7];
+                        int hazardID = (int)enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
                         hazardID--;
                         for (int i = boxX - 1; i <= boxX + 1; i++)
                         {
@@ -479,7 +479,7 @@ public partial class BattleManager : MonoBehaviour {
                 default:
                     if (boxes_el[boxX][boxZ] == 2)
                     {
-                        int hazardID = (int) enemystats[selected_Beast_Number][7];
+                        int hazardID = (int) enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
                         hazardID--;
                         particlesFX(hazardID, boxPosition.position +new Vector3(0,0.1f,0), boxPosition.rotation);
                         PhotonView phView = PhotonView.Get(this);
@@ -525,7 +525,7 @@ public partial class BattleManager : MonoBehaviour {
 
         // Outer key is the attacker's element from stats[7]. Inner key is the tile's simplified
         // element. Each pairing does 1, 0.5 or 0.25 damage, and any unlisted id does 0.
-        switch ((int)hazardStats[7])
+        switch ((int)hazardStats[(int)Stats.ELEMENT_TYPE])
         {
             case 1:
                 switch (enemy_element)
@@ -746,19 +746,19 @@ public partial class BattleManager : MonoBehaviour {
                 // kind [6] and element [7]. For kind 1: element 3 gives 3*2 + 1 = 7, and element 1
                 // gives 1. For kind 2 with element 3: 2*3 + 2 = 8. For kind 3 with element 3: 3*3
                 // = 9.
-                switch ((int)stats[selected_Beast_Number][6])
+                switch ((int)stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE])
                 {
                     case 1:
-                        if (stats[selected_Beast_Number][7] != 1)
-                            finalValue = ((int)Mathf.Round(stats[selected_Beast_Number][7])) * 2 + ((int)Mathf.Round(stats[selected_Beast_Number][7])-2);
+                        if (stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE] != 1)
+                            finalValue = ((int)Mathf.Round(stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])) * 2 + ((int)Mathf.Round(stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])-2);
                         else
                             finalValue = 1;
                         break;
                     case 2:
-                        finalValue = ((int)Mathf.Round(stats[selected_Beast_Number][6])) * ((int)Mathf.Round(stats[selected_Beast_Number][7])) + ((int)Mathf.Round(stats[selected_Beast_Number][7])-1);
+                        finalValue = ((int)Mathf.Round(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE])) * ((int)Mathf.Round(stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])) + ((int)Mathf.Round(stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])-1);
                         break;
                     case 3:
-                        finalValue = ((int)Mathf.Round(stats[selected_Beast_Number][6])) * ((int)Mathf.Round(stats[selected_Beast_Number][7]));
+                        finalValue = ((int)Mathf.Round(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE])) * ((int)Mathf.Round(stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]));
                         break;
                     default:
                         finalValue = 1;
@@ -775,19 +775,19 @@ public partial class BattleManager : MonoBehaviour {
             if (boxes_health[i][j] <= 0)
             {
                 int finalValue;
-                switch ((int)enemystats[selected_Beast_Number][6])
+                switch ((int)enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE])
                 {
                     case 1:
-                        if (enemystats[selected_Beast_Number][7] != 1)
-                            finalValue = ((int)Mathf.Round(enemystats[selected_Beast_Number][7])) * 2 + ((int)Mathf.Round(enemystats[selected_Beast_Number][7]) - 2);
+                        if (enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE] != 1)
+                            finalValue = ((int)Mathf.Round(enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])) * 2 + ((int)Mathf.Round(enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) - 2);
                         else
                             finalValue = 1;
                         break;
                     case 2:
-                        finalValue = ((int)Mathf.Round(enemystats[selected_Beast_Number][6])) * ((int)Mathf.Round(enemystats[selected_Beast_Number][7])) + ((int)Mathf.Round(enemystats[selected_Beast_Number][7]) - 1);
+                        finalValue = ((int)Mathf.Round(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE])) * ((int)Mathf.Round(enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])) + ((int)Mathf.Round(enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) - 1);
                         break;
                     case 3:
-                        finalValue = ((int)Mathf.Round(enemystats[selected_Beast_Number][6])) * ((int)Mathf.Round(enemystats[selected_Beast_Number][7]));
+                        finalValue = ((int)Mathf.Round(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE])) * ((int)Mathf.Round(enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]));
                         break;
                     default:
                         finalValue = 1;
@@ -868,7 +868,7 @@ public partial class BattleManager : MonoBehaviour {
             }	
 			turnbeast[selected_Beast_Number] = false;
 
-			if(enemystats[target][5] <= 0){
+			if(enemystats[target][(int)Stats.HEALTH] <= 0){
                 
                 print(enemies[target].name);
                 StartCoroutine(Destroy_Enemy(target));
@@ -878,7 +878,7 @@ public partial class BattleManager : MonoBehaviour {
 				enemyRow[target] = -2;
 				
                 // Destroying a unit whose [6] is 4 ends the match at once.
-                if (enemystats[target][6] == 4)
+                if (enemystats[target][(int)Stats.PLAYER_TYPE] == 4)
                 {
                     Application.LoadLevel("GameOver");
                 }      
@@ -932,13 +932,13 @@ public partial class BattleManager : MonoBehaviour {
 			
 			turnbeast_Team2[selected_Beast_Number] = false;
 			
-			if(stats[target][5] <= 0){
+			if(stats[target][(int)Stats.HEALTH] <= 0){
                 StartCoroutine(Destroy_Weebeast(target));
                 print("It is this one that is called 4");
 				teamColumn[target] = -2;
 				teamRow[target] = -2;
 				
-                if (stats[target][6] == 4)
+                if (stats[target][(int)Stats.PLAYER_TYPE] == 4)
                 {
                     Application.LoadLevel("GameOver");
                 }    

@@ -560,11 +560,11 @@ public partial class BattleManager : MonoBehaviour {
 					UISprite backsprite = back.GetComponent<UISprite>();
 					// Columns 6 and 7 of a stats row pick the sprite. Hover and pressed sprites
 					// keep column 6 but pass 69 in place of column 7.
-					backsprite.spriteName = checkIds.checkNameButton((int)stats[i][6], (int)stats[i][7]);
+					backsprite.spriteName = checkIds.checkNameButton((int)stats[i][(int)Stats.PLAYER_TYPE], (int)stats[i][(int)Stats.ELEMENT_TYPE]);
 					UIImageButton imgButt = conjuctionButtons[i].GetComponent<UIImageButton>();
-					imgButt.normalSprite = checkIds.checkNameButton((int)stats[i][6], (int)stats[i][7]);
-					imgButt.hoverSprite = checkIds.checkNameButton((int)stats[i][6], 69);
-					imgButt.pressedSprite = checkIds.checkNameButton((int)stats[i][6], 69);
+					imgButt.normalSprite = checkIds.checkNameButton((int)stats[i][(int)Stats.PLAYER_TYPE], (int)stats[i][(int)Stats.ELEMENT_TYPE]);
+					imgButt.hoverSprite = checkIds.checkNameButton((int)stats[i][(int)Stats.PLAYER_TYPE], 69);
+					imgButt.pressedSprite = checkIds.checkNameButton((int)stats[i][(int)Stats.PLAYER_TYPE], 69);
 					conjuctionFriendButton cFB = conjuctionButtons[i].GetComponent<conjuctionFriendButton>();
 					// The id is the unit's index within its own team, and the clicked button
 					// reports it back.
@@ -580,11 +580,11 @@ public partial class BattleManager : MonoBehaviour {
 					conjuctionButtons[i].transform.localScale = new Vector3(0.5f,0.6f,0.5f);
 					Transform back = conjuctionButtons[i].transform.FindChild("Background");
 					UISprite backsprite = back.GetComponent<UISprite>();
-					backsprite.spriteName = checkIds.checkNameButton((int)enemystats[i][6], (int)enemystats[i][7]);
+					backsprite.spriteName = checkIds.checkNameButton((int)enemystats[i][(int)Stats.PLAYER_TYPE], (int)enemystats[i][(int)Stats.ELEMENT_TYPE]);
 					UIImageButton imgButt = conjuctionButtons[i].GetComponent<UIImageButton>();
-					imgButt.normalSprite = checkIds.checkNameButton((int)enemystats[i][6], (int)enemystats[i][7]);
-					imgButt.hoverSprite = checkIds.checkNameButton((int)enemystats[i][6], 69);
-					imgButt.pressedSprite = checkIds.checkNameButton((int)enemystats[i][6], 69);
+					imgButt.normalSprite = checkIds.checkNameButton((int)enemystats[i][(int)Stats.PLAYER_TYPE], (int)enemystats[i][(int)Stats.ELEMENT_TYPE]);
+					imgButt.hoverSprite = checkIds.checkNameButton((int)enemystats[i][(int)Stats.PLAYER_TYPE], 69);
+					imgButt.pressedSprite = checkIds.checkNameButton((int)enemystats[i][(int)Stats.PLAYER_TYPE], 69);
 					conjuctionFriendButton cFB = conjuctionButtons[i].GetComponent<conjuctionFriendButton>();
 					cFB.id = i;
 				}
@@ -604,11 +604,11 @@ public partial class BattleManager : MonoBehaviour {
 					conjuctionButtons[i].transform.localScale = new Vector3(0.5f,0.6f,0.5f);
 					Transform back = conjuctionButtons[i].transform.FindChild("Background");
 					UISprite backsprite = back.GetComponent<UISprite>();
-					backsprite.spriteName = checkIds.checkNameButton((int)stats[i][6], (int)stats[i][7]);
+					backsprite.spriteName = checkIds.checkNameButton((int)stats[i][(int)Stats.PLAYER_TYPE], (int)stats[i][(int)Stats.ELEMENT_TYPE]);
 					UIImageButton imgButt = conjuctionButtons[i].GetComponent<UIImageButton>();
-					imgButt.normalSprite = checkIds.checkNameButton((int)stats[i][6], (int)stats[i][7]);
-					imgButt.hoverSprite = checkIds.checkNameButton((int)stats[i][6], 69);
-					imgButt.pressedSprite = checkIds.checkNameButton((int)stats[i][6], 69);
+					imgButt.normalSprite = checkIds.checkNameButton((int)stats[i][(int)Stats.PLAYER_TYPE], (int)stats[i][(int)Stats.ELEMENT_TYPE]);
+					imgButt.hoverSprite = checkIds.checkNameButton((int)stats[i][(int)Stats.PLAYER_TYPE], 69);
+					imgButt.pressedSprite = checkIds.checkNameButton((int)stats[i][(int)Stats.PLAYER_TYPE], 69);
 					conjuctionFriendButton cFB = conjuctionButtons[i].GetComponent<conjuctionFriendButton>();
 					cFB.id = i;
 				}
@@ -622,11 +622,11 @@ public partial class BattleManager : MonoBehaviour {
 					conjuctionButtons[i+numWB-1].transform.localScale = new Vector3(0.5f,0.6f,0.5f);	
 					Transform back = conjuctionButtons[i+numWB-1].transform.FindChild("Background");
 					UISprite backsprite = back.GetComponent<UISprite>();
-					backsprite.spriteName = checkIds.checkNameButton((int)enemystats[i][6], (int)enemystats[i][7]);
+					backsprite.spriteName = checkIds.checkNameButton((int)enemystats[i][(int)Stats.PLAYER_TYPE], (int)enemystats[i][(int)Stats.ELEMENT_TYPE]);
 					UIImageButton imgButt = conjuctionButtons[i+numWB-1].GetComponent<UIImageButton>();
-					imgButt.normalSprite = checkIds.checkNameButton((int)enemystats[i][6], (int)enemystats[i][7]);
-					imgButt.hoverSprite = checkIds.checkNameButton((int)enemystats[i][6], 69);
-					imgButt.pressedSprite = checkIds.checkNameButton((int)enemystats[i][6], 69);
+					imgButt.normalSprite = checkIds.checkNameButton((int)enemystats[i][(int)Stats.PLAYER_TYPE], (int)enemystats[i][(int)Stats.ELEMENT_TYPE]);
+					imgButt.hoverSprite = checkIds.checkNameButton((int)enemystats[i][(int)Stats.PLAYER_TYPE], 69);
+					imgButt.pressedSprite = checkIds.checkNameButton((int)enemystats[i][(int)Stats.PLAYER_TYPE], 69);
 					conjuctionFriendButton cFB = conjuctionButtons[i+numWB-1].GetComponent<conjuctionFriendButton>();
 					// The id is the team-local index, not the slot in the shared array, so ids
 					// repeat across the two teams.
@@ -690,7 +690,7 @@ public partial class BattleManager : MonoBehaviour {
 		if(player){
 			// Units whose column 6 stat equals 4 get action button set 1; all other units get set
 			// 2.
-			if(stats[selected_Beast_Number][6] != 4){
+			if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != 4){
 				actionButtons(2,false);
 			}
 			else{
@@ -698,7 +698,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 		}
 		else{
-			if(enemystats[selected_Beast_Number][6] != 4){
+			if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != 4){
 				actionButtons(2,false);
 			}
 			else{

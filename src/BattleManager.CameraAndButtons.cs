@@ -129,7 +129,7 @@ public partial class BattleManager : MonoBehaviour
 				{
 					stats[i][0] = 100.0f;
 					stats[i][2] = 100.0f;
-					stats[i][5] = 100.0f;
+					stats[i][(int)Stats.HEALTH] = 100.0f;
 					
 					particlesFX(7,weebeasts[i].transform.position + new Vector3(0.0f,2.0f,0.0f),weebeasts[i].transform.rotation);
 				}
@@ -149,7 +149,7 @@ public partial class BattleManager : MonoBehaviour
 				{
 					enemystats[i][0] = 100.0f;
 					enemystats[i][2] = 100.0f;
-					enemystats[i][5] = 100.0f;
+					enemystats[i][(int)Stats.HEALTH] = 100.0f;
 					
 					particlesFX(7,enemies[i].transform.position + new Vector3(0.0f,2.0f,0.0f),enemies[i].transform.rotation);
 				}
@@ -175,7 +175,7 @@ public partial class BattleManager : MonoBehaviour
 				{
 					stats[i][0] = 100.0f;
 					stats[i][2] = 100.0f;
-					stats[i][5] = 100.0f;
+					stats[i][(int)Stats.HEALTH] = 100.0f;
 					
 					particlesFX(7,weebeasts[i].transform.position + new Vector3(0.0f,2.0f,0.0f),weebeasts[i].transform.rotation);
 				}
@@ -188,7 +188,7 @@ public partial class BattleManager : MonoBehaviour
 				{
 					enemystats[i][0] = 100.0f;
 					enemystats[i][2] = 100.0f;
-					enemystats[i][5] = 100.0f;
+					enemystats[i][(int)Stats.HEALTH] = 100.0f;
 					
 					particlesFX(7,enemies[i].transform.position + new Vector3(0.0f,2.0f,0.0f),enemies[i].transform.rotation);
 				}

@@ -15,28 +15,28 @@ public partial class BattleManager : MonoBehaviour {
 		// The type in [6] forms a three-way cycle. 1 beats 3, 3 beats 2 and 2 beats 1, each
 		// doubling damage, while the reverse matchup halves it. Same types, or any type outside 1
 		// to 3, leave the base value unchanged.
-		switch ((int)striker [numStriker] [6]) {
+		switch ((int)striker [numStriker] [(int)Stats.PLAYER_TYPE]) {
 		case 1:
-			if (defender [numTarget] [6] == 2f) {
+			if (defender [numTarget] [(int)Stats.PLAYER_TYPE] == 2f) {
 				x /= 2f;
 			}
-			else if (defender [numTarget] [6] == 3f) {
+			else if (defender [numTarget] [(int)Stats.PLAYER_TYPE] == 3f) {
 				x *= 2f;	
 			}
 			break;
 		case 2:
-			if (defender [numTarget] [6] == 1f) {
+			if (defender [numTarget] [(int)Stats.PLAYER_TYPE] == 1f) {
 				x *= 2f;
 			} 
-			else if (defender [numTarget] [6] == 3f) {
+			else if (defender [numTarget] [(int)Stats.PLAYER_TYPE] == 3f) {
 				x /= 2f;	
 			}
 			break;
 		case 3:
-			if (defender [numTarget] [6] == 1f) {
+			if (defender [numTarget] [(int)Stats.PLAYER_TYPE] == 1f) {
 				x /= 2f;
 			} 
-			else if (defender [numTarget] [6] == 2f) {
+			else if (defender [numTarget] [(int)Stats.PLAYER_TYPE] == 2f) {
 				x *= 2f;	
 			}
 			break;
@@ -47,7 +47,7 @@ public partial class BattleManager : MonoBehaviour {
 		// - 20/50 = 0.6. If [1] reaches ten times [8], the factor drops to zero or below and the
 		// estimate becomes zero or negative. A zero [8] makes the float division yield infinity or
 		// NaN rather than throw.
-		float y = 1 - defender [numTarget] [1] / (defender [numTarget] [8] * 10);
+		float y = 1 - defender [numTarget] [1] / (defender [numTarget] [(int)Stats.LEVEL] * 10);
 				x *= y;
 				x *= 0.8f;
 				// This keeps two decimals for display. Mathf.Round sends exact halves to the even
@@ -67,9 +67,9 @@ public partial class BattleManager : MonoBehaviour {
 		// Each attacking element has its own row of strong (x2) and weak (x0.5) defender elements.
 		// Pairings not listed stay at x1, and the table is not symmetric. For example, element 1
 		// doubles against 2, while 2 only halves against 1.
-		switch ((int)striker [numStriker] [7]) {
+		switch ((int)striker [numStriker] [(int)Stats.ELEMENT_TYPE]) {
 		case 1:
-			switch ((int)defender [numTarget] [7]) {
+			switch ((int)defender [numTarget] [(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				x *= 0.5f;
 				break;
@@ -93,7 +93,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 			break;
 		case 2:
-			switch ((int)defender [numTarget] [7]) {
+			switch ((int)defender [numTarget] [(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				x *= 0.5f;
 				break;
@@ -117,7 +117,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 			break;
 		case 3:
-			switch ((int)defender [numTarget] [7]) {
+			switch ((int)defender [numTarget] [(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				x *= 2f;
 				break;
@@ -138,7 +138,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 			break;
 		case 4:
-			switch ((int)defender [numTarget] [7]) {
+			switch ((int)defender [numTarget] [(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				x *= 2f;
 				break;
@@ -159,7 +159,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 			break;
 		case 5:
-			switch ((int)defender [numTarget] [7]) {
+			switch ((int)defender [numTarget] [(int)Stats.ELEMENT_TYPE]) {
 			case 2:
 				x *= 0.5f;
 				break;
@@ -180,7 +180,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 			break;
 		case 6:
-			switch ((int)defender [numTarget] [7]) {
+			switch ((int)defender [numTarget] [(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				x *= 0.5f;
 				break;
@@ -201,7 +201,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 			break;
 		case 7:
-			switch ((int)defender [numTarget] [7]) {
+			switch ((int)defender [numTarget] [(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				x *= 0.5f;
 				break;
@@ -218,7 +218,7 @@ public partial class BattleManager : MonoBehaviour {
 		default:
 			break;
 		}
-		float y = 1 - defender [numTarget] [3] / (defender [numTarget] [8] * 10);
+		float y = 1 - defender [numTarget] [3] / (defender [numTarget] [(int)Stats.LEVEL] * 10);
 				x *= y;
 				x *= 0.8f;
 				x = Mathf.Round (x * 100) / 100;
@@ -394,11 +394,11 @@ public partial class BattleManager : MonoBehaviour {
 		if (team == 1) {
 			column = teamColumn [selected_Beast_Number];
 			row = teamRow [selected_Beast_Number];
-			element = (int)stats [selected_Beast_Number] [7];
+			element = (int)stats [selected_Beast_Number] [(int)Stats.ELEMENT_TYPE];
 		} else {
 			column = enemyColumn [selected_Beast_Number];
 			row = enemyRow [selected_Beast_Number];
-			element = (int)enemystats [selected_Beast_Number] [7];
+			element = (int)enemystats [selected_Beast_Number] [(int)Stats.ELEMENT_TYPE];
 		}
 		// boxes_element is indexed as column then row, so column and row must lie inside the grid.
 		// Out-of-range positions throw.
@@ -423,11 +423,11 @@ public partial class BattleManager : MonoBehaviour {
 		if (team == 1) {
 			column = teamColumn [target];
 			row = teamRow [target];
-			element = (int)stats [target] [7];
+			element = (int)stats [target] [(int)Stats.ELEMENT_TYPE];
 		} else {
 			column = enemyColumn [target];
 			row = enemyRow [target];
-			element = (int)enemystats [target] [7];
+			element = (int)enemystats [target] [(int)Stats.ELEMENT_TYPE];
 		}
 		int tileElement = simplify_element (boxes_element [column] [row]);
 		if (tileElement == element) {
@@ -446,10 +446,10 @@ public partial class BattleManager : MonoBehaviour {
 		// The table is keyed on the lead striker's element first and the friend's second, so order
 		// matters. For example, lead 1 with friend 5 uses a different row from lead 5 with friend
 		// 1. Swapping the two creatures changes the damage.
-		switch ((int)striker [selected_Beast_Number] [7]) { //element conjunction chart
+		switch ((int)striker [selected_Beast_Number] [(int)Stats.ELEMENT_TYPE]) { //element conjunction chart
 		case 1:
-				if (striker [friend] [7] == 1) {
-						switch ((int)defender [target] [7]) {
+				if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 1) {
+						switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 						case 1:
 								x = 0.625f;
 								break;
@@ -474,8 +474,8 @@ public partial class BattleManager : MonoBehaviour {
 						default:
 								break;
 						}
-				} else if (striker [friend] [7] == 5) {
-						switch ((int)defender [target] [7]) {
+				} else if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 5) {
+						switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 						case 1:
 								x = 0.75f;
 								break;
@@ -503,8 +503,8 @@ public partial class BattleManager : MonoBehaviour {
 				}
 				break;
 		case 2:
-				if (striker [friend] [7] == 2) {
-						switch ((int)defender [target] [7]) {
+				if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 2) {
+						switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 						case 1:
 								x = 0.625f;
 								break;
@@ -529,8 +529,8 @@ public partial class BattleManager : MonoBehaviour {
 						default:
 								break;
 						}
-				} else if (striker [friend] [7] == 4) {
-						switch ((int)defender [target] [7]) {
+				} else if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 4) {
+						switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 						case 1:
 								x = 1;
 								break;
@@ -558,8 +558,8 @@ public partial class BattleManager : MonoBehaviour {
 				}
 				break;
 		case 3:
-				if (striker [friend] [7] == 3) {
-				switch ((int)defender [target] [7]) {
+				if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 3) {
+				switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 				case 1:
 					x = 4;
 					break;
@@ -584,8 +584,8 @@ public partial class BattleManager : MonoBehaviour {
 				default:
 					break;
 				}
-				} else if (striker [friend] [7] == 6) {
-				switch ((int)defender [target] [7]) {
+				} else if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 6) {
+				switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 				case 1:
 					x = 2.5f;
 					break;
@@ -613,8 +613,8 @@ public partial class BattleManager : MonoBehaviour {
 				}
 				break;
 		case 4:
-				if (striker [friend] [7] == 4) {
-				switch ((int)defender [target] [7]) {
+				if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 4) {
+				switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 				case 1:
 					x = 4;
 					break;
@@ -639,8 +639,8 @@ public partial class BattleManager : MonoBehaviour {
 				default:
 					break;
 				}
-				}  else if (striker [friend] [7] == 2) {
-			switch ((int)defender [target] [7]) {
+				}  else if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 2) {
+			switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				x = 2.5f;
 				break;
@@ -668,8 +668,8 @@ public partial class BattleManager : MonoBehaviour {
 			}
 				break;
 		case 5:
-				 if (striker [friend] [7] == 5) {
-			switch ((int)defender [target] [7]) {
+				 if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 5) {
+			switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				x = 1.5f;
 				break;
@@ -694,8 +694,8 @@ public partial class BattleManager : MonoBehaviour {
 			default:
 				break;
 			}
-				 } else if (striker [friend] [7] == 1) {
-			switch ((int)defender [target] [7]) {
+				 } else if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 1) {
+			switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				x = 1.25f;
 				break;
@@ -720,8 +720,8 @@ public partial class BattleManager : MonoBehaviour {
 			default:
 				break;
 			}
-			} else if (striker [friend] [7] == 7) {
-				switch ((int)defender [target] [7]) {
+			} else if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 7) {
+				switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 				case 1:
 					x = 1.25f;
 					break;
@@ -749,8 +749,8 @@ public partial class BattleManager : MonoBehaviour {
 			}
 				break;
 		case 6:
-				if (striker [friend] [7] == 6) {
-			switch ((int)defender [target] [7]) {
+				if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 6) {
+			switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 					x = 0.625f;
 				break;
@@ -775,8 +775,8 @@ public partial class BattleManager : MonoBehaviour {
 			default:
 				break;
 			}
-				} else if (striker [friend] [7] == 3) {
-				switch ((int)defender [target] [7]) {
+				} else if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 3) {
+				switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 				case 1:
 					x = 1;
 					break;
@@ -801,8 +801,8 @@ public partial class BattleManager : MonoBehaviour {
 				default:
 					break;
 				}
-				} else if (striker [friend] [7] == 7) {
-				switch ((int)defender [target] [7]) {
+				} else if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 7) {
+				switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 				case 1:
 					x = 0.625f;
 					break;
@@ -830,8 +830,8 @@ public partial class BattleManager : MonoBehaviour {
 				}
 				break;
 			case 7:
-			if (striker [friend] [7] == 7) {
-				switch ((int)defender [target] [7]) {
+			if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 7) {
+				switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 				case 1:
 					x = 0.625f;
 					break;
@@ -857,8 +857,8 @@ public partial class BattleManager : MonoBehaviour {
 					break;
 				}
 			} 
-			else if (striker [friend] [7] == 5) {
-				switch ((int)defender [target] [7]) {
+			else if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 5) {
+				switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 				case 1:
 					x = 0.75f;
 					break;
@@ -884,8 +884,8 @@ public partial class BattleManager : MonoBehaviour {
 					break;
 				}
 			}
-			else if (striker [friend] [7] == 6) {
-				switch ((int)defender [target] [7]) {
+			else if (striker [friend] [(int)Stats.ELEMENT_TYPE] == 6) {
+				switch ((int)defender [target] [(int)Stats.ELEMENT_TYPE]) {
 				case 1:
 					x = 0.625f;
 					break;
@@ -921,7 +921,7 @@ public partial class BattleManager : MonoBehaviour {
 		// This uses the same elemental defense reduction as elemental_damage_estimate, with [3]
 		// over ten times [8]. It is applied to the target chosen by the selected creature, not by
 		// the friend.
-		float y = 1 - defender [target] [3] / (defender [target] [8] * 10);
+		float y = 1 - defender [target] [3] / (defender [target] [(int)Stats.LEVEL] * 10);
 		x *= y;
 		// The random factor is drawn fresh on every call, so two calls with the same inputs can
 		// differ. Random.Range with float bounds may return either end, so the result spans 60% to

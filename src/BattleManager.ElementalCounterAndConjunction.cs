@@ -131,7 +131,7 @@ public partial class BattleManager : MonoBehaviour
 				// untouched.
 				stats[numWB] = new float[stats[numWB].Length];
 				stats[numWB][0]= 0; stats[numWB][1]= 0; stats[numWB][2]= 0; stats[numWB][3]= 0; stats[numWB][4]= 0;
-				stats[numWB][5]= 0; stats[numWB][6]= 0; stats[numWB][7]= 0; stats[numWB][8]= 0;
+				stats[numWB][(int)Stats.HEALTH]= 0; stats[numWB][(int)Stats.PLAYER_TYPE]= 0; stats[numWB][(int)Stats.ELEMENT_TYPE]= 0; stats[numWB][(int)Stats.LEVEL]= 0;
 			}
 		
         //destroy with fading out of the object
@@ -162,7 +162,7 @@ public partial class BattleManager : MonoBehaviour
                 enemyColumn[numEn] = enemyRow[numEn] = 0;
                 enemystats[numEn] = new float[enemystats[numEn].Length];
                 enemystats[numEn][0] = 0; enemystats[numEn][1] = 0; enemystats[numEn][2] = 0; enemystats[numEn][3] = 0; enemystats[numEn][4] = 0;
-                enemystats[numEn][5] = 0; enemystats[numEn][6] = 0; enemystats[numEn][7] = 0; enemystats[numEn][8] = 0;
+                enemystats[numEn][(int)Stats.HEALTH] = 0; enemystats[numEn][(int)Stats.PLAYER_TYPE] = 0; enemystats[numEn][(int)Stats.ELEMENT_TYPE] = 0; enemystats[numEn][(int)Stats.LEVEL] = 0;
 			}
 		
 		//Elemental attack damage
@@ -178,14 +178,14 @@ public partial class BattleManager : MonoBehaviour
 				if (isTeam1)
 				{
 					val = enemystats[target][2];
-                    Att = (int)enemystats[target][7];
-                    Def = (int)stats[selected_Beast_Number][7];
+                    Att = (int)enemystats[target][(int)Stats.ELEMENT_TYPE];
+                    Def = (int)stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
 				}
 				else
 				{
 					val = stats[target][2];
-                    Att = (int)stats[target][7];
-                    Def = (int)enemystats[selected_Beast_Number][7];
+                    Att = (int)stats[target][(int)Stats.ELEMENT_TYPE];
+                    Def = (int)enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
 				}
                 #region Switches
 				// Att is the counter-attacker's element (stat 7) and Def is the victim's element.
@@ -272,7 +272,7 @@ public partial class BattleManager : MonoBehaviour
                     // Damage is scaled down by the victim's stat 3 relative to ten times its stat
                     // 8. For example, stat 3 = 20 and stat 8 = 10 give 1 - 20/100 = 0.8, so 80% of
                     // the damage gets through.
-                    float defense_factor = 1 - (stats[selected_Beast_Number][3] / (stats[selected_Beast_Number][8] * 10)); //reduces the damage further if low health Example 50% health is larger reduction than 75% in victim
+                    float defense_factor = 1 - (stats[selected_Beast_Number][3] / (stats[selected_Beast_Number][(int)Stats.LEVEL] * 10)); //reduces the damage further if low health Example 50% health is larger reduction than 75% in victim
                     val *= defense_factor;//Reduces damage if health is low in victim
                     // The float overload of Random.Range includes both ends, so a further roll
                     // keeps between 60% and 100% of the damage. Each peer rolls its own value, and
@@ -282,13 +282,13 @@ public partial class BattleManager : MonoBehaviour
                     damage(val * -1, selected_Beast_Number, true);
                     // Health is stat 5. The new value is pushed to the other peer: the master
                     // sends to the other client, and the other client sends to the master.
-                    stats[selected_Beast_Number][5] -= val;
+                    stats[selected_Beast_Number][(int)Stats.HEALTH] -= val;
                     PhotonView photonV1 = PhotonView.Get(this);
                     if (PhotonNetwork.isMasterClient)
-                        photonV1.RPC("load_health_Team1", sendToOther, selected_Beast_Number, stats[selected_Beast_Number][5]);
+                        photonV1.RPC("load_health_Team1", sendToOther, selected_Beast_Number, stats[selected_Beast_Number][(int)Stats.HEALTH]);
                     else
-                        photonV1.RPC("load_health_Team1", sendToMaster, selected_Beast_Number, stats[selected_Beast_Number][5]);
-                    if (stats[selected_Beast_Number][5] <= 0)
+                        photonV1.RPC("load_health_Team1", sendToMaster, selected_Beast_Number, stats[selected_Beast_Number][(int)Stats.HEALTH]);
+                    if (stats[selected_Beast_Number][(int)Stats.HEALTH] <= 0)
                         {
                         // The coroutine removes the creature 2 seconds later, so the lines below
                         // still use its current index.
@@ -296,13 +296,13 @@ public partial class BattleManager : MonoBehaviour
                         print("It is this one that is called 9");
                         menuWB[selected_Beast_Number].collider.enabled = false;
                         Check_ids check_val = new Check_ids();
-                        menuWB[selected_Beast_Number].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check_val.checkNameButton((int) stats[selected_Beast_Number][6],69);
+                        menuWB[selected_Beast_Number].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check_val.checkNameButton((int) stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE],69);
                         // A fainted creature's row and column are set to -2, off the grid that the
                         // reach checks compare against.
                         teamColumn[selected_Beast_Number] = teamRow[selected_Beast_Number] = -2;
                         // A creature whose stat 6 equals 4 is the key creature, and its fainting
                         // ends the match by loading the GameOver scene.
-                        if (stats[selected_Beast_Number][6] == 4)
+                        if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 4)
                             {
                             Application.LoadLevel("GameOver");
                             }
@@ -310,27 +310,27 @@ public partial class BattleManager : MonoBehaviour
                     }
                 else
                     {
-                    float defense_factor = 1 - (enemystats[selected_Beast_Number][3] / (enemystats[selected_Beast_Number][8] * 10)); //reduces the damage further if low health Example 50% health is larger reduction than 75% in victim
+                    float defense_factor = 1 - (enemystats[selected_Beast_Number][3] / (enemystats[selected_Beast_Number][(int)Stats.LEVEL] * 10)); //reduces the damage further if low health Example 50% health is larger reduction than 75% in victim
                     val *= defense_factor;//Reduces damage if health is low in victim
                     val *= Random.Range(0.6f, 1.0f);
                     damage_received_team2[selected_Beast_Number] = val;
                     damage(val * -1,selected_Beast_Number, false);
-                    enemystats[selected_Beast_Number][5] -= val;
+                    enemystats[selected_Beast_Number][(int)Stats.HEALTH] -= val;
                     PhotonView photonV1 = PhotonView.Get(this);
                     if (PhotonNetwork.isMasterClient)
-                        photonV1.RPC("load_health_Team2", sendToOther, selected_Beast_Number, enemystats[selected_Beast_Number][5]);
+                        photonV1.RPC("load_health_Team2", sendToOther, selected_Beast_Number, enemystats[selected_Beast_Number][(int)Stats.HEALTH]);
                     else
-                       photonV1.RPC("load_health_Team2", sendToMaster, selected_Beast_Number, enemystats[selected_Beast_Number][5]);
-                    if (enemystats[selected_Beast_Number][5] <= 0)
+                       photonV1.RPC("load_health_Team2", sendToMaster, selected_Beast_Number, enemystats[selected_Beast_Number][(int)Stats.HEALTH]);
+                    if (enemystats[selected_Beast_Number][(int)Stats.HEALTH] <= 0)
                         {
                         print(enemies[selected_Beast_Number].name);
                         StartCoroutine(Destroy_Enemy(selected_Beast_Number));
                         print("It is this one that is called 10");
                         menuWB[selected_Beast_Number].collider.enabled = false;
                         Check_ids check_val = new Check_ids();
-                        menuWB[selected_Beast_Number].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check_val.checkNameButton((int)enemystats[selected_Beast_Number][6], 69);
+                        menuWB[selected_Beast_Number].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check_val.checkNameButton((int)enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE], 69);
                         enemyColumn[selected_Beast_Number] = enemyRow[selected_Beast_Number] = -2;
-                        if (enemystats[selected_Beast_Number][6] == 4)
+                        if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 4)
                             {
                             Application.LoadLevel("GameOver");
                             }
@@ -410,13 +410,13 @@ public partial class BattleManager : MonoBehaviour
 				turnbeast[selected_Beast_Number]=false;
 				// The health check comes after conjunction_counter has already applied this
 				// attack's damage.
-				if (enemystats[target][5] <= 0) //makes sure its in bound check for condition if he already dead
+				if (enemystats[target][(int)Stats.HEALTH] <= 0) //makes sure its in bound check for condition if he already dead
                     {
                     print(enemies[target].name);
                     StartCoroutine(Destroy_Enemy(target));
                     print("It is this one that is called 11");
                     enemyColumn[target] = enemyRow[target] = -2;
-                    if (enemystats[target][6] == 4)
+                    if (enemystats[target][(int)Stats.PLAYER_TYPE] == 4)
                         {
                         Application.LoadLevel("GameOver");
                         }
@@ -475,12 +475,12 @@ public partial class BattleManager : MonoBehaviour
 					}
 				// This mirrors the team 1 path with team 2 as the attacker.
 				turnbeast_Team2[selected_Beast_Number] = false;
-				if (stats[target][5] <= 0) //makes sure its in bound check for condition if he already dead
+				if (stats[target][(int)Stats.HEALTH] <= 0) //makes sure its in bound check for condition if he already dead
                     {
                     StartCoroutine(Destroy_Weebeast(target));
                     print("It is this one that is called 12");
                     teamColumn[target] = teamRow[target] = -2;
-                    if (stats[target][6] == 4)
+                    if (stats[target][(int)Stats.PLAYER_TYPE] == 4)
                         {
                         Application.LoadLevel("GameOver");
                         }
@@ -509,14 +509,14 @@ public partial class BattleManager : MonoBehaviour
 					if (selected_val >= (enemystats[target][4])) //if the Id difference is 2 script
 						{
 						damage_received_team2[target] = conjunction_damage(stats, enemystats, friend);
-						enemystats[target][5] -= damage_received_team2[target]; //Attack 
-						photonV1.RPC("load_health_Team2", sendToOther, target, enemystats[target][5]);
+						enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target]; //Attack 
+						photonV1.RPC("load_health_Team2", sendToOther, target, enemystats[target][(int)Stats.HEALTH]);
 						}
 					else if (selected_val >= 0) //if the Id difference is 1 max script
 						{
 						damage_received_team2[target] = conjunction_damage(stats, enemystats, friend);
-						enemystats[target][5] -= damage_received_team2[target]; //Attack 
-						photonV1.RPC("load_health_Team2", sendToOther, target, enemystats[target][5]);
+						enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target]; //Attack 
+						photonV1.RPC("load_health_Team2", sendToOther, target, enemystats[target][(int)Stats.HEALTH]);
 						if (isAlive(!isTeam1, target))
 							{
 							elemental_counter_on_reach(isTeam1);
@@ -528,8 +528,8 @@ public partial class BattleManager : MonoBehaviour
 						if (isAlive(isTeam1, selected_Beast_Number))
 							{ //if the Id difference is 1 max nonscript
 							damage_received_team2[target] = conjunction_damage(stats, enemystats, friend);
-							enemystats[target][5] -= damage_received_team2[target]; //Attack 
-							photonV1.RPC("load_health_Team2", sendToOther, target, enemystats[target][5]);
+							enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target]; //Attack 
+							photonV1.RPC("load_health_Team2", sendToOther, target, enemystats[target][(int)Stats.HEALTH]);
 							}
                         }
                     // The negated damage is sent once after whichever branch ran, so the other
@@ -541,14 +541,14 @@ public partial class BattleManager : MonoBehaviour
 					if (selected_val >= (enemystats[target][4])) //if the Id difference is 2 script
 						{
 						damage_received_team2[target] = conjunction_damage(stats, enemystats, friend);
-						enemystats[target][5] -= damage_received_team2[target]; //Attack 
-						photonV1.RPC("load_health_Team2", sendToMaster, target, enemystats[target][5]);
+						enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target]; //Attack 
+						photonV1.RPC("load_health_Team2", sendToMaster, target, enemystats[target][(int)Stats.HEALTH]);
 						}
 					else if (selected_val >= 0) //if the Id difference is 1 max script
 						{
 						damage_received_team2[target] = conjunction_damage(stats, enemystats, friend);
-						enemystats[target][5] -= damage_received_team2[target]; //Attack 
-						photonV1.RPC("load_health_Team2", sendToMaster, target, enemystats[target][5]);
+						enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target]; //Attack 
+						photonV1.RPC("load_health_Team2", sendToMaster, target, enemystats[target][(int)Stats.HEALTH]);
 						if (isAlive(!isTeam1, target))
 							{
 							elemental_counter_on_reach(isTeam1);
@@ -560,8 +560,8 @@ public partial class BattleManager : MonoBehaviour
 						if (isAlive(isTeam1, selected_Beast_Number))
 							{ //if the Id difference is 1 max nonscript
 							damage_received_team2[target] = conjunction_damage(stats, enemystats, friend);
-							enemystats[target][5] -= damage_received_team2[target]; //Attack 
-							photonV1.RPC("load_health_Team2", sendToMaster, target, enemystats[target][5]);
+							enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target]; //Attack 
+							photonV1.RPC("load_health_Team2", sendToMaster, target, enemystats[target][(int)Stats.HEALTH]);
 							}
                         }
                     photonV1.RPC("damage", sendToMaster, damage_received_team2[target] * -1, target, false);
@@ -578,14 +578,14 @@ public partial class BattleManager : MonoBehaviour
 							if (selected_val >= (stats[target][4]))//id difference is 2 from script
 								{
 								damage_received[target] = conjunction_damage(enemystats, stats, friend);
-								stats[target][5] -= damage_received[target]; //Attack 
-								photonV1.RPC("load_health_Team1", sendToOther, target, stats[target][5]);
+								stats[target][(int)Stats.HEALTH] -= damage_received[target]; //Attack 
+								photonV1.RPC("load_health_Team1", sendToOther, target, stats[target][(int)Stats.HEALTH]);
 								}
 							else if (selected_val >= 0)//if Id difference is 1 in script
 								{
 								damage_received[target] = conjunction_damage(enemystats, stats, friend);
-								stats[target][5] -= damage_received[target]; //Attack 
-								photonV1.RPC("load_health_Team1", sendToOther, target, stats[target][5]);
+								stats[target][(int)Stats.HEALTH] -= damage_received[target]; //Attack 
+								photonV1.RPC("load_health_Team1", sendToOther, target, stats[target][(int)Stats.HEALTH]);
 								if (isAlive(!isTeam1, target))
 									{
 									elemental_counter_on_reach(isTeam1);
@@ -597,8 +597,8 @@ public partial class BattleManager : MonoBehaviour
 								if (isAlive(isTeam1, selected_Beast_Number))
 									{
 									damage_received[target] = conjunction_damage(enemystats, stats, friend);
-                                    stats[target][5] -= damage_received[target]; //Attack 
-									photonV1.RPC("load_health_Team1", sendToOther, target, stats[target][5]);
+                                    stats[target][(int)Stats.HEALTH] -= damage_received[target]; //Attack 
+									photonV1.RPC("load_health_Team1", sendToOther, target, stats[target][(int)Stats.HEALTH]);
 									}
 								}
 							photonV1.RPC ("damage", offline ? PhotonTargets.All : sendToOther, damage_received[target] * -1, target, true);
@@ -607,14 +607,14 @@ public partial class BattleManager : MonoBehaviour
 							if (selected_val >= (stats[target][4]))//id difference is 2 from script
 								{
 								damage_received[target] = conjunction_damage(enemystats, stats, friend);
-								stats[target][5] -= damage_received[target]; //Attack 
-								photonV1.RPC("load_health_Team1", sendToMaster, target, stats[target][5]);
+								stats[target][(int)Stats.HEALTH] -= damage_received[target]; //Attack 
+								photonV1.RPC("load_health_Team1", sendToMaster, target, stats[target][(int)Stats.HEALTH]);
 								}
 							else if (selected_val >= 0)//if Id difference is 1 in script
 								{
 								damage_received[target] = conjunction_damage(enemystats, stats, friend);
-								stats[target][5] -= damage_received[target]; //Attack 
-								photonV1.RPC("load_health_Team1", sendToMaster, target, stats[target][5]);
+								stats[target][(int)Stats.HEALTH] -= damage_received[target]; //Attack 
+								photonV1.RPC("load_health_Team1", sendToMaster, target, stats[target][(int)Stats.HEALTH]);
 								if (isAlive(!isTeam1, target))
 									{
 									elemental_counter_on_reach(isTeam1);
@@ -626,8 +626,8 @@ public partial class BattleManager : MonoBehaviour
 								if (isAlive(isTeam1, selected_Beast_Number))
 									{
 									damage_received[target] = conjunction_damage(enemystats, stats, friend);
-                                    stats[target][5] -= damage_received[target]; //Attack 
-									photonV1.RPC("load_health_Team1", sendToMaster, target, stats[target][5]);
+                                    stats[target][(int)Stats.HEALTH] -= damage_received[target]; //Attack 
+									photonV1.RPC("load_health_Team1", sendToMaster, target, stats[target][(int)Stats.HEALTH]);
 									}
 								}
 							photonV1.RPC ("damage", sendToMaster, damage_received[target] * -1, target, true);

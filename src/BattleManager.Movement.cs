@@ -146,7 +146,7 @@ public partial class BattleManager : MonoBehaviour {
 				
 				
 				// The attacker, selected_Beast_Number, is the unit that is checked and removed.
-				if (stats[selected_Beast_Number][5]<=0){
+				if (stats[selected_Beast_Number][(int)Stats.HEALTH]<=0){
 					
 					StartCoroutine(Destroy_Weebeast(selected_Beast_Number));
 					print("It is this one that is called 1");
@@ -156,7 +156,7 @@ public partial class BattleManager : MonoBehaviour {
 					teamRow[selected_Beast_Number]=-2;
 					
 					//The frog mage player loses
-					if (stats[selected_Beast_Number][6]==4){
+					if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==4){
 						Application.LoadLevel("GameOver");
 					}
 					
@@ -231,7 +231,7 @@ public partial class BattleManager : MonoBehaviour {
 				}
 				
 				//We dont want our hidden flag frog an be killed if he is counter attacked
-				if (enemystats[selected_Beast_Number][5]<=0){
+				if (enemystats[selected_Beast_Number][(int)Stats.HEALTH]<=0){
 					
 					
 					print(enemies[selected_Beast_Number].name);
@@ -242,7 +242,7 @@ public partial class BattleManager : MonoBehaviour {
 					enemyRow[selected_Beast_Number]=-2;
 
 					//The frog mage player loses
-					if (enemystats[selected_Beast_Number][6]==4){
+					if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==4){
 						Application.LoadLevel("GameOver");
 					}
 					
@@ -295,9 +295,9 @@ public partial class BattleManager : MonoBehaviour {
 
 			//Check whether the beast is from team 1 or the enemies
 			if (isTeam1){
-				beast_element=stats[selected_Beast_Number][7];
+				beast_element=stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
 			}else{
-				beast_element=enemystats[selected_Beast_Number][7];
+				beast_element=enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
 			}
 
 			
@@ -419,7 +419,7 @@ public partial class BattleManager : MonoBehaviour {
 			//Check whether the beast is from team 1 or the enemies
 			if (isTeam1){
 
-				beast_Elemment=(int)stats[selected_Beast_Number][7];
+				beast_Elemment=(int)stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
 				
 				// A team value of 4 ignores terrain rules: such a unit may enter any element tile.
 				if (team[selected_Beast_Number]== 4){
@@ -430,7 +430,7 @@ public partial class BattleManager : MonoBehaviour {
 				
 			}else{
 
-				beast_Elemment=(int)enemystats[selected_Beast_Number][7];
+				beast_Elemment=(int)enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
 
 				if (team2[selected_Beast_Number]== 4){
 					weaponeffect=true;
@@ -1057,7 +1057,7 @@ public partial class BattleManager : MonoBehaviour {
 				turnbeast[selected_Beast_Number]=false;
 				
 				// The terrain button stays hidden for the unit whose stats mark 6 as 4.
-				if (stats[selected_Beast_Number][6]!=4){
+				if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]!=4){
 					terrainButton.SetActive(true);
 				}
 				else{
@@ -1152,7 +1152,7 @@ public partial class BattleManager : MonoBehaviour {
 				turnbeast_Team2[selected_Beast_Number]=false;
 				
 				
-				if (enemystats[selected_Beast_Number][6]!=4){
+				if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]!=4){
 					terrainButton.SetActive(true);
 				}
 				else{

@@ -31,33 +31,33 @@ public partial class BattleManager : MonoBehaviour
 			{
 				damage_received_team2[target] = physical_damage(stats,enemystats);
 				
-				enemystats[target][5] -= damage_received_team2[target];
+				enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target];
 				
 				if( PhotonNetwork.isMasterClient )
 				{
 					// Health is written locally first, then the new absolute value is pushed to
 					// the other client, so both sides hold the same number rather than replaying
 					// the damage.
-					photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][5]);
+					photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][(int)Stats.HEALTH]);
 				}
 				else
 				{
-					photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][5]);
+					photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][(int)Stats.HEALTH]);
 				}
 			}
 			else if( range >= 0 )
 			{
 				damage_received_team2[target] = physical_damage(stats,enemystats);
 				
-				enemystats[target][5] -= damage_received_team2[target];
+				enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target];
 				
 				if( PhotonNetwork.isMasterClient )
 				{
-					photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][5]);
+					photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][(int)Stats.HEALTH]);
 				}
 				else
 				{
-					photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][5]);
+					photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][(int)Stats.HEALTH]);
 				}
 				
 				// The previous code is really important
@@ -79,15 +79,15 @@ public partial class BattleManager : MonoBehaviour
 				{
 					damage_received_team2[target] = physical_damage(stats,enemystats);
 					
-					enemystats[target][5] -= damage_received_team2[target];
+					enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target];
 					
 					if( PhotonNetwork.isMasterClient )
 					{
-						photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][5]);
+						photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][(int)Stats.HEALTH]);
 					}
 					else
 					{
-						photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][5]);
+						photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][(int)Stats.HEALTH]);
 					}
 				}
 			}
@@ -117,17 +117,17 @@ public partial class BattleManager : MonoBehaviour
 				{
 					damage_received[target] = physical_damage(enemystats,stats);
 					
-					stats[target][5] -= damage_received[target];
+					stats[target][(int)Stats.HEALTH] -= damage_received[target];
 					
-					photonView.RPC("load_health_Team1", sendToOther, target, stats[target][5]);
+					photonView.RPC("load_health_Team1", sendToOther, target, stats[target][(int)Stats.HEALTH]);
 				}
 				else if( range >= 0 )
 				{
 					damage_received[target] = physical_damage(enemystats,stats);
 					
-					stats[target][5] -= damage_received[target];
+					stats[target][(int)Stats.HEALTH] -= damage_received[target];
 					
-					photonView.RPC("load_health_Team1", sendToOther, target, stats[target][5]);
+					photonView.RPC("load_health_Team1", sendToOther, target, stats[target][(int)Stats.HEALTH]);
 					
 					if( isAlive(!isTeam1, target) )
 					{
@@ -143,9 +143,9 @@ public partial class BattleManager : MonoBehaviour
 					{
 						damage_received[target] = physical_damage(enemystats,stats);
 						
-						stats[target][5] -= damage_received[target];
+						stats[target][(int)Stats.HEALTH] -= damage_received[target];
 						
-						photonView.RPC("load_health_Team1", sendToOther, target, stats[target][5]);
+						photonView.RPC("load_health_Team1", sendToOther, target, stats[target][(int)Stats.HEALTH]);
 					}
 				}
 				
@@ -157,17 +157,17 @@ public partial class BattleManager : MonoBehaviour
 				{
 					damage_received[target] = physical_damage(enemystats,stats);
 					
-					stats[target][5] -= damage_received[target];
+					stats[target][(int)Stats.HEALTH] -= damage_received[target];
 					
-					photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][5]);
+					photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][(int)Stats.HEALTH]);
 				}
 				else if( range >= 0 )
 				{
 					damage_received[target] = physical_damage(enemystats,stats);
 					
-					stats[target][5] -= damage_received[target];
+					stats[target][(int)Stats.HEALTH] -= damage_received[target];
 					
-					photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][5]);
+					photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][(int)Stats.HEALTH]);
 					
 					if( isAlive(!isTeam1, target) )
 					{
@@ -183,9 +183,9 @@ public partial class BattleManager : MonoBehaviour
 					{
 						damage_received[target] = physical_damage(enemystats,stats);
 						
-						stats[target][5] -= damage_received[target];
+						stats[target][(int)Stats.HEALTH] -= damage_received[target];
 						
-						photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][5]);
+						photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][(int)Stats.HEALTH]);
 					}
 				}
 				
@@ -347,16 +347,16 @@ public partial class BattleManager : MonoBehaviour
 			// Element 1 against 2 halves the blow and against 3 doubles it. Element 2 doubles
 			// against 1 and halves against 3. Element 3 halves against 1 and doubles against 2.
 			// Any other element leaves the value unchanged.
-			switch((int)enemystats[target][6])
+			switch((int)enemystats[target][(int)Stats.PLAYER_TYPE])
 			{
 				// Fire (Stronger element == Leaf, Weaker Element == Water)
 				case 1:
 				
-				if(stats[selected_Beast_Number][6] == 2)
+				if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 2)
 				{
 					counter_damage /= 2;
 				}
-				else if(stats[selected_Beast_Number][6] == 3)
+				else if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 3)
 				{
 					counter_damage *= 2;
 				}
@@ -365,11 +365,11 @@ public partial class BattleManager : MonoBehaviour
 				// Water (Stronger element == Fire, Weaker Element == Leaf)
 				case 2:
 				
-				if(stats[selected_Beast_Number][6] == 1)
+				if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 1)
 				{
 					counter_damage *= 2;
 				}
-				else if(stats[selected_Beast_Number][6] == 3)
+				else if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 3)
 				{
 					counter_damage /= 2;
 				}
@@ -378,11 +378,11 @@ public partial class BattleManager : MonoBehaviour
 				// Leaf (Stronger element == Water, Weaker Element == Fire)
 				 case 3:
 				
-				if(stats[selected_Beast_Number][6] == 1)
+				if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 1)
 				{
 					counter_damage /= 2;
 				}
-				else if(stats[selected_Beast_Number][6] == 2)
+				else if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 2)
 				{
 					counter_damage *= 2;
 				}
@@ -395,7 +395,7 @@ public partial class BattleManager : MonoBehaviour
 			
 			// Defense is scaled by level. Defense 20 at level 5 gives 1 - 20/50 = 0.6, so 60% of
 			// the blow gets through. A defense above level*10 makes the factor negative.
-			float defense_factor = 1 - (stats[selected_Beast_Number][1] / (stats[selected_Beast_Number][8] * 10));
+			float defense_factor = 1 - (stats[selected_Beast_Number][1] / (stats[selected_Beast_Number][(int)Stats.LEVEL] * 10));
 			counter_damage *= defense_factor;
 			
 			// NEW ADDITION TO DAMAGE FORMULA (RAN RANGE OF 0.6F to 1)
@@ -405,7 +405,7 @@ public partial class BattleManager : MonoBehaviour
 			// taken off health.
 			damage_received[selected_Beast_Number] = counter_damage;
 			damage(counter_damage*-1, selected_Beast_Number, true);
-			stats[selected_Beast_Number][5] -= counter_damage;
+			stats[selected_Beast_Number][(int)Stats.HEALTH] -= counter_damage;
 			
 			PhotonView photonView2 = PhotonView.Get(this);
 			
@@ -413,15 +413,15 @@ public partial class BattleManager : MonoBehaviour
 			{
 				// The attacker's new health goes to the other client before the death check, so
 				// both sides see the final value.
-				photonView2.RPC("load_health_Team1", sendToOther, selected_Beast_Number, stats[selected_Beast_Number][5]);
+				photonView2.RPC("load_health_Team1", sendToOther, selected_Beast_Number, stats[selected_Beast_Number][(int)Stats.HEALTH]);
 			}
 			else
 			{
-				photonView2.RPC("load_health_Team1", sendToMaster, selected_Beast_Number, stats[selected_Beast_Number][5]);
+				photonView2.RPC("load_health_Team1", sendToMaster, selected_Beast_Number, stats[selected_Beast_Number][(int)Stats.HEALTH]);
 			}
 			
 			// Zero counts as fallen.
-			if(stats[selected_Beast_Number][5] <= 0)
+			if(stats[selected_Beast_Number][(int)Stats.HEALTH] <= 0)
 			{
 				StartCoroutine( Destroy_Weebeast(selected_Beast_Number) );
 				
@@ -432,7 +432,7 @@ public partial class BattleManager : MonoBehaviour
 				
 				Check_ids check_id = new Check_ids();
 				
-				menuWB[selected_Beast_Number].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check_id.checkNameButton((int)stats[selected_Beast_Number][6], 69);
+				menuWB[selected_Beast_Number].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check_id.checkNameButton((int)stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE], 69);
 				
 				// Grid position is set to -2 so position checks no longer match the beast's old
 				// cell.
@@ -440,7 +440,7 @@ public partial class BattleManager : MonoBehaviour
 				teamRow[selected_Beast_Number] = -2;
 				
 				// When the fallen beast's bonus type is 4, the match ends.
-				if(stats[selected_Beast_Number][6]==4)
+				if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==4)
 				{
 					Application.LoadLevel("GameOver");
 				}
@@ -451,16 +451,16 @@ public partial class BattleManager : MonoBehaviour
 			// Setting variables into elements
 			float counter_damage = stats[target][0];
 			
-			switch((int)stats[target][6])
+			switch((int)stats[target][(int)Stats.PLAYER_TYPE])
 			{
 				// Fire (Stronger element == Leaf, Weaker Element == Water)
 				case 1:
 				
-				if(enemystats[selected_Beast_Number][6] == 2)
+				if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 2)
 				{
 					counter_damage /= 2;
 				}
-				else if(enemystats[selected_Beast_Number][6] == 3)
+				else if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 3)
 				{
 					counter_damage *= 2;
 				}
@@ -469,11 +469,11 @@ public partial class BattleManager : MonoBehaviour
 				// Water (Stronger element == Fire, Weaker Element == Leaf)
 				case 2:
 				
-				if(enemystats[selected_Beast_Number][6] == 1)
+				if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 1)
 				{
 					counter_damage *= 2;
 				}
-				else if(enemystats[selected_Beast_Number][6] == 3)
+				else if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 3)
 				{
 					counter_damage /= 2;
 				}
@@ -482,11 +482,11 @@ public partial class BattleManager : MonoBehaviour
 				// Leaf (Stronger element == Water, Weaker Element == Fire)
 				 case 3:
 				
-				if(enemystats[selected_Beast_Number][6] == 1)
+				if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 1)
 				{
 					counter_damage /= 2;
 				}
-				else if(enemystats[selected_Beast_Number][6] == 2)
+				else if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 2)
 				{
 					counter_damage *= 2;
 				}
@@ -499,7 +499,7 @@ public partial class BattleManager : MonoBehaviour
 			
 			// This is the same level-scaled defense as team one's: defense 20 at level 5 lets 60%
 			// through.
-			float defense_factor = 1 - (enemystats[selected_Beast_Number][1] / (enemystats[selected_Beast_Number][8] * 10));
+			float defense_factor = 1 - (enemystats[selected_Beast_Number][1] / (enemystats[selected_Beast_Number][(int)Stats.LEVEL] * 10));
 			counter_damage *= defense_factor;
 			
 			counter_damage *= Random.Range (0.6f, 1);
@@ -508,20 +508,20 @@ public partial class BattleManager : MonoBehaviour
 			// updated.
 			damage_received_team2[selected_Beast_Number] = counter_damage;
 			damage(counter_damage*-1, selected_Beast_Number, false);
-			enemystats[selected_Beast_Number][5] -= counter_damage;
+			enemystats[selected_Beast_Number][(int)Stats.HEALTH] -= counter_damage;
 			
 			PhotonView photonView2 = PhotonView.Get(this);
 			
 			if( PhotonNetwork.isMasterClient )
 			{
-				photonView2.RPC("load_health_Team2", sendToOther, selected_Beast_Number, enemystats[selected_Beast_Number][5]);
+				photonView2.RPC("load_health_Team2", sendToOther, selected_Beast_Number, enemystats[selected_Beast_Number][(int)Stats.HEALTH]);
 			}
 			else
 			{
-				photonView2.RPC("load_health_Team2", sendToMaster, selected_Beast_Number, enemystats[selected_Beast_Number][5]);
+				photonView2.RPC("load_health_Team2", sendToMaster, selected_Beast_Number, enemystats[selected_Beast_Number][(int)Stats.HEALTH]);
 			}
 			
-			if(enemystats[selected_Beast_Number][5] <= 0)
+			if(enemystats[selected_Beast_Number][(int)Stats.HEALTH] <= 0)
 			{
 				print(enemies[selected_Beast_Number].name);
 				StartCoroutine( Destroy_Enemy(selected_Beast_Number) );
@@ -531,12 +531,12 @@ public partial class BattleManager : MonoBehaviour
 				
 				Check_ids check_id = new Check_ids();
 				
-				menuWB[selected_Beast_Number].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check_id.checkNameButton((int)enemystats[selected_Beast_Number][6], 69);
+				menuWB[selected_Beast_Number].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check_id.checkNameButton((int)enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE], 69);
 				
 				enemyColumn[selected_Beast_Number] = -2;
 				enemyRow[selected_Beast_Number] = -2;
 				
-				if(enemystats[selected_Beast_Number][6]==4)
+				if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==4)
 				{
 					Application.LoadLevel("GameOver");
 				}
@@ -602,7 +602,7 @@ public partial class BattleManager : MonoBehaviour
 			
 			// The target is checked here because elemental_counter never removes a fallen target
 			// itself.
-			if(enemystats[target][5] <= 0)
+			if(enemystats[target][(int)Stats.HEALTH] <= 0)
 			{
 				print(enemies[target].name);
 				StartCoroutine( Destroy_Enemy(target) );
@@ -610,7 +610,7 @@ public partial class BattleManager : MonoBehaviour
 				enemyColumn[target] = -2;
 				enemyRow[target] = -2;
 				
-				if(enemystats[target][6]==4)
+				if(enemystats[target][(int)Stats.PLAYER_TYPE]==4)
 				{
 					Application.LoadLevel("GameOver");
 				}
@@ -618,7 +618,7 @@ public partial class BattleManager : MonoBehaviour
 			
 			// Attack type from slot 7 is stored one higher than the index particlesFX takes, so
 			// type 1 plays effect 0.
-			int effect = (int)stats[selected_Beast_Number][7];
+			int effect = (int)stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
 			effect--;
 			
 			// The effect is played locally and sent by RPC with the same index and pose, so both
@@ -679,20 +679,20 @@ public partial class BattleManager : MonoBehaviour
 			
 			turnbeast_Team2[selected_Beast_Number] = false;
 			
-			if(stats[target][5] <= 0)
+			if(stats[target][(int)Stats.HEALTH] <= 0)
 			{
 				StartCoroutine( Destroy_Weebeast(target) );
 				print("It is this one that is called 8");
 				teamColumn[target] = -2;
 				teamRow[target] = -2;
 				
-				if(stats[target][6]==4)
+				if(stats[target][(int)Stats.PLAYER_TYPE]==4)
 				{
 					Application.LoadLevel("GameOver");
 				}
 			}
 			
-			int effect = (int)enemystats[selected_Beast_Number][7];
+			int effect = (int)enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
 			effect--;
 			
 			particlesFX(effect, weebeasts[target].transform.position + new Vector3(0f, 5f, 0f), weebeasts[target].transform.rotation);
@@ -735,15 +735,15 @@ public partial class BattleManager : MonoBehaviour
 				terrain_multiplier(ref damage_received_team2[target], 1);
 				defense_multiplier(ref damage_received_team2[target], 2);
 				
-				enemystats[target][5] -= damage_received_team2[target];
+				enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target];
 				
 				if( PhotonNetwork.isMasterClient )
 				{
-					photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][5]);
+					photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][(int)Stats.HEALTH]);
 				}
 				else
 				{
-					photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][5]);
+					photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][(int)Stats.HEALTH]);
 				}
 			}
 			else if( range >= 0 )
@@ -753,15 +753,15 @@ public partial class BattleManager : MonoBehaviour
 				terrain_multiplier(ref damage_received_team2[target], 1);
 				defense_multiplier(ref damage_received_team2[target], 2);
 				
-				enemystats[target][5] -= damage_received_team2[target];
+				enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target];
 				
 				if( PhotonNetwork.isMasterClient )
 				{
-					photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][5]);
+					photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][(int)Stats.HEALTH]);
 				}
 				else
 				{
-					photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][5]);
+					photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][(int)Stats.HEALTH]);
 				}
 				
 				// The previous code is really important
@@ -785,15 +785,15 @@ public partial class BattleManager : MonoBehaviour
 					terrain_multiplier(ref damage_received_team2[target], 1);
 					defense_multiplier(ref damage_received_team2[target], 2);
 					
-					enemystats[target][5] -= damage_received_team2[target];
+					enemystats[target][(int)Stats.HEALTH] -= damage_received_team2[target];
 					
 					if( PhotonNetwork.isMasterClient )
 					{
-						photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][5]);
+						photonView.RPC("load_health_Team2", sendToOther, target, enemystats[target][(int)Stats.HEALTH]);
 					}
 					else
 					{
-						photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][5]);
+						photonView.RPC("load_health_Team2", sendToMaster, target, enemystats[target][(int)Stats.HEALTH]);
 					}
 				}
 			}
@@ -823,15 +823,15 @@ public partial class BattleManager : MonoBehaviour
 				terrain_multiplier(ref damage_received[target], 2);
 				defense_multiplier(ref damage_received[target], 1);
 				
-				stats[target][5] -= damage_received[target];
+				stats[target][(int)Stats.HEALTH] -= damage_received[target];
 				
 				if( PhotonNetwork.isMasterClient )
 				{
-					photonView.RPC("load_health_Team1", sendToOther, target, stats[target][5]);
+					photonView.RPC("load_health_Team1", sendToOther, target, stats[target][(int)Stats.HEALTH]);
 				}
 				else
 				{
-					photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][5]);
+					photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][(int)Stats.HEALTH]);
 				}
 			}
 			else if( range >= 0 )
@@ -841,15 +841,15 @@ public partial class BattleManager : MonoBehaviour
 				terrain_multiplier(ref damage_received[target], 2);
 				defense_multiplier(ref damage_received[target], 1);
 				
-				stats[target][5] -= damage_received[target];
+				stats[target][(int)Stats.HEALTH] -= damage_received[target];
 				
 				if( PhotonNetwork.isMasterClient )
 				{
-					photonView.RPC("load_health_Team1", sendToOther, target, stats[target][5]);
+					photonView.RPC("load_health_Team1", sendToOther, target, stats[target][(int)Stats.HEALTH]);
 				}
 				else
 				{
-					photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][5]);
+					photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][(int)Stats.HEALTH]);
 				}
 				
 				if( isAlive(!isTeam1, target) )
@@ -868,15 +868,15 @@ public partial class BattleManager : MonoBehaviour
 					terrain_multiplier(ref damage_received[target], 2);
 					defense_multiplier(ref damage_received[target], 1);
 					
-					stats[target][5] -= damage_received[target];
+					stats[target][(int)Stats.HEALTH] -= damage_received[target];
 					
 					if( PhotonNetwork.isMasterClient )
 					{
-						photonView.RPC("load_health_Team1", sendToOther, target, stats[target][5]);
+						photonView.RPC("load_health_Team1", sendToOther, target, stats[target][(int)Stats.HEALTH]);
 					}
 					else
 					{
-						photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][5]);
+						photonView.RPC("load_health_Team1", sendToMaster, target, stats[target][(int)Stats.HEALTH]);
 					}
 				}
 			}

@@ -43,9 +43,9 @@ public partial class BattleManager : MonoBehaviour {
                 // prefab, find the animation child, then rename the clone. Any new branch must
                 // keep that order. The match depends on the clone's name before the rename, and
                 // Unity names a clone as the prefab name plus "(Clone)".
-                switch ((int)selectWBstats[6]) {
+                switch ((int)selectWBstats[(int)Stats.PLAYER_TYPE]) {
                 case 1: //caso Colossus
-                    switch ((int)selectWBstats[7]) {
+                    switch ((int)selectWBstats[(int)Stats.ELEMENT_TYPE]) {
                     case 1: //caso Colossus de fogo
                         // weebeasts[numWB] is read right after Add, so the list's count must equal
                         // numWB before this call. Otherwise the index points at a different unit
@@ -160,7 +160,7 @@ public partial class BattleManager : MonoBehaviour {
                     break;
 
                 case 2: //caso Ranger
-                    switch ((int)selectWBstats[7])
+                    switch ((int)selectWBstats[(int)Stats.ELEMENT_TYPE])
                     {
                         case 1: //caso Ranger de fogo
                             weebeasts.Add((GameObject)Instantiate(FireRanger, pos, Quaternion.identity));
@@ -274,7 +274,7 @@ public partial class BattleManager : MonoBehaviour {
                     }
                     break;
                 case 3: //caso Vanguard
-                        switch ((int)selectWBstats[7])
+                        switch ((int)selectWBstats[(int)Stats.ELEMENT_TYPE])
                         {
                         case 1: //caso Vanguard de fogo
                             weebeasts.Add((GameObject)Instantiate(FireVanguard, pos, Quaternion.identity));
@@ -399,7 +399,7 @@ public partial class BattleManager : MonoBehaviour {
                 // Class 4 (the Avatar) takes the else branch, which ends team selection whatever
                 // numWB is. Every other class keeps selection open until nine units have been
                 // placed.
-                if (((int)selectWBstats[6]) != 4)
+                if (((int)selectWBstats[(int)Stats.PLAYER_TYPE]) != 4)
                 {
                     // Regular units record their stats and grid cell only when an object exists at
                     // index numWB.
@@ -465,9 +465,9 @@ public partial class BattleManager : MonoBehaviour {
             someTeam1(hit.collider, ref playerOnBox); //verifica se há algum inimigo nessa casa
             if( !enemyOnBox && !playerOnBox && (boxes_el[hitX][hitZ] == 1)){ //se estiver tudo desocupado e for a casa selecionada, a casa passa a ocupada
                     Vector3 pos = hit.transform.position + new Vector3(0, 10, 0);
-                switch((int)selectWBstats[6]) {
+                switch((int)selectWBstats[(int)Stats.PLAYER_TYPE]) {
                         case 1: //caso Colossus
-                                switch((int)selectWBstats[7]) {
+                                switch((int)selectWBstats[(int)Stats.ELEMENT_TYPE]) {
                                     case 1: //caso Colossus de fogo
                                             // enemies[numEn] is read right after Add, so
                                             // enemies.Count must equal numEn before this call.
@@ -592,7 +592,7 @@ public partial class BattleManager : MonoBehaviour {
                             break;
 
                         case 2: //caso Ranger
-                            switch ((int)selectWBstats[7])
+                            switch ((int)selectWBstats[(int)Stats.ELEMENT_TYPE])
                             {
                                     case 1: //caso Ranger de fogo
                                             enemies.Add((GameObject)Instantiate(FireRanger, pos, Quaternion.identity));
@@ -710,7 +710,7 @@ public partial class BattleManager : MonoBehaviour {
                             }
                             break;
                         case 3: //caso Vanguard
-                        switch ((int)selectWBstats[7])
+                        switch ((int)selectWBstats[(int)Stats.ELEMENT_TYPE])
                         {
                             case 1: //caso Vanguard de fogo
                                     enemies.Add((GameObject)Instantiate(FireVanguard, pos, Quaternion.identity));
@@ -841,7 +841,7 @@ public partial class BattleManager : MonoBehaviour {
 
                     // Unlike the player path, this branch does not check that enemies[numEn]
                     // exists before reading it.
-                    if ((int)selectWBstats[6] != 4)
+                    if ((int)selectWBstats[(int)Stats.PLAYER_TYPE] != 4)
                     {
                         enemystats[numEn] = new float[9]; 
                             selectWBstats.CopyTo(enemystats[numEn], 0);

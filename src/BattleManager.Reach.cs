@@ -21,7 +21,7 @@ public partial class BattleManager : MonoBehaviour {
             int el1 = simplify_element(boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]]);
             switch (team[selected_Beast_Number]) {
                 case 1:
-                    if (el1 != stats[selected_Beast_Number][7]) {               //if not standing on the same box im on, 
+                    if (el1 != stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) {               //if not standing on the same box im on, 
                         // Only the listed raw codes shrink the reach. Any other code falls to the
                         // standard pattern even when the elements differ.
                         switch (boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]]) { 
@@ -56,7 +56,7 @@ public partial class BattleManager : MonoBehaviour {
                     }
                     break;
                 case 2:
-                    if (el1 != stats[selected_Beast_Number][7]) {
+                    if (el1 != stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) {
                         switch (boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]]) {
                             case 5:
                                 limit_ranger_movement(isTeam1);
@@ -91,7 +91,7 @@ public partial class BattleManager : MonoBehaviour {
                 case 3:
                     // Vanguards have one more shrinking code than colossi and rangers: 12 also
                     // limits them.
-                    if (el1 != stats[selected_Beast_Number][7]) {
+                    if (el1 != stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) {
                         switch (boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]]) {
                             case 5:
                                 limit_vanguard_movement(isTeam1);
@@ -140,7 +140,7 @@ public partial class BattleManager : MonoBehaviour {
             switch (team2[selected_Beast_Number])
             {
                 case 1:
-                    if (el2 != enemystats[selected_Beast_Number][7])
+                    if (el2 != enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])
                     {
                         switch (boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
                         {
@@ -176,7 +176,7 @@ public partial class BattleManager : MonoBehaviour {
                     }
                     break;
                 case 2:
-                    if (el2 != enemystats[selected_Beast_Number][7])
+                    if (el2 != enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])
                     {
                         switch (boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
                         {
@@ -213,7 +213,7 @@ public partial class BattleManager : MonoBehaviour {
                     break;
                 // As on team 1, code 12 limits only vanguards.
                 case 3:
-                    if (el2 != enemystats[selected_Beast_Number][7])
+                    if (el2 != enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])
                     {
                         switch (boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
                         {
@@ -809,11 +809,11 @@ public partial class BattleManager : MonoBehaviour {
                     print("el is" + el);
                 }
                 else {
-                    if (stats[selected_Beast_Number][7] != 1f)
+                    if (stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE] != 1f)
                     {
                         // Mathf.Round is needed because stats holds floats. The result is again
                         // 3*element - 2, for example 4.0 gives 10.
-                        el = ((int)Mathf.Round(stats[selected_Beast_Number][7])* 2) + ((int)Mathf.Round(stats[selected_Beast_Number][7])-2);
+                        el = ((int)Mathf.Round(stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])* 2) + ((int)Mathf.Round(stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])-2);
                         print(" el is this " + el);
                     }
                     else
@@ -861,9 +861,9 @@ public partial class BattleManager : MonoBehaviour {
                     print("el is" + el);
                 }
                 else {
-                    if (enemystats[selected_Beast_Number][7] != 1f)
+                    if (enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE] != 1f)
                     {
-                        el = ((int)Mathf.Round(enemystats[selected_Beast_Number][7]) * 2) + ((int)Mathf.Round(enemystats[selected_Beast_Number][7]) - 2);
+                        el = ((int)Mathf.Round(enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) * 2) + ((int)Mathf.Round(enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) - 2);
                         print(" el is this " + el);
                     }
                     else
@@ -887,12 +887,12 @@ public partial class BattleManager : MonoBehaviour {
         {
             int el1 = boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]];
             // The cast truncates the float class value, so 2.9 would count as class 2.
-            switch ((int)stats[selected_Beast_Number][6])
+            switch ((int)stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE])
             {
                 case 1:
                     // A raw code equal to the element number counts as home terrain here. This can
                     // match different boxes than the simplified comparison in reach does.
-                    if (el1 != stats[selected_Beast_Number][7])
+                    if (el1 != stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])
                     {
                         //independent variable box_terrain for each beast selected
                         switch (boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]])
@@ -931,7 +931,7 @@ public partial class BattleManager : MonoBehaviour {
                     }
                     break;
                 case 2:
-                    if (el1 != stats[selected_Beast_Number][7])
+                    if (el1 != stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])
                     {
                         //independent variable box_terrain for each beast selected
                         switch (boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]])
@@ -973,7 +973,7 @@ public partial class BattleManager : MonoBehaviour {
                     }
                     break;
                 case 3:
-                    if (el1 != stats[selected_Beast_Number][7])
+                    if (el1 != stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])
                     {
                         //independent variable box_terrain for each beast selected
                         switch (boxes_element[teamColumn[selected_Beast_Number]][teamRow[selected_Beast_Number]])
@@ -1022,10 +1022,10 @@ public partial class BattleManager : MonoBehaviour {
             // Enemy mirror of the player branch above. The case lists, including the ranger's 12,
             // must stay identical.
             int el2 = boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]];
-            switch ((int)enemystats[selected_Beast_Number][6])
+            switch ((int)enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE])
             {
                 case 1:
-                    if (el2 != enemystats[selected_Beast_Number][7])
+                    if (el2 != enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])
                     {
                         //independent variable box_terrain for each beast selected
                         switch (boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
@@ -1064,7 +1064,7 @@ public partial class BattleManager : MonoBehaviour {
                     }
                     break;
                 case 2:
-                    if (el2 != enemystats[selected_Beast_Number][7])
+                    if (el2 != enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])
                     {
                         //independent variable box_terrain for each beast selected
                         switch (boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])
@@ -1104,7 +1104,7 @@ public partial class BattleManager : MonoBehaviour {
                     }
                     break;
                 case 3:
-                    if (el2 != enemystats[selected_Beast_Number][7])
+                    if (el2 != enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])
                     {
                         //independent variable box_terrain for each beast selected
                         switch (boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]])

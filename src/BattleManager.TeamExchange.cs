@@ -27,7 +27,7 @@ public partial class BattleManager : MonoBehaviour
                     // Each member travels as its index, the nine stat floats and its grid column
                     // and row. This matches the 12-parameter signature of exchange_stats, so the
                     // argument order and count must change on both sides together.
-                    myPhotonView.RPC("exchange_stats", sendToOther, i, stats[i][0], stats[i][1], stats[i][2], stats[i][3], stats[i][4], stats[i][5], stats[i][6], stats[i][7], stats[i][8], teamColumn[i], teamRow[i]);
+                    myPhotonView.RPC("exchange_stats", sendToOther, i, stats[i][0], stats[i][1], stats[i][2], stats[i][3], stats[i][4], stats[i][(int)Stats.HEALTH], stats[i][(int)Stats.PLAYER_TYPE], stats[i][(int)Stats.ELEMENT_TYPE], stats[i][(int)Stats.LEVEL], teamColumn[i], teamRow[i]);
 
                 }
                 myPhotonView.RPC("create_team1", sendToOther); //create its own team which is 1
@@ -37,7 +37,7 @@ public partial class BattleManager : MonoBehaviour
             {
                 for (int i = 0; i < numWB; i++)
                 {
-                    myPhotonView.RPC("exchange_stats", sendToMaster, i, stats[i][0], stats[i][1], stats[i][2], stats[i][3], stats[i][4], stats[i][5], stats[i][6], stats[i][7], stats[i][8], teamColumn[i], teamRow[i]);
+                    myPhotonView.RPC("exchange_stats", sendToMaster, i, stats[i][0], stats[i][1], stats[i][2], stats[i][3], stats[i][4], stats[i][(int)Stats.HEALTH], stats[i][(int)Stats.PLAYER_TYPE], stats[i][(int)Stats.ELEMENT_TYPE], stats[i][(int)Stats.LEVEL], teamColumn[i], teamRow[i]);
                 }
                 myPhotonView.RPC("create_team1", sendToMaster); //creates its own team
                 myPhotonView.RPC("readyToBattle", sendToMaster);
@@ -50,7 +50,7 @@ public partial class BattleManager : MonoBehaviour
             {
                 for (int i = 0; i < numEn; i++)
                 {
-                    myPhotonView.RPC("exchange_stats", sendToOther, i, enemystats[i][0], enemystats[i][1], enemystats[i][2], enemystats[i][3], enemystats[i][4], enemystats[i][5], enemystats[i][6], enemystats[i][7], enemystats[i][8], enemyColumn[i], enemyRow[i]);
+                    myPhotonView.RPC("exchange_stats", sendToOther, i, enemystats[i][0], enemystats[i][1], enemystats[i][2], enemystats[i][3], enemystats[i][4], enemystats[i][(int)Stats.HEALTH], enemystats[i][(int)Stats.PLAYER_TYPE], enemystats[i][(int)Stats.ELEMENT_TYPE], enemystats[i][(int)Stats.LEVEL], enemyColumn[i], enemyRow[i]);
 
                 }
                 myPhotonView.RPC("create_team2", sendToOther); //create its own team which is 2
@@ -60,7 +60,7 @@ public partial class BattleManager : MonoBehaviour
             {
                 for (int i = 0; i < numEn; i++)
                 {
-                    myPhotonView.RPC("exchange_stats", sendToMaster, i, enemystats[i][0], enemystats[i][1], enemystats[i][2], enemystats[i][3], enemystats[i][4], enemystats[i][5], enemystats[i][6], enemystats[i][7], enemystats[i][8], enemyColumn[i], enemyRow[i]);
+                    myPhotonView.RPC("exchange_stats", sendToMaster, i, enemystats[i][0], enemystats[i][1], enemystats[i][2], enemystats[i][3], enemystats[i][4], enemystats[i][(int)Stats.HEALTH], enemystats[i][(int)Stats.PLAYER_TYPE], enemystats[i][(int)Stats.ELEMENT_TYPE], enemystats[i][(int)Stats.LEVEL], enemyColumn[i], enemyRow[i]);
                 }
                 myPhotonView.RPC("create_team2", sendToMaster); //creates its own team
                 myPhotonView.RPC("readyToBattle", sendToMaster);
@@ -97,10 +97,10 @@ public partial class BattleManager : MonoBehaviour
             stats[num][2] = st2;
             stats[num][3] = st3;
             stats[num][4] = st4;
-            stats[num][5] = st5;
-            stats[num][6] = st6;
-            stats[num][7] = st7;
-            stats[num][8] = st8;
+            stats[num][(int)Stats.HEALTH] = st5;
+            stats[num][(int)Stats.PLAYER_TYPE] = st6;
+            stats[num][(int)Stats.ELEMENT_TYPE] = st7;
+            stats[num][(int)Stats.LEVEL] = st8;
             teamColumn[num] = column;
             teamRow[num] = row;
             // The count rises once per accepted member and does not look at num. A member sent
@@ -120,10 +120,10 @@ public partial class BattleManager : MonoBehaviour
             enemystats[num][2] = st2;
             enemystats[num][3] = st3;
             enemystats[num][4] = st4;
-            enemystats[num][5] = st5;
-            enemystats[num][6] = st6;
-            enemystats[num][7] = st7;
-            enemystats[num][8] = st8;
+            enemystats[num][(int)Stats.HEALTH] = st5;
+            enemystats[num][(int)Stats.PLAYER_TYPE] = st6;
+            enemystats[num][(int)Stats.ELEMENT_TYPE] = st7;
+            enemystats[num][(int)Stats.LEVEL] = st8;
             enemyColumn[num] = column;
             enemyRow[num] = row;
             numEn++;
@@ -163,10 +163,10 @@ public partial class BattleManager : MonoBehaviour
             // stats[i][6] selects the class: 1 colossus, 2 ranger, 3 vanguard, 4 avatar.
             // stats[i][7] selects the element prefab, from 1 to 7. Both are floats compared to
             // whole numbers, so they must arrive as exact integers.
-            if (stats[i][6] == 1)
+            if (stats[i][(int)Stats.PLAYER_TYPE] == 1)
             {
 
-                switch ((int)stats[i][7])
+                switch ((int)stats[i][(int)Stats.ELEMENT_TYPE])
                 {
                     case 1:
                         // The new object is appended to weebeasts and then read back at index i.
@@ -279,10 +279,10 @@ public partial class BattleManager : MonoBehaviour
                         break;
                 }
             }
-            else if (stats[i][6] == 2)
+            else if (stats[i][(int)Stats.PLAYER_TYPE] == 2)
             {
 
-                switch ((int)stats[i][7])
+                switch ((int)stats[i][(int)Stats.ELEMENT_TYPE])
                 {
                     case 1:
                         weebeasts.Add((GameObject)Instantiate(FireRanger, position, Quaternion.identity)); //create_team
@@ -387,9 +387,9 @@ public partial class BattleManager : MonoBehaviour
                         break;
                 }
             }
-            else if (stats[i][6] == 3) //vanguard
+            else if (stats[i][(int)Stats.PLAYER_TYPE] == 3) //vanguard
             {
-                switch ((int)stats[i][7])
+                switch ((int)stats[i][(int)Stats.ELEMENT_TYPE])
                 {
                     case 1:
                         weebeasts.Add((GameObject)Instantiate(FireVanguard, position, Quaternion.identity)); //create_team
@@ -493,7 +493,7 @@ public partial class BattleManager : MonoBehaviour
                         break;
                 }
             }
-            else if (stats[i][6] == 4) //avatar
+            else if (stats[i][(int)Stats.PLAYER_TYPE] == 4) //avatar
             {
                 // The avatar path goes through instantiateAvatarRival. The lines after it read
                 // weebeasts[i], so that call must leave an object at index i.

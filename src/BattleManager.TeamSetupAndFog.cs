@@ -22,8 +22,8 @@ public partial class BattleManager : MonoBehaviour {
 			// Index 6 holds the kind (1 colossus, 2 ranger, 3 vanguard, 4 avatar). Index 7 picks
 			// one of seven element prefabs. A value outside these cases adds no object for this
 			// index.
-			if(enemystats[i][6] == 1){
-				switch((int)enemystats[i][7]){
+			if(enemystats[i][(int)Stats.PLAYER_TYPE] == 1){
+				switch((int)enemystats[i][(int)Stats.ELEMENT_TYPE]){
 				case 1:
 					enemies.Add((GameObject)Instantiate(FireColossus, enemyPos, Quaternion.identity));
 
@@ -112,8 +112,8 @@ public partial class BattleManager : MonoBehaviour {
 					enemies[i].tag="colossus";
 					break;
 				}
-			}else if(enemystats[i][6] == 2){
-				switch((int)enemystats[i][7]){
+			}else if(enemystats[i][(int)Stats.PLAYER_TYPE] == 2){
+				switch((int)enemystats[i][(int)Stats.ELEMENT_TYPE]){
 				case 1:
 					enemies.Add((GameObject)Instantiate(FireRanger, enemyPos, Quaternion.identity));
 					
@@ -199,8 +199,8 @@ public partial class BattleManager : MonoBehaviour {
 					enemies[i].tag="ranger";
 					break;
 				}
-			}else if(enemystats[i][6] == 3){
-				switch((int)enemystats[i][7]){
+			}else if(enemystats[i][(int)Stats.PLAYER_TYPE] == 3){
+				switch((int)enemystats[i][(int)Stats.ELEMENT_TYPE]){
 				case 1:
 					enemies.Add((GameObject)Instantiate(FireVanguard, enemyPos, Quaternion.identity));
 					
@@ -286,7 +286,7 @@ public partial class BattleManager : MonoBehaviour {
 					enemies[i].tag="vanguard";
 					break;
 				}
-			}else if(enemystats[i][6] == 4){
+			}else if(enemystats[i][(int)Stats.PLAYER_TYPE] == 4){
 				instantiateAvatarRival(enemyPos, i);
 			}
 
@@ -435,7 +435,7 @@ public partial class BattleManager : MonoBehaviour {
 		for(int i = 0; i < 10; i++){
 			if(i < numWB){
 				// Stat index 6 is the kind code also used in create_team2.
-				team[i] = (int) stats[i][6];
+				team[i] = (int) stats[i][(int)Stats.PLAYER_TYPE];
 				team_speed += stats[i][4];
 
 				damage_received[i] = 0;
@@ -446,7 +446,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 			
 			if(i < numEn){
-				team2[i] = (int) enemystats[i][6];
+				team2[i] = (int) enemystats[i][(int)Stats.PLAYER_TYPE];
 				team2_speed += enemystats[i][4];
 
 				damage_received_team2[i] = 0;
@@ -552,7 +552,7 @@ public partial class BattleManager : MonoBehaviour {
 		if(player && selected_Beast_Number >= 0 && selected_Beast_Number < numWB){
 			// Element 7 gives a wider view, a 5x5 square. For example, a unit at row 4, column 4
 			// reveals rows and columns 2 to 6.
-			if(stats[selected_Beast_Number][7] == 7){//show beasts within 2 tiles
+			if(stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE] == 7){//show beasts within 2 tiles
 				for(int i = 0; i < numEn; i++){
 					if(teamRow[selected_Beast_Number] >= enemyRow[i] - 2 &&
 					   teamRow[selected_Beast_Number] <= enemyRow[i] + 2 &&
@@ -581,7 +581,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 		}else if(!player && selected_Beast_Number >= 0 && selected_Beast_Number < numEn){
 			// Mirror of the branch above for the client whose units are held in the enemies list.
-			if(enemystats[selected_Beast_Number][7] == 7){//show beasts within 2 tiles
+			if(enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE] == 7){//show beasts within 2 tiles
 				for(int i = 0; i < numWB; i++){
 					if(enemyRow[selected_Beast_Number] >= teamRow[i] - 2 &&
 					   enemyRow[selected_Beast_Number] <= teamRow[i] + 2 &&

@@ -72,39 +72,39 @@ public partial class BattleManager : MonoBehaviour {
 			striker = enemystats [selected_Beast_Number];
 			beast_friend = enemystats [friend];
 		}
-		switch((int)striker[7]){
+		switch((int)striker[(int)Stats.ELEMENT_TYPE]){
 		case 1:
-			if( beast_friend[7] == 1 || beast_friend[7] == 5 ){
+			if( beast_friend[(int)Stats.ELEMENT_TYPE] == 1 || beast_friend[(int)Stats.ELEMENT_TYPE] == 5 ){
 				compatible = true;
 			}
 			break;
 		case 2: 
-			if( beast_friend[7] == 2 || beast_friend[7] == 4 ){
+			if( beast_friend[(int)Stats.ELEMENT_TYPE] == 2 || beast_friend[(int)Stats.ELEMENT_TYPE] == 4 ){
 				compatible = true;
 			}
 			break;
 		case 3: 
-			if( beast_friend[7] == 3 || beast_friend[7] == 6 ){
+			if( beast_friend[(int)Stats.ELEMENT_TYPE] == 3 || beast_friend[(int)Stats.ELEMENT_TYPE] == 6 ){
 				compatible = true;
 			}
 			break;
 		case 4:
-			if( beast_friend[7] == 4 || beast_friend[7] == 2 ){
+			if( beast_friend[(int)Stats.ELEMENT_TYPE] == 4 || beast_friend[(int)Stats.ELEMENT_TYPE] == 2 ){
 				compatible =true;
 			}
 			break;
 		case 5:
-			if( beast_friend[7] == 5 || beast_friend[7] == 1 || beast_friend[7] == 7 ){
+			if( beast_friend[(int)Stats.ELEMENT_TYPE] == 5 || beast_friend[(int)Stats.ELEMENT_TYPE] == 1 || beast_friend[(int)Stats.ELEMENT_TYPE] == 7 ){
 				compatible = true;
 			}
 			break;
 		case 6: 
-			if( beast_friend[7] == 6 || beast_friend[7] == 3 || beast_friend[7] == 7 ){
+			if( beast_friend[(int)Stats.ELEMENT_TYPE] == 6 || beast_friend[(int)Stats.ELEMENT_TYPE] == 3 || beast_friend[(int)Stats.ELEMENT_TYPE] == 7 ){
 				compatible = true;
 			}
 			break;
 		case 7:
-			if( beast_friend[7] == 7 || beast_friend[7] == 5 || beast_friend[7] == 6 ){
+			if( beast_friend[(int)Stats.ELEMENT_TYPE] == 7 || beast_friend[(int)Stats.ELEMENT_TYPE] == 5 || beast_friend[(int)Stats.ELEMENT_TYPE] == 6 ){
 				compatible = true;
 			}
 			break;
@@ -126,7 +126,7 @@ public partial class BattleManager : MonoBehaviour {
 				if(PhotonNetwork.isMasterClient){
 					// Only health (index 5) is sent. The peer keeps its own stat rows for the
 					// rest.
-					photonView.RPC("load_health_Team1", sendToOther, selected_Beast_Number, stats[selected_Beast_Number][5]);
+					photonView.RPC("load_health_Team1", sendToOther, selected_Beast_Number, stats[selected_Beast_Number][(int)Stats.HEALTH]);
 					// Effect 10 plays two units above the beast, here and on the peer, so both
 					// screens show it.
 					particlesFX(10, weebeasts [selected_Beast_Number].transform.position + new Vector3(0f, 2f, 0f), weebeasts [selected_Beast_Number].transform.rotation);
@@ -145,7 +145,7 @@ public partial class BattleManager : MonoBehaviour {
 					photonView.RPC("load_animation_attack_Team1", sendToOther, selected_Beast_Number, "Potion");
 
 				} else {
-					photonView.RPC("load_health_Team1", sendToMaster, selected_Beast_Number, stats[selected_Beast_Number][5]);
+					photonView.RPC("load_health_Team1", sendToMaster, selected_Beast_Number, stats[selected_Beast_Number][(int)Stats.HEALTH]);
 					particlesFX(10, weebeasts [selected_Beast_Number].transform.position + new Vector3(0f, 2f, 0f), weebeasts [selected_Beast_Number].transform.rotation);
 					photonView.RPC("particlesFX", sendToMaster, 10, weebeasts [selected_Beast_Number].transform.position + new Vector3(0f, 2f, 0f), weebeasts [selected_Beast_Number].transform.rotation);
 
@@ -169,7 +169,7 @@ public partial class BattleManager : MonoBehaviour {
 				initial_enemystats[selected_Beast_Number].CopyTo(enemystats[selected_Beast_Number], 0);
 				PhotonView photonView = PhotonView.Get(this);
 				if(PhotonNetwork.isMasterClient){
-					photonView.RPC("load_health_Team2", sendToOther, selected_Beast_Number, enemystats[selected_Beast_Number][5]);
+					photonView.RPC("load_health_Team2", sendToOther, selected_Beast_Number, enemystats[selected_Beast_Number][(int)Stats.HEALTH]);
 					particlesFX(10, enemies [selected_Beast_Number].transform.position + new Vector3(0f, 2f, 0f), enemies [selected_Beast_Number].transform.rotation);
 					photonView.RPC("particlesFX", sendToOther, 10, enemies [selected_Beast_Number].transform.position + new Vector3(0f, 2f, 0f), enemies [selected_Beast_Number].transform.rotation);
 
@@ -183,7 +183,7 @@ public partial class BattleManager : MonoBehaviour {
 					enemiesAnimNodes [selected_Beast_Number].animation.CrossFadeQueued("Idle", 0.3f, QueueMode.CompleteOthers);
 					photonView.RPC("load_animation_attack_Team2", sendToOther, selected_Beast_Number,"Potion");
 				} else {
-					photonView.RPC("load_health_Team2", sendToMaster, selected_Beast_Number, enemystats[selected_Beast_Number][5]);
+					photonView.RPC("load_health_Team2", sendToMaster, selected_Beast_Number, enemystats[selected_Beast_Number][(int)Stats.HEALTH]);
 					particlesFX(10, enemies [selected_Beast_Number].transform.position + new Vector3(0f, 2f, 0f), enemies [selected_Beast_Number].transform.rotation);
 					photonView.RPC("particlesFX", sendToMaster, 10, enemies [selected_Beast_Number].transform.position + new Vector3(0f, 2f, 0f), enemies [selected_Beast_Number].transform.rotation);
 
@@ -345,9 +345,9 @@ public partial class BattleManager : MonoBehaviour {
 	
 	//Alive
 	private bool isAlive(bool isTeam1, int num){
-		if (isTeam1 && teamColumn[num] >= 0 && teamRow[num] >= 0 && stats[num][5] > 0) {
+		if (isTeam1 && teamColumn[num] >= 0 && teamRow[num] >= 0 && stats[num][(int)Stats.HEALTH] > 0) {
 			return true;
-		} else if (!isTeam1 && enemyColumn[num] >= 0 && enemyRow[num] >= 0 && enemystats[num][5] > 0) {
+		} else if (!isTeam1 && enemyColumn[num] >= 0 && enemyRow[num] >= 0 && enemystats[num][(int)Stats.HEALTH] > 0) {
 			return true;
 		}
 		return false;
@@ -537,37 +537,37 @@ public partial class BattleManager : MonoBehaviour {
 					case 1:		//water poison
 						// b is 1 for water and earth, so elements 1, 3 and 4 are unharmed on these
 						// tiles.
-						if (stats [i] [7] != b && stats [i] [7] != 3 && stats [i] [7] != 4) {
+						if (stats [i] [(int)Stats.ELEMENT_TYPE] != b && stats [i] [(int)Stats.ELEMENT_TYPE] != 3 && stats [i] [(int)Stats.ELEMENT_TYPE] != 4) {
 							// Health is not clamped here and can go below zero.
-							stats [i] [5] -= 0.5f;
+							stats [i] [(int)Stats.HEALTH] -= 0.5f;
 							PhotonView photonView = PhotonView.Get (this);
 							if(PhotonNetwork.isMasterClient){
-								photonView.RPC("load_health_Team1", sendToOther, i, stats[i][5]);
+								photonView.RPC("load_health_Team1", sendToOther, i, stats[i][(int)Stats.HEALTH]);
 							}else{
-								photonView.RPC("load_health_Team1", sendToMaster, i, stats[i][5]);
+								photonView.RPC("load_health_Team1", sendToMaster, i, stats[i][(int)Stats.HEALTH]);
 							}
 						}
 						break;
 					case 3:		//earth poison
-						if (stats [i] [7] != b && stats [i] [7] != 3 && stats [i] [7] != 4) {
-							stats [i] [5] -= 0.5f;
+						if (stats [i] [(int)Stats.ELEMENT_TYPE] != b && stats [i] [(int)Stats.ELEMENT_TYPE] != 3 && stats [i] [(int)Stats.ELEMENT_TYPE] != 4) {
+							stats [i] [(int)Stats.HEALTH] -= 0.5f;
 							PhotonView photonView = PhotonView.Get (this);
 							if(PhotonNetwork.isMasterClient){
-								photonView.RPC("load_health_Team1", sendToOther, i, stats[i][5]);
+								photonView.RPC("load_health_Team1", sendToOther, i, stats[i][(int)Stats.HEALTH]);
 							}else{
-								photonView.RPC("load_health_Team1", sendToMaster, i, stats[i][5]);
+								photonView.RPC("load_health_Team1", sendToMaster, i, stats[i][(int)Stats.HEALTH]);
 							}
 						}
 						break;
 					case 21:	//mixed
 						// For wood (21) b is 7, so only element 7 is unharmed.
-						if (stats [i] [7] != b) {
-							stats [i] [5] -= 0.5f;
+						if (stats [i] [(int)Stats.ELEMENT_TYPE] != b) {
+							stats [i] [(int)Stats.HEALTH] -= 0.5f;
 							PhotonView photonView = PhotonView.Get (this);
 							if(PhotonNetwork.isMasterClient){
-								photonView.RPC("load_health_Team1", sendToOther, i, stats[i][5]);
+								photonView.RPC("load_health_Team1", sendToOther, i, stats[i][(int)Stats.HEALTH]);
 							}else{
-								photonView.RPC("load_health_Team1", sendToMaster, i, stats[i][5]);
+								photonView.RPC("load_health_Team1", sendToMaster, i, stats[i][(int)Stats.HEALTH]);
 							}
 						}
 						break;
@@ -579,35 +579,35 @@ public partial class BattleManager : MonoBehaviour {
 				if (isAlive (isTeam1, i) && boxes_element[enemyColumn [i]][enemyRow [i]] == a) {
 					switch (a) {
 					case 1:		//water poison
-						if (enemystats [i] [7] != b && enemystats [i] [7] != 3 && enemystats [i] [7] != 4) {
-							enemystats [i] [5] -= 0.5f;
+						if (enemystats [i] [(int)Stats.ELEMENT_TYPE] != b && enemystats [i] [(int)Stats.ELEMENT_TYPE] != 3 && enemystats [i] [(int)Stats.ELEMENT_TYPE] != 4) {
+							enemystats [i] [(int)Stats.HEALTH] -= 0.5f;
 							PhotonView photonView = PhotonView.Get (this);
 							if(PhotonNetwork.isMasterClient){
-								photonView.RPC("load_health_Team2", sendToOther, i, enemystats[i][5]);
+								photonView.RPC("load_health_Team2", sendToOther, i, enemystats[i][(int)Stats.HEALTH]);
 							}else{
-								photonView.RPC("load_health_Team2", sendToMaster, i, enemystats[i][5]);
+								photonView.RPC("load_health_Team2", sendToMaster, i, enemystats[i][(int)Stats.HEALTH]);
 							}
 						}
 						break;
 					case 3:		//earth poison
-						if (enemystats [i] [7] != b && enemystats [i] [7] != 3 && enemystats [i] [7] != 4) {
-							enemystats [i] [5] -= 0.5f;
+						if (enemystats [i] [(int)Stats.ELEMENT_TYPE] != b && enemystats [i] [(int)Stats.ELEMENT_TYPE] != 3 && enemystats [i] [(int)Stats.ELEMENT_TYPE] != 4) {
+							enemystats [i] [(int)Stats.HEALTH] -= 0.5f;
 							PhotonView photonView = PhotonView.Get (this);
 							if(PhotonNetwork.isMasterClient){
-								photonView.RPC("load_health_Team2", sendToOther, i, enemystats[i][5]);
+								photonView.RPC("load_health_Team2", sendToOther, i, enemystats[i][(int)Stats.HEALTH]);
 							}else{
-								photonView.RPC("load_health_Team2", sendToMaster, i, enemystats[i][5]);
+								photonView.RPC("load_health_Team2", sendToMaster, i, enemystats[i][(int)Stats.HEALTH]);
 							}
 						}
 						break;
 					case 21:	//mixed
-						if (enemystats [i] [7] != b) {
-							enemystats [i] [5] -= 0.5f;
+						if (enemystats [i] [(int)Stats.ELEMENT_TYPE] != b) {
+							enemystats [i] [(int)Stats.HEALTH] -= 0.5f;
 							PhotonView photonView = PhotonView.Get (this);
 							if(PhotonNetwork.isMasterClient){
-								photonView.RPC("load_health_Team2", sendToOther, i, enemystats[i][5]);
+								photonView.RPC("load_health_Team2", sendToOther, i, enemystats[i][(int)Stats.HEALTH]);
 							}else{
-								photonView.RPC("load_health_Team2", sendToMaster, i, enemystats[i][5]);
+								photonView.RPC("load_health_Team2", sendToMaster, i, enemystats[i][(int)Stats.HEALTH]);
 							}
 						}
 						break;
@@ -625,7 +625,7 @@ public partial class BattleManager : MonoBehaviour {
 			for (int i = 0; i < numWB; i++) {
 				if (isAlive (isTeam1, i)) {
 					a = simplify_element (boxes_element [teamColumn [i]] [teamRow [i]]);
-					if (a == 5 && stats [i] [7] != 5 && boxes_element [teamColumn [i]] [teamRow [i]] != 14) {
+					if (a == 5 && stats [i] [(int)Stats.ELEMENT_TYPE] != 5 && boxes_element [teamColumn [i]] [teamRow [i]] != 14) {
 						wind_push (i, isTeam1);
 					}
 				}
@@ -634,7 +634,7 @@ public partial class BattleManager : MonoBehaviour {
 			for (int i = 0; i < numEn; i++) {
 				if (isAlive (isTeam1, i)) {
 					a = simplify_element (boxes_element [enemyColumn [i]] [enemyRow [i]]);
-					if (a == 5 && enemystats [i] [7] != 5 && boxes_element [enemyColumn [i]] [enemyRow [i]] != 14) {
+					if (a == 5 && enemystats [i] [(int)Stats.ELEMENT_TYPE] != 5 && boxes_element [enemyColumn [i]] [enemyRow [i]] != 14) {
 						wind_push (i, isTeam1);
 					}
 				}
@@ -794,25 +794,25 @@ public partial class BattleManager : MonoBehaviour {
 	//Basic damage - Physical type
 	private float physical_damage(float[][] striker, float[][] defender){
 		float basic_physical = striker [selected_Beast_Number] [0];
-		switch ((int)striker [selected_Beast_Number] [6]) {
+		switch ((int)striker [selected_Beast_Number] [(int)Stats.PLAYER_TYPE]) {
 		case 1:
-			if (defender[target] [6] == 2) {
+			if (defender[target] [(int)Stats.PLAYER_TYPE] == 2) {
 				basic_physical = basic_physical / 2;
-			} else if (defender[target] [6] == 3) {
+			} else if (defender[target] [(int)Stats.PLAYER_TYPE] == 3) {
 				basic_physical = basic_physical * 2;
 			}			
 			break;
 		case 2: 
-			if (defender[target] [6] == 1) {
+			if (defender[target] [(int)Stats.PLAYER_TYPE] == 1) {
 				basic_physical = basic_physical * 2;
-			} else if (defender[target] [6] == 3) {
+			} else if (defender[target] [(int)Stats.PLAYER_TYPE] == 3) {
 				basic_physical = basic_physical / 2;
 			} 
 			break;
 		case 3:
-			if (defender[target] [6] == 1) {
+			if (defender[target] [(int)Stats.PLAYER_TYPE] == 1) {
 				basic_physical = basic_physical / 2;
-			} else if (defender[target] [6] == 2) {
+			} else if (defender[target] [(int)Stats.PLAYER_TYPE] == 2) {
 				basic_physical = basic_physical * 2;
 			}			
 			break;
@@ -820,7 +820,7 @@ public partial class BattleManager : MonoBehaviour {
 		// Armor scales down by defender index 1 over ten times index 8. For example, armor 20 with
 		// index 8 at 5 gives 1 - 20/50 = 0.6. Armor at or above ten times index 8 makes the factor
 		// zero or negative. Index 8 at zero divides by zero in float.
-		float armor_calculation= 1 -(defender[target] [1] / (defender[target] [8] * 10));
+		float armor_calculation= 1 -(defender[target] [1] / (defender[target] [(int)Stats.LEVEL] * 10));
 		basic_physical = basic_physical * armor_calculation;
 		// The float overload of Random.Range includes both ends, so the result lands between 60%
 		// and 100% of the reduced value.
@@ -837,9 +837,9 @@ public partial class BattleManager : MonoBehaviour {
 	/// </summary>
 	private float elemental_damage(float[][] striker, float[][] defender){
 		float basic_elemental = striker [selected_Beast_Number] [2];
-		switch ((int)striker [selected_Beast_Number] [7]) {
+		switch ((int)striker [selected_Beast_Number] [(int)Stats.ELEMENT_TYPE]) {
 		case 1:
-			switch ((int)defender[target][7]) {
+			switch ((int)defender[target][(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				basic_elemental = basic_elemental * 0.5f;
 				break;
@@ -861,7 +861,7 @@ public partial class BattleManager : MonoBehaviour {
 			}			
 			break;
 		case 2: 
-			switch ((int)defender[target][7]) {
+			switch ((int)defender[target][(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				basic_elemental = basic_elemental * 0.5f;
 				break;
@@ -883,7 +883,7 @@ public partial class BattleManager : MonoBehaviour {
 			} 
 			break;
 		case 3:
-			switch ((int)defender[target][7]) {
+			switch ((int)defender[target][(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				basic_elemental = basic_elemental * 2f;
 				break;
@@ -902,7 +902,7 @@ public partial class BattleManager : MonoBehaviour {
 			}		
 			break;
 		case 4:
-			switch ((int)defender[target][7]) {
+			switch ((int)defender[target][(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				basic_elemental = basic_elemental * 2f;
 				break;
@@ -921,7 +921,7 @@ public partial class BattleManager : MonoBehaviour {
 			}		
 			break;
 		case 5:
-			switch ((int)defender[target][7]) {
+			switch ((int)defender[target][(int)Stats.ELEMENT_TYPE]) {
 			case 2:
 				basic_elemental = basic_elemental * 0.5f;
 				break;
@@ -940,7 +940,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 			break;
 		case 6:
-			switch ((int)defender[target][7]) {
+			switch ((int)defender[target][(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				basic_elemental = basic_elemental * 0.5f;
 				break;
@@ -959,7 +959,7 @@ public partial class BattleManager : MonoBehaviour {
 			}		
 			break;
 		case 7:
-			switch ((int)defender[target][7]) {
+			switch ((int)defender[target][(int)Stats.ELEMENT_TYPE]) {
 			case 1:
 				basic_elemental = basic_elemental * 0.5f;
 				break;
@@ -974,7 +974,7 @@ public partial class BattleManager : MonoBehaviour {
 		}
 		// Same shape as the physical armor step, but it reads index 3 as the elemental resistance.
 		// For example, resistance 10 with index 8 at 4 gives 1 - 10/40 = 0.75.
-		float armor_calculation= 1 -(defender[target] [3] / (defender[target] [8] * 10));	//current damage = damage * armor_calculation
+		float armor_calculation= 1 -(defender[target] [3] / (defender[target] [(int)Stats.LEVEL] * 10));	//current damage = damage * armor_calculation
 		basic_elemental = basic_elemental * armor_calculation;
 		basic_elemental = basic_elemental * Random.Range (0.6f, 1.0f);
 		return basic_elemental;

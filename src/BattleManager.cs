@@ -1124,8 +1124,8 @@ public partial class BattleManager : MonoBehaviour {
         }
 
         // Health is stat slot 5.
-        stats[num][5] = health;
-        if (stats[num][5] <= 0)
+        stats[num][(int)Stats.HEALTH] = health;
+        if (stats[num][(int)Stats.HEALTH] <= 0)
         {
             StartCoroutine(Destroy_Weebeast(num));
             print("It is this one that is called 13");
@@ -1134,14 +1134,14 @@ public partial class BattleManager : MonoBehaviour {
             {
                 menuWB[num].collider.enabled = false;
                 Check_ids check = new Check_ids();
-                menuWB[num].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check.checkNameButton((int)stats[num][6], 69);
+                menuWB[num].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check.checkNameButton((int)stats[num][(int)Stats.PLAYER_TYPE], 69);
             }
             // -2 moves the fallen beast off the board, so onBoard rejects later move RPCs for it.
             teamColumn[num] = -2;
             teamRow[num] = -2;
             // Stat slot 6 is the type. A fallen beast of type 4 ends the match by loading the
             // GameOver scene.
-            if (stats[num][6] == 4)
+            if (stats[num][(int)Stats.PLAYER_TYPE] == 4)
             {
                 Application.LoadLevel("GameOver");
             }
@@ -1159,8 +1159,8 @@ public partial class BattleManager : MonoBehaviour {
             return;
         }
 
-        enemystats[num][5] = health;
-        if (enemystats[num][5] <= 0)
+        enemystats[num][(int)Stats.HEALTH] = health;
+        if (enemystats[num][(int)Stats.HEALTH] <= 0)
         {
             print(enemies[num].name);
            
@@ -1171,14 +1171,14 @@ public partial class BattleManager : MonoBehaviour {
             {
                 menuWB[num].collider.enabled = false;
                 Check_ids check = new Check_ids();
-                menuWB[num].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check.checkNameButton((int)enemystats[num][6], 69);
+                menuWB[num].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check.checkNameButton((int)enemystats[num][(int)Stats.PLAYER_TYPE], 69);
             }
             // The fallen enemy is also taken off the board with -2.
             enemyColumn[num] = -2;
             enemyRow[num] = -2;
 
             // A fallen enemy of type 4 ends the match as well.
-            if (enemystats[num][6] == 4)
+            if (enemystats[num][(int)Stats.PLAYER_TYPE] == 4)
             {
                 Application.LoadLevel("GameOver");
             }
