@@ -38,7 +38,7 @@ public class initializingNGUI : MonoBehaviour {
 
 				// Index 6 holds the type id and index 7 the element id; type 4 is the avatar,
 				// which gets no card.
-				if((int)PreBattleStats[i][6] != 4)
+				if((int)PreBattleStats[i][(int)Stats.PLAYER_TYPE] != 4)
 				{
 
 							button = (GameObject)Instantiate(prefItemGUI, posbutton, Quaternion.identity);
@@ -52,7 +52,7 @@ public class initializingNGUI : MonoBehaviour {
 
 							holder = button.transform.FindChild ("Title");
 							UILabel label = holder.GetComponent<UILabel>();
-							label.text = c.checkNameButton((int)PreBattleStats[i][6], (int)PreBattleStats[i][7]);
+							label.text = c.checkNameButton((int)PreBattleStats[i][(int)Stats.PLAYER_TYPE], (int)PreBattleStats[i][(int)Stats.ELEMENT_TYPE]);
 							// The labels are filled but hidden, so the card shows only its sprite.
 							label.enabled = false;
 
@@ -62,12 +62,12 @@ public class initializingNGUI : MonoBehaviour {
 
 							holder = button.transform.FindChild ("Level");
 							label = holder.GetComponent<UILabel>();
-							label.text = "Level " +  PreBattleStats[i][8];
+							label.text = "Level " +  PreBattleStats[i][(int)Stats.LEVEL];
 							label.enabled = false;
 
 							holder = button.transform.FindChild ("UISprite");
 							UISprite uisprite = holder.GetComponent<UISprite>();
-							uisprite.spriteName = c.checkNameButton((int)PreBattleStats[i][6], (int)PreBattleStats[i][7]);
+							uisprite.spriteName = c.checkNameButton((int)PreBattleStats[i][(int)Stats.PLAYER_TYPE], (int)PreBattleStats[i][(int)Stats.ELEMENT_TYPE]);
 
 							selectingCharacters character = button.GetComponent<selectingCharacters>();
 							character.stats = PreBattleStats[i];

@@ -52,7 +52,7 @@ public class initializingNGUI_Menus : MonoBehaviour {
 				
 				holder = bm.menuWB[i].transform.FindChild ("Title");
 				UILabel label = holder.GetComponent<UILabel>();
-				label.text = c.checkNameButton((int)bm.stats[i][6], (int)bm.stats[i][7]);
+				label.text = c.checkNameButton((int)bm.stats[i][(int)Stats.PLAYER_TYPE], (int)bm.stats[i][(int)Stats.ELEMENT_TYPE]);
 				
 				
 				holder = bm.menuWB[i].transform.FindChild ("UILabel");
@@ -62,11 +62,11 @@ public class initializingNGUI_Menus : MonoBehaviour {
 				
 				holder = bm.menuWB[i].transform.FindChild ("Level");
 				label = holder.GetComponent<UILabel>();
-				label.text = "Level " + bm.stats[i][8];
+				label.text = "Level " + bm.stats[i][(int)Stats.LEVEL];
 				
 				holder = bm.menuWB[i].transform.FindChild ("UISprite");
 				UISprite uisprite = holder.GetComponent<UISprite>();
-				uisprite.spriteName = c.checkNameButton((int)bm.stats[i][6], (int)bm.stats[i][7]);
+				uisprite.spriteName = c.checkNameButton((int)bm.stats[i][(int)Stats.PLAYER_TYPE], (int)bm.stats[i][(int)Stats.ELEMENT_TYPE]);
 				
 				selectingCharacters_Menu character = bm.menuWB[i].GetComponent<selectingCharacters_Menu>();
 				character.idWB = i;
@@ -97,7 +97,7 @@ public class initializingNGUI_Menus : MonoBehaviour {
 				
 				holder = bm.menuWB[i].transform.FindChild ("Title");
 				UILabel label = holder.GetComponent<UILabel>();
-				label.text = c.checkNameButton((int)bm.enemystats[i][6], (int)bm.enemystats[i][7]);
+				label.text = c.checkNameButton((int)bm.enemystats[i][(int)Stats.PLAYER_TYPE], (int)bm.enemystats[i][(int)Stats.ELEMENT_TYPE]);
 				
 				
 				holder = bm.menuWB[i].transform.FindChild ("UILabel");
@@ -106,11 +106,11 @@ public class initializingNGUI_Menus : MonoBehaviour {
 				
 				holder = bm.menuWB[i].transform.FindChild ("Level");
 				label = holder.GetComponent<UILabel>();
-				label.text = "Level " + bm.enemystats[i][8];
+				label.text = "Level " + bm.enemystats[i][(int)Stats.LEVEL];
 				
 				holder = bm.menuWB[i].transform.FindChild ("UISprite");
 				UISprite uisprite = holder.GetComponent<UISprite>();
-				uisprite.spriteName = c.checkNameButton((int)bm.enemystats[i][6], (int)bm.enemystats[i][7]);
+				uisprite.spriteName = c.checkNameButton((int)bm.enemystats[i][(int)Stats.PLAYER_TYPE], (int)bm.enemystats[i][(int)Stats.ELEMENT_TYPE]);
 				
 				selectingCharacters_Menu character = bm.menuWB[i].GetComponent<selectingCharacters_Menu>();
 				character.idWB = i;

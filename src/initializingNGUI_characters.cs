@@ -47,7 +47,7 @@ public class initializingNGUI_characters : MonoBehaviour {
 				
 				holder = bm.menuWB2[i].transform.FindChild ("UISprite");
 				UISprite uisprite = holder.GetComponent<UISprite>();
-				uisprite.spriteName = c.checkNameButton((int)bm.stats[i][6], (int)bm.stats[i][7]);
+				uisprite.spriteName = c.checkNameButton((int)bm.stats[i][(int)Stats.PLAYER_TYPE], (int)bm.stats[i][(int)Stats.ELEMENT_TYPE]);
 				
 				selectingCharacters_Menu character = bm.menuWB2[i].GetComponent<selectingCharacters_Menu>();
 				character.idWB = i;
@@ -75,7 +75,7 @@ public class initializingNGUI_characters : MonoBehaviour {
 				
 				holder = bm.menuWB2[i].transform.FindChild ("UISprite");
 				UISprite uisprite = holder.GetComponent<UISprite>();
-				uisprite.spriteName = c.checkNameButton((int)bm.enemystats[i][6], (int)bm.enemystats[i][7]);
+				uisprite.spriteName = c.checkNameButton((int)bm.enemystats[i][(int)Stats.PLAYER_TYPE], (int)bm.enemystats[i][(int)Stats.ELEMENT_TYPE]);
 				
 				selectingCharacters_Menu character = bm.menuWB2[i].GetComponent<selectingCharacters_Menu>();
 				character.idWB = i;
@@ -116,7 +116,7 @@ public class initializingNGUI_characters : MonoBehaviour {
 			
 			holder = bm.menuWB2[i].transform.FindChild ("UISprite");
 			UISprite uisprite = holder.GetComponent<UISprite>();
-			uisprite.spriteName = c.checkNameButton((int)bm.stats[i][6], (int)bm.stats[i][7]);
+			uisprite.spriteName = c.checkNameButton((int)bm.stats[i][(int)Stats.PLAYER_TYPE], (int)bm.stats[i][(int)Stats.ELEMENT_TYPE]);
 			
 			selectingCharacters_Menu character = bm.menuWB2[i].GetComponent<selectingCharacters_Menu>();
 			character.idWB = i;
@@ -146,7 +146,7 @@ public class initializingNGUI_characters : MonoBehaviour {
 			
 			holder = bm.menuWB2[i].transform.FindChild ("UISprite");
 			UISprite uisprite = holder.GetComponent<UISprite>();
-			uisprite.spriteName = c.checkNameButton((int)bm.enemystats[enemy][6], (int)bm.enemystats[enemy][7]);
+			uisprite.spriteName = c.checkNameButton((int)bm.enemystats[enemy][(int)Stats.PLAYER_TYPE], (int)bm.enemystats[enemy][(int)Stats.ELEMENT_TYPE]);
 			
 			selectingCharacters_Menu character = bm.menuWB2[i].GetComponent<selectingCharacters_Menu>();
 			character.idWB = enemy;

@@ -40,28 +40,28 @@ public class selectingCharacters : MonoBehaviour {
 					
 						// The avatar (type 4) gets the display name in place of the element and
 						// type text.
-						if((int)stats[6] != 4)
+						if((int)stats[(int)Stats.PLAYER_TYPE] != 4)
 						{
 
-								label.text = "" + ch.checkElementId((int)stats[7]) + " " + ch.checkTypeId((int)stats[6]) + " - Level " +  stats[8] + 
+								label.text = "" + ch.checkElementId((int)stats[(int)Stats.ELEMENT_TYPE]) + " " + ch.checkTypeId((int)stats[(int)Stats.PLAYER_TYPE]) + " - Level " +  stats[(int)Stats.LEVEL] + 
 										"\n" +
 										"       Attack : " + stats[0] + "\n" +
 										"       Defense: " + stats[1] + " \n" +
 										"       Elemental Attack: " + stats[2] +"\n" +
 										"       Elemental Defense: " + stats[3] + "\n" +
 										"       Speed: " + stats[4] + "\n"+
-										"       Health: " + stats[5];
+										"       Health: " + stats[(int)Stats.HEALTH];
 						}
 				 		else
 						{
-								label.text = "" + ch.checkNameButton((int)stats[6], (int)stats[7]) + " - Level " +  stats[8] + 
+								label.text = "" + ch.checkNameButton((int)stats[(int)Stats.PLAYER_TYPE], (int)stats[(int)Stats.ELEMENT_TYPE]) + " - Level " +  stats[(int)Stats.LEVEL] + 
 										"\n" +
 										"       Attack : " + stats[0] + "\n" +
 										"       Defense: " + stats[1] + " \n" +
 										"       Elemental Attack: " + stats[2] + "\n" +
 										"       Elemental Defense: " + stats[3] + "\n" +
 										"       Speed: " + stats[4] + "\n"+
-										"       Health: " + stats[5];
+										"       Health: " + stats[(int)Stats.HEALTH];
 						}
 				
 				}
