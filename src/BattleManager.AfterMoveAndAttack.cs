@@ -62,7 +62,7 @@ public partial class BattleManager : MonoBehaviour {
 
             // A beast whose stats[6] is 4 never gets the terrain button. The same id 4 is treated
             // as a Person elsewhere in this file.
-            if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != 4)
+            if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON)
             {
                 terrainButton.SetActive(true);
             }
@@ -89,7 +89,7 @@ public partial class BattleManager : MonoBehaviour {
 			attackRange();
             cancelButton.SetActive(true);
 
-            if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != 4)
+            if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON)
             {
                 terrainButton.SetActive(true);
             }
@@ -172,7 +172,7 @@ public partial class BattleManager : MonoBehaviour {
                     infoBox.text = "" + cI.checkNameButton((int)stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE],(int)stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) + " - Level " + stats[selected_Beast_Number][(int)Stats.LEVEL] + "\n       Health: " + stats[selected_Beast_Number][(int)Stats.HEALTH] + "\n--------------------------\n";
                     // A target whose [6] is 4 is shown by name. Any other target is shown as its
                     // element and type.
-                    if (enemystats[target][(int)Stats.PLAYER_TYPE] != 4)
+                    if (enemystats[target][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON)
 					{
                         // The argument 1 tells counter_possible_estimate that team 1 is attacking.
                         // The team 2 branch below passes 2.
@@ -199,7 +199,7 @@ public partial class BattleManager : MonoBehaviour {
 
                     Check_ids cI = new Check_ids();
                     infoBox.text = "" + cI.checkElementId((int)stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE])+" "+cI.checkTypeId((int)stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE])+" - Level "+stats[selected_Beast_Number][(int)Stats.LEVEL]+"\n       Health: "+stats[selected_Beast_Number][(int)Stats.HEALTH]+"\n-----------------------\n";
-                    if (enemystats[target][(int)Stats.PLAYER_TYPE] != 4)
+                    if (enemystats[target][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON)
                     {
                         infoBox.text += "" + cI.checkElementId((int)enemystats[target][(int)Stats.ELEMENT_TYPE]) + " " + cI.checkTypeId((int)enemystats[target][(int)Stats.PLAYER_TYPE]) + " - Level " + enemystats[target][(int)Stats.LEVEL] + "\n       Health: " + enemystats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(1);
                     }
@@ -221,7 +221,7 @@ public partial class BattleManager : MonoBehaviour {
                         terrainButton.SetActive(false);
                         Check_ids cI = new Check_ids();
                         infoBox.text = "" + cI.checkNameButton((int)enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE], (int)enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) + " - Level " + enemystats[selected_Beast_Number][(int)Stats.LEVEL] + "\n       Health: " + enemystats[selected_Beast_Number][(int)Stats.HEALTH] + "\n--------------------------\n";
-                        if (stats[target][(int)Stats.PLAYER_TYPE] != 4)
+                        if (stats[target][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON)
                         {
                             infoBox.text += "" + cI.checkElementId((int)stats[target][(int)Stats.ELEMENT_TYPE]) + " " + cI.checkTypeId((int)stats[target][(int)Stats.PLAYER_TYPE]) + " - Level " + stats[target][(int)Stats.LEVEL] + "\n       Health: " + stats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(2);
                         }
@@ -247,7 +247,7 @@ public partial class BattleManager : MonoBehaviour {
 
                         Check_ids cI = new Check_ids();
                         infoBox.text = "" + cI.checkElementId((int)enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE]) + " " + cI.checkTypeId((int)enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]) + " - Level " + enemystats[selected_Beast_Number][(int)Stats.LEVEL] + "\n       Health: " + enemystats[selected_Beast_Number][(int)Stats.HEALTH] + "\n-----------------------\n";
-                        if (stats[target][(int)Stats.PLAYER_TYPE] != 4)
+                        if (stats[target][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON)
                         {
                             infoBox.text += "" + cI.checkElementId((int)stats[target][(int)Stats.ELEMENT_TYPE]) + " " + cI.checkTypeId((int)stats[target][(int)Stats.PLAYER_TYPE]) + " - Level " + stats[target][(int)Stats.LEVEL] + "\n       Health: " + stats[target][(int)Stats.HEALTH] + "\n" + counter_possible_estimate(2);
                         }
@@ -878,7 +878,7 @@ public partial class BattleManager : MonoBehaviour {
 				enemyRow[target] = -2;
 				
                 // Destroying a unit whose [6] is 4 ends the match at once.
-                if (enemystats[target][(int)Stats.PLAYER_TYPE] == 4)
+                if (enemystats[target][(int)Stats.PLAYER_TYPE] == (int)PlayerType.PERSON)
                 {
                     Application.LoadLevel("GameOver");
                 }      
@@ -938,7 +938,7 @@ public partial class BattleManager : MonoBehaviour {
 				teamColumn[target] = -2;
 				teamRow[target] = -2;
 				
-                if (stats[target][(int)Stats.PLAYER_TYPE] == 4)
+                if (stats[target][(int)Stats.PLAYER_TYPE] == (int)PlayerType.PERSON)
                 {
                     Application.LoadLevel("GameOver");
                 }    

@@ -690,7 +690,7 @@ public partial class BattleManager : MonoBehaviour {
 		if(player){
 			// Units whose column 6 stat equals 4 get action button set 1; all other units get set
 			// 2.
-			if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != 4){
+			if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON){
 				actionButtons(2,false);
 			}
 			else{
@@ -698,7 +698,7 @@ public partial class BattleManager : MonoBehaviour {
 			}
 		}
 		else{
-			if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != 4){
+			if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON){
 				actionButtons(2,false);
 			}
 			else{

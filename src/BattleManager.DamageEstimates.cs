@@ -244,12 +244,12 @@ public partial class BattleManager : MonoBehaviour {
 				if (((enemyColumn [target] == teamColumn [selected_Beast_Number]) || (enemyColumn [target] == teamColumn [selected_Beast_Number] + 1) || (enemyColumn [target] == teamColumn [selected_Beast_Number] - 1)) && (enemyRow [target] == teamRow [selected_Beast_Number]) || ((enemyRow [target] == teamRow [selected_Beast_Number]) || (enemyRow [target] == teamRow [selected_Beast_Number] + 1) || (enemyRow [target] == teamRow [selected_Beast_Number] - 1)) && (enemyColumn [target] == teamColumn [selected_Beast_Number])) { 
 					// A creature whose team value is 4 gets only a physical line. The elemental
 					// line is left out of the preview entirely, not shown as zero.
-					if (team [selected_Beast_Number] == 4) {
+					if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 						return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n");
 					}
 					return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + elemental_damage_estimate (enemystats, stats, target, selected_Beast_Number));
 				} else {
-						if (team [selected_Beast_Number] == 4) {
+						if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 							return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n");
 						}
 						return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***");
@@ -257,18 +257,18 @@ public partial class BattleManager : MonoBehaviour {
 			case 2:
 				if (((enemyColumn [target] == teamColumn [selected_Beast_Number]) || (enemyColumn [target] <= teamColumn [selected_Beast_Number] + 2) && (enemyColumn [target] >= teamColumn [selected_Beast_Number] - 2)) && ((enemyRow [target] == teamRow [selected_Beast_Number]) || (enemyRow [target] <= teamRow [selected_Beast_Number] + 2) && (enemyRow [target] >= teamRow [selected_Beast_Number] - 2))) {
 					if (!(((enemyColumn [target] == teamColumn [selected_Beast_Number]) || (enemyColumn [target] == teamColumn [selected_Beast_Number] + 1) || (enemyColumn [target] == teamColumn [selected_Beast_Number] - 1)) && ((enemyRow [target] == teamRow [selected_Beast_Number]) || (enemyRow [target] == teamRow [selected_Beast_Number] + 1) || (enemyRow [target] == teamRow [selected_Beast_Number] - 1)))) {
-							if (team [selected_Beast_Number] == 4) {
+							if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 								return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n");
 							}
 							return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + elemental_damage_estimate (enemystats, stats, target, selected_Beast_Number));
 					} else {
-							if (team [selected_Beast_Number] == 4) {
+							if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 								return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n");
 							}
 							return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***");
 					}
 				} else {
-						if (team [selected_Beast_Number] == 4) {
+						if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 							return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n");
 						}
 						return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***");
@@ -278,29 +278,29 @@ public partial class BattleManager : MonoBehaviour {
 				// then accepts a straight line exactly two squares away. Anything else counts as
 				// out of reach.
 				if (((enemyColumn [target] == teamColumn [selected_Beast_Number]) || (enemyColumn [target] == teamColumn [selected_Beast_Number] + 1) || (enemyColumn [target] == teamColumn [selected_Beast_Number] - 1)) && ((enemyRow [target] == teamRow [selected_Beast_Number]) || (enemyRow [target] == teamRow [selected_Beast_Number] + 1) || (enemyRow [target] == teamRow [selected_Beast_Number] - 1))) {
-					if (team [selected_Beast_Number] == 4) {
+					if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 						return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n");
 					}
 					return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + elemental_damage_estimate (enemystats, stats, target, selected_Beast_Number));
 				} else if (((enemyColumn [target] == teamColumn [selected_Beast_Number]) || (enemyColumn [target] == teamColumn [selected_Beast_Number] + 2) || (enemyColumn [target] == teamColumn [selected_Beast_Number] - 2)) && (enemyRow [target] == teamRow [selected_Beast_Number]) || ((enemyRow [target] == teamRow [selected_Beast_Number]) || (enemyRow [target] == teamRow [selected_Beast_Number] + 2) || (enemyRow [target] == teamRow [selected_Beast_Number] - 2)) && (enemyColumn [target] == teamColumn [selected_Beast_Number])) {
-						if (team [selected_Beast_Number] == 4) {
+						if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 							return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n");
 						}
 						return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + elemental_damage_estimate (enemystats, stats, target, selected_Beast_Number));
 				} else {
-					if (team [selected_Beast_Number] == 4) {
+					if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 						return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n");
 					}
 					return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***");
 				}
 			case 4:
 				if (((enemyColumn [target] == teamColumn [selected_Beast_Number]) || (enemyColumn [target] == teamColumn [selected_Beast_Number] + 1) || (enemyColumn [target] == teamColumn [selected_Beast_Number] - 1)) && (enemyRow [target] == teamRow [selected_Beast_Number]) || ((enemyRow [target] == teamRow [selected_Beast_Number]) || (enemyRow [target] == teamRow [selected_Beast_Number] + 1) || (enemyRow [target] == teamRow [selected_Beast_Number] - 1)) && (enemyColumn [target] == teamColumn [selected_Beast_Number])) {
-						if (team [selected_Beast_Number] == 4) {
+						if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 							return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n");
 						}
 						return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number) + "\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / " + physical_damage_estimate (enemystats, stats, target, selected_Beast_Number));
 				} else {
-					if (team [selected_Beast_Number] == 4) {
+					if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 						return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n");
 					}
 					return ("       Physical: " + physical_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (stats, enemystats, selected_Beast_Number, target) + " / ***");
@@ -315,12 +315,12 @@ public partial class BattleManager : MonoBehaviour {
 				switch (team [target]) { //*********************************strikes
 				case 1:
 						if (((enemyColumn [selected_Beast_Number] == teamColumn [target]) || (enemyColumn [selected_Beast_Number] == teamColumn [target] + 1) || (enemyColumn [selected_Beast_Number] == teamColumn [target] - 1)) && (enemyRow [selected_Beast_Number] == teamRow [target]) || ((enemyRow [selected_Beast_Number] == teamRow [target]) || (enemyRow [selected_Beast_Number] == teamRow [target] + 1) || (enemyRow [selected_Beast_Number] == teamRow [target] - 1)) && (enemyColumn [selected_Beast_Number] == teamColumn [target])) {
-								if (team [selected_Beast_Number] == 4) {
+								if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 									return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number));
 								}
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number) + "\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + elemental_damage_estimate (stats, enemystats, target, selected_Beast_Number));
 						}else {
-							if (team [selected_Beast_Number] == 4) {
+							if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n");
 							}
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***");
@@ -328,47 +328,47 @@ public partial class BattleManager : MonoBehaviour {
 				case 2:
 						if (((enemyColumn [selected_Beast_Number] == teamColumn [target]) || (enemyColumn [selected_Beast_Number] <= teamColumn [target] + 2) && (enemyColumn [selected_Beast_Number] >= teamColumn [target] - 2)) && ((enemyRow [selected_Beast_Number] == teamRow [target]) || (enemyRow [selected_Beast_Number] <= teamRow [target] + 2) && (enemyRow [selected_Beast_Number] >= teamRow [target] - 2))) {
 								if (!(((enemyColumn [selected_Beast_Number] == teamColumn [target]) || (enemyColumn [selected_Beast_Number] == teamColumn [target] + 1) || (enemyColumn [selected_Beast_Number] == teamColumn [target] - 1)) && ((enemyRow [selected_Beast_Number] == teamRow [target]) || (enemyRow [selected_Beast_Number] == teamRow [target] + 1) || (enemyRow [selected_Beast_Number] == teamRow [target] - 1)))) {
-										if (team [selected_Beast_Number] == 4) {
+										if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 											return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number));
 										}
 										return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number) + "\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + elemental_damage_estimate (stats, enemystats, target, selected_Beast_Number));
 								} else {
-									if (team [selected_Beast_Number] == 4) {
+									if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 										return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n");
 									}
 										return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***");
 								}
 						}else {
-							if (team [selected_Beast_Number] == 4) {
+							if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n");
 							}
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***");
 						}
 				case 3: 
 						if (((teamColumn [target] == enemyColumn [selected_Beast_Number]) || (teamColumn [target] == enemyColumn [selected_Beast_Number] + 1) || (teamColumn [target] == enemyColumn [selected_Beast_Number] - 1)) && ((teamRow [target] == enemyRow [selected_Beast_Number]) || (teamRow [target] == enemyRow [selected_Beast_Number] + 1) || (teamRow [target] == enemyRow [selected_Beast_Number] - 1))) {
-								if (team [selected_Beast_Number] == 4) {
+								if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 									return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number));
 								}
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number) + "\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + elemental_damage_estimate (stats, enemystats, target, selected_Beast_Number));
 						} else if (((enemyColumn [selected_Beast_Number] == teamColumn [target]) || (enemyColumn [selected_Beast_Number] == teamColumn [target] + 2) || (enemyColumn [selected_Beast_Number] == teamColumn [target] - 2)) && (enemyRow [selected_Beast_Number] == teamRow [target]) || ((enemyRow [selected_Beast_Number] == teamRow [target]) || (enemyRow [selected_Beast_Number] == teamRow [target] + 2) || (enemyRow [selected_Beast_Number] == teamRow [target] - 2)) && (enemyColumn [selected_Beast_Number] == teamColumn [target])) {
-									if (team [selected_Beast_Number] == 4) {
+									if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 										return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number));
 									}
 									return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number) + "\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + elemental_damage_estimate (stats, enemystats, target, selected_Beast_Number));
 						} else {
-							if (team [selected_Beast_Number] == 4) {
+							if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n");
 							}
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***");
 						}
 				case 4:
 						if (((enemyColumn [selected_Beast_Number] == teamColumn [target]) || (enemyColumn [selected_Beast_Number] == teamColumn [target] + 1) || (enemyColumn [selected_Beast_Number] == teamColumn [target] - 1)) && (enemyRow [selected_Beast_Number] == teamRow [target]) || ((enemyRow [selected_Beast_Number] == teamRow [target]) || (enemyRow [selected_Beast_Number] == teamRow [target] + 1) || (enemyRow [selected_Beast_Number] == teamRow [target] - 1)) && (enemyColumn [selected_Beast_Number] == teamColumn [target])) {
-								if (team [selected_Beast_Number] == 4) {
+								if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 									return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number));
 								}
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number) + "\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / " + physical_damage_estimate (stats, enemystats, target, selected_Beast_Number));
 						} else {
-							if (team [selected_Beast_Number] == 4) {
+							if (team [selected_Beast_Number] == (int)PlayerType.PERSON) {
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n");
 							}
 								return ("       Physical: " + physical_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***\n       Elemental: " + elemental_damage_estimate (enemystats, stats, selected_Beast_Number, target) + " / ***");

@@ -302,7 +302,7 @@ public partial class BattleManager : MonoBehaviour
                         teamColumn[selected_Beast_Number] = teamRow[selected_Beast_Number] = -2;
                         // A creature whose stat 6 equals 4 is the key creature, and its fainting
                         // ends the match by loading the GameOver scene.
-                        if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 4)
+                        if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == (int)PlayerType.PERSON)
                             {
                             Application.LoadLevel("GameOver");
                             }
@@ -330,7 +330,7 @@ public partial class BattleManager : MonoBehaviour
                         Check_ids check_val = new Check_ids();
                         menuWB[selected_Beast_Number].transform.FindChild("UISprite").GetComponent<UISprite>().spriteName = check_val.checkNameButton((int)enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE], 69);
                         enemyColumn[selected_Beast_Number] = enemyRow[selected_Beast_Number] = -2;
-                        if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == 4)
+                        if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] == (int)PlayerType.PERSON)
                             {
                             Application.LoadLevel("GameOver");
                             }
@@ -416,7 +416,7 @@ public partial class BattleManager : MonoBehaviour
                     StartCoroutine(Destroy_Enemy(target));
                     print("It is this one that is called 11");
                     enemyColumn[target] = enemyRow[target] = -2;
-                    if (enemystats[target][(int)Stats.PLAYER_TYPE] == 4)
+                    if (enemystats[target][(int)Stats.PLAYER_TYPE] == (int)PlayerType.PERSON)
                         {
                         Application.LoadLevel("GameOver");
                         }
@@ -480,7 +480,7 @@ public partial class BattleManager : MonoBehaviour
                     StartCoroutine(Destroy_Weebeast(target));
                     print("It is this one that is called 12");
                     teamColumn[target] = teamRow[target] = -2;
-                    if (stats[target][(int)Stats.PLAYER_TYPE] == 4)
+                    if (stats[target][(int)Stats.PLAYER_TYPE] == (int)PlayerType.PERSON)
                         {
                         Application.LoadLevel("GameOver");
                         }

@@ -156,7 +156,7 @@ public partial class BattleManager : MonoBehaviour {
 					teamRow[selected_Beast_Number]=-2;
 					
 					//The frog mage player loses
-					if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==4){
+					if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==(int)PlayerType.PERSON){
 						Application.LoadLevel("GameOver");
 					}
 					
@@ -242,7 +242,7 @@ public partial class BattleManager : MonoBehaviour {
 					enemyRow[selected_Beast_Number]=-2;
 
 					//The frog mage player loses
-					if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==4){
+					if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==(int)PlayerType.PERSON){
 						Application.LoadLevel("GameOver");
 					}
 					
@@ -422,7 +422,7 @@ public partial class BattleManager : MonoBehaviour {
 				beast_Elemment=(int)stats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
 				
 				// A team value of 4 ignores terrain rules: such a unit may enter any element tile.
-				if (team[selected_Beast_Number]== 4){
+				if (team[selected_Beast_Number]== (int)PlayerType.PERSON){
 					weaponeffect=true;
 				}
 
@@ -432,7 +432,7 @@ public partial class BattleManager : MonoBehaviour {
 
 				beast_Elemment=(int)enemystats[selected_Beast_Number][(int)Stats.ELEMENT_TYPE];
 
-				if (team2[selected_Beast_Number]== 4){
+				if (team2[selected_Beast_Number]== (int)PlayerType.PERSON){
 					weaponeffect=true;
 				}
 
@@ -1057,7 +1057,7 @@ public partial class BattleManager : MonoBehaviour {
 				turnbeast[selected_Beast_Number]=false;
 				
 				// The terrain button stays hidden for the unit whose stats mark 6 as 4.
-				if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]!=4){
+				if (stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]!=(int)PlayerType.PERSON){
 					terrainButton.SetActive(true);
 				}
 				else{
@@ -1152,7 +1152,7 @@ public partial class BattleManager : MonoBehaviour {
 				turnbeast_Team2[selected_Beast_Number]=false;
 				
 				
-				if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]!=4){
+				if (enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]!=(int)PlayerType.PERSON){
 					terrainButton.SetActive(true);
 				}
 				else{

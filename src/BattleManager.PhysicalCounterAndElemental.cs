@@ -440,7 +440,7 @@ public partial class BattleManager : MonoBehaviour
 				teamRow[selected_Beast_Number] = -2;
 				
 				// When the fallen beast's bonus type is 4, the match ends.
-				if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==4)
+				if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==(int)PlayerType.PERSON)
 				{
 					Application.LoadLevel("GameOver");
 				}
@@ -536,7 +536,7 @@ public partial class BattleManager : MonoBehaviour
 				enemyColumn[selected_Beast_Number] = -2;
 				enemyRow[selected_Beast_Number] = -2;
 				
-				if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==4)
+				if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE]==(int)PlayerType.PERSON)
 				{
 					Application.LoadLevel("GameOver");
 				}
@@ -610,7 +610,7 @@ public partial class BattleManager : MonoBehaviour
 				enemyColumn[target] = -2;
 				enemyRow[target] = -2;
 				
-				if(enemystats[target][(int)Stats.PLAYER_TYPE]==4)
+				if(enemystats[target][(int)Stats.PLAYER_TYPE]==(int)PlayerType.PERSON)
 				{
 					Application.LoadLevel("GameOver");
 				}
@@ -686,7 +686,7 @@ public partial class BattleManager : MonoBehaviour
 				teamColumn[target] = -2;
 				teamRow[target] = -2;
 				
-				if(stats[target][(int)Stats.PLAYER_TYPE]==4)
+				if(stats[target][(int)Stats.PLAYER_TYPE]==(int)PlayerType.PERSON)
 				{
 					Application.LoadLevel("GameOver");
 				}

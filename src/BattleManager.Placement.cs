@@ -399,7 +399,7 @@ public partial class BattleManager : MonoBehaviour {
                 // Class 4 (the Avatar) takes the else branch, which ends team selection whatever
                 // numWB is. Every other class keeps selection open until nine units have been
                 // placed.
-                if (((int)selectWBstats[(int)Stats.PLAYER_TYPE]) != 4)
+                if (((int)selectWBstats[(int)Stats.PLAYER_TYPE]) != (int)PlayerType.PERSON)
                 {
                     // Regular units record their stats and grid cell only when an object exists at
                     // index numWB.
@@ -841,7 +841,7 @@ public partial class BattleManager : MonoBehaviour {
 
                     // Unlike the player path, this branch does not check that enemies[numEn]
                     // exists before reading it.
-                    if ((int)selectWBstats[(int)Stats.PLAYER_TYPE] != 4)
+                    if ((int)selectWBstats[(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON)
                     {
                         enemystats[numEn] = new float[9]; 
                             selectWBstats.CopyTo(enemystats[numEn], 0);

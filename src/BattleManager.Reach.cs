@@ -785,7 +785,7 @@ public partial class BattleManager : MonoBehaviour {
                 // An avatar has no element of its own here, so the new platform takes its element
                 // from the simplified terrain it is clearing. Other classes use their own element
                 // from stats[..][7].
-                if (team[selected_Beast_Number] == 4)
+                if (team[selected_Beast_Number] == (int)PlayerType.PERSON)
                 {
                     // After simplifying, el is an element number. The formula below gives 3*el -
                     // 2. Example: element 3 gives 3*2 + (3-2) = 7, and element 2 gives 4.
@@ -839,7 +839,7 @@ public partial class BattleManager : MonoBehaviour {
             el = boxes_element[enemyColumn[selected_Beast_Number]][enemyRow[selected_Beast_Number]];
             if (blockedbox(el))
             {
-                if (team2[selected_Beast_Number] == 4)
+                if (team2[selected_Beast_Number] == (int)PlayerType.PERSON)
                 {
                     el = simplify_element(el);
                     if (el != 1)

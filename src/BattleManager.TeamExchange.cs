@@ -493,7 +493,7 @@ public partial class BattleManager : MonoBehaviour
                         break;
                 }
             }
-            else if (stats[i][(int)Stats.PLAYER_TYPE] == 4) //avatar
+            else if (stats[i][(int)Stats.PLAYER_TYPE] == (int)PlayerType.PERSON) //avatar
             {
                 // The avatar path goes through instantiateAvatarRival. The lines after it read
                 // weebeasts[i], so that call must leave an object at index i.

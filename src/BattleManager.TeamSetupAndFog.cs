@@ -286,7 +286,7 @@ public partial class BattleManager : MonoBehaviour {
 					enemies[i].tag="vanguard";
 					break;
 				}
-			}else if(enemystats[i][(int)Stats.PLAYER_TYPE] == 4){
+			}else if(enemystats[i][(int)Stats.PLAYER_TYPE] == (int)PlayerType.PERSON){
 				instantiateAvatarRival(enemyPos, i);
 			}
 

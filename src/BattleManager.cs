@@ -1141,7 +1141,7 @@ public partial class BattleManager : MonoBehaviour {
             teamRow[num] = -2;
             // Stat slot 6 is the type. A fallen beast of type 4 ends the match by loading the
             // GameOver scene.
-            if (stats[num][(int)Stats.PLAYER_TYPE] == 4)
+            if (stats[num][(int)Stats.PLAYER_TYPE] == (int)PlayerType.PERSON)
             {
                 Application.LoadLevel("GameOver");
             }
@@ -1178,7 +1178,7 @@ public partial class BattleManager : MonoBehaviour {
             enemyRow[num] = -2;
 
             // A fallen enemy of type 4 ends the match as well.
-            if (enemystats[num][(int)Stats.PLAYER_TYPE] == 4)
+            if (enemystats[num][(int)Stats.PLAYER_TYPE] == (int)PlayerType.PERSON)
             {
                 Application.LoadLevel("GameOver");
             }
