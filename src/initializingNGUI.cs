@@ -38,7 +38,7 @@ public class initializingNGUI : MonoBehaviour {
 
 				// Index 6 holds the type id and index 7 the element id; type 4 is the avatar,
 				// which gets no card.
-				if((int)PreBattleStats[i][(int)Stats.PLAYER_TYPE] != 4)
+				if((int)PreBattleStats[i][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON)
 				{
 
 							button = (GameObject)Instantiate(prefItemGUI, posbutton, Quaternion.identity);

@@ -40,7 +40,7 @@ public class selectingCharacters : MonoBehaviour {
 					
 						// The avatar (type 4) gets the display name in place of the element and
 						// type text.
-						if((int)stats[(int)Stats.PLAYER_TYPE] != 4)
+						if((int)stats[(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON)
 						{
 
 								label.text = "" + ch.checkElementId((int)stats[(int)Stats.ELEMENT_TYPE]) + " " + ch.checkTypeId((int)stats[(int)Stats.PLAYER_TYPE]) + " - Level " +  stats[(int)Stats.LEVEL] + 
