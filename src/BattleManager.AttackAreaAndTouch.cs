@@ -691,18 +691,18 @@ public partial class BattleManager : MonoBehaviour {
 			// Units whose column 6 stat equals 4 get action button set 1; all other units get set
 			// 2.
 			if(stats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON){
-				actionButtons(2,false);
+				actionButtons((int)Action.ATTACK_MOVE,false);
 			}
 			else{
-				actionButtons(1,false);
+				actionButtons((int)Action.ATTACK,false);
 			}
 		}
 		else{
 			if(enemystats[selected_Beast_Number][(int)Stats.PLAYER_TYPE] != (int)PlayerType.PERSON){
-				actionButtons(2,false);
+				actionButtons((int)Action.ATTACK_MOVE,false);
 			}
 			else{
-				actionButtons(1,false);
+				actionButtons((int)Action.ATTACK,false);
 			}
 		}
 		panel_conjuction.SetActive(false);
