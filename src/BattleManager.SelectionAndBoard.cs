@@ -154,7 +154,7 @@ public partial class BattleManager : MonoBehaviour
 					boxes[c][r].name = "box" + c + "-" + r;
 					boxes[c][r].transform.parent = transform;
 
-					boxes[c][r].transform.position += new Vector3(0,(float)0.1,0);
+					boxes[c][r].transform.position += new Vector3(0,0.1f,0);
 
                     // Stored element ids are one more than the prefab index, so squares[0] becomes
                     // element 1; blockedbox, terrain_height and the other readers of boxes_element
